@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+public class ItemRecvData : Data
+{
+    public int type = 0;
+
+    public string title = "";
+
+    public string start = "";
+
+    private Vector3 _start = Vector3.zero;
+
+    /// <summary>
+    /// A separate flag is needed because Vector3.zero is also a valid parsed result.
+    /// </summary>
+    private bool init = true;
+
+    /// <summary>
+    /// Parsed once from start as 'x,y,z' floats using the current culture. An empty start leaves
+    /// Vector3.zero.
+    /// </summary>
+    public Vector3 StartPoint
+    {
+        get
+        {
+            if (init)
+            {
+                if (!string.IsNullOrEmpty(start))
+                {
+                    string[] szA = start.Split(',');
+                    float x = float.Parse(szA[0]);
+                    float y = float.Parse(szA[1]);
+                    float z = float.Parse(szA[2]);
+                    _start = new Vector3(x, y, z);
+                }
+                init = false;
+            }
+            return _start;
+        }
+    }
+}
