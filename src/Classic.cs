@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using NetTool;
 using com.hawk.model;
+using com.galvolor.plat.model.show;
 
 /// <summary>
 /// Lists the type-1 arenas as cards in a horizontally scrolled row, fills them with player counts

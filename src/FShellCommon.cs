@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
 /// Plain shell: flies until its first fish, then shows the net for half a second and is destroyed.

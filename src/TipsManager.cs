@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-public delegate void SSRIBtnCallBack(int id, Button button);
-
 /// <summary>
 /// Values are not contiguous, running from -1 to 101, so they cannot index an array.
 /// </summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
+using com.hawk.model;
 
 /// <summary>
 /// Limited-time lucky bag window: shows the goods picture, a minute/second countdown and a buy

@@ -7,26 +7,6 @@ using ProtoBuf;
 public delegate void RedirFunction(com.hawk.model.CommonData data);
 public delegate void OnAttributeValueChange(float newValue);
 
-/// <summary>
-/// Each handler gets the opconde short together with the matching Show record. The Item variant
-/// takes an array, and the Head variant takes a Texture2D instead of a protobuf record.
-/// </summary>
-public delegate void UpdataPlayerDataHandler_AwardPool(short opconde, ShowAwardPool fivestar);
-public delegate void UpdataPlayerDataHandler_Bag(short opconde, ShowBag bag);
-public delegate void UpdataPlayerDataHandler_Basic(short opconde, ShowBasic basic);
-public delegate void UpdataPlayerDataHandler_Checkin(short opconde, ShowCheckin checkin);
-public delegate void UpdataPlayerDataHandler_Fish(short opconde, ShowFish fish);
-public delegate void UpdataPlayerDataHandler_Gflower(short opconde, ShowGflower gflower);
-public delegate void UpdataPlayerDataHandler_Guide(short opconde, ShowGuide guide);
-public delegate void UpdataPlayerDataHandler_Head(short opconde, Texture2D headTexture);
-public delegate void UpdataPlayerDataHandler_Info(short opconde, ShowInfo info);
-public delegate void UpdataPlayerDataHandler_Item(short opconde, ShowItem[] item);
-public delegate void UpdataPlayerDataHandler_LoginAward(short opconde, ShowLoginAward loginAward);
-public delegate void UpdataPlayerDataHandler_Lottery(short opconde, ShowLottery lottery);
-public delegate void UpdataPlayerDataHandler_Mailbox(short opconde, ShowMailbox mail);
-public delegate void UpdataPlayerDataHandler_Mall(short opconde, ShowMall mall);
-public delegate void UpdataPlayerDataHandler_Skills(short opconde, ShowSkills skill);
-public delegate void UpdataPlayerDataHandler_Tasks(short opconde, ShowTasks tasks);
 
 namespace com.galvolor.plat.model.enums
 {
