@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.galvolor.plat.model.show;
 using com.galvolor.plat.model.enums;
-using com.galvolor.plat.model.part;
 
 /// <summary>
 /// Attribute values keyed by type, with per-type change listeners.

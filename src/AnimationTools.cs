@@ -8,7 +8,7 @@ public class AnimationTools
     /// </summary>
     public static void animationShow(Transform panel, bool playSound)
     {
-        if (playSound) SoundManager.Manage.playEffect((int)SoundEffect.WIN_OPEN);
+        if (playSound) SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         panel.localScale = Vector3.zero;
         Sequence _SQ = DOTween.Sequence();
         _SQ.Append(panel.DOScale(Vector3.one, 0.2f))
@@ -22,7 +22,7 @@ public class AnimationTools
     public static void animationClose(Transform panel, TweenCallback callBack)
     {
         // This plays the same WIN_OPEN clip as the show animation, whatever the caller passes.
-        SoundManager.Manage.playEffect((int)SoundEffect.WIN_OPEN);
+        SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         Sequence _SQ = DOTween.Sequence();
         _SQ.Append(panel.DOScale(new Vector3(0.95f, 0.95f, 0.95f), 0.08f))
            .Append(panel.DOScale(Vector3.one, 0.1f))

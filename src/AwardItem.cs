@@ -127,7 +127,7 @@ public class WGiveWarhead : GameWindow {
 	}
 
 	private void btnCallBack_add(){
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
 		if (number < maxNum)
             number += 1;
         numText.text = "" + number;
@@ -135,7 +135,7 @@ public class WGiveWarhead : GameWindow {
 
     private void btnCallBack_minus()
     {
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
 		if (number > 1)
             number -= 1;
         numText.text = "" + number;
@@ -143,7 +143,7 @@ public class WGiveWarhead : GameWindow {
 
     private void btnCallBack_firstconfirm()
     {
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
 		if (string.IsNullOrEmpty(playerField.text))
         {
             NotifyManage.Manage.notifyTips(TipsID.TIPS_ERROR, null, null);
@@ -159,13 +159,13 @@ public class WGiveWarhead : GameWindow {
 
     private void btnCallBack_cancel()
     {
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
 		boxNotify.SetActive(false);
     }
 
     private void btnCallBack_confirm()
     {
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
 		try
         {
             // Non-numeric or overflowing IDs throw here, and the catch leaves the request unsent.
@@ -174,7 +174,7 @@ public class WGiveWarhead : GameWindow {
             cdata.intNums.Add(itemId);
             cdata.intNums.Add(playerId);
             cdata.longNum = number;
-            NetTool.Net.send<CommonData>(SocketConnectTypes.Login, (short)OpCode.REQ_GIVE_WARHEAD, cdata);
+            NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.BAG_GAVEGIFT, cdata);
         }
         catch
         {

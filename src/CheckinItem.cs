@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameTable;
 using UnityEngine.UI;
 using com.galvolor.plat.model.show;
 

@@ -65,7 +65,7 @@ public class Classic : MonoBehaviour
 
 		Button closeBtn = transform.FindChild ("CloseBtn").GetComponent<Button> ();
 		closeBtn.onClick.AddListener (delegate() {
-			SoundManager.Manage.playEffect (SoundID.ButtonClick);
+			SoundManager.Manage.playEffect ((int)SoundClip.SoundClip_Public.Button);
 			if (callBack != null)
 				callBack ();
 		});
@@ -84,8 +84,8 @@ public class Classic : MonoBehaviour
 		// centre.
 		vecArray = new Vector2[]{ new Vector2(380, 0), Vector2.zero, new Vector2(-380, 0) };
 
-		Net.addMessageListener ((int)MsgIDCommon.UpdateShows, netCallBack_GetNumber);
-		Net.addMessageListener ((int)MsgIDCommon.RankInfo, netCallBack_Ranking);
+		Net.addMessageListener (MesOpcode.GET_ROOM_PEOPLENUMBER, netCallBack_GetNumber);
+		Net.addMessageListener (MesOpcode.GET_ROOM_RANKING, netCallBack_Ranking);
 	}
 
 	/// <summary>
@@ -106,8 +106,8 @@ public class Classic : MonoBehaviour
 		if (ChannelPermission.Manage.getPermission ("Arena1023") > 0) {
 			cData.intNums.Add (1023);
 		}
-		Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.UpdateShows, cData);
-		Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.RankInfo);
+		Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_PEOPLENUMBER, cData);
+		Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_RANKING);
 
 		// A rateMaxId below 19 opens the left page, 37 or above opens the right page, and values
 		// in between stay centred.

@@ -92,7 +92,7 @@ public class ClassicItem : MonoBehaviour
 
 	private void btnCallBack_EnterRoom (int tempId)
 	{
-		SoundManager.Manage.playEffect (SoundID.ButtonClick);
+		SoundManager.Manage.playEffect ((int)SoundClip.SoundClip_Public.Button);
 		// The chosen arena is stored globally before the request, so it is set whichever path is
 		// taken.
 		GameData.ARENA_TMPL_ID = tempId;
@@ -100,12 +100,12 @@ public class ClassicItem : MonoBehaviour
 			CommonData c = new CommonData ();
 			c.intNums.Add (6400);
 			c.intNums.Add (tempId);
-			Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.EnterRoomRequst, c);
+			Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_TOKEN_FISH, c);
 		} else {
 			CommonData texts = new CommonData ();
 			texts.intNums.Add (6400);
 			texts.intNums.Add (tempId);
-			RedirFuncManage.Manage.callRedirFunction ((int)MsgIDClient.RFRoom, texts);
+			RedirFuncManage.Manage.callRedirFunction (4641, texts);
 		}
 	}
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CallBack;
 using com.galvolor.plat.model.show;
-using GameTable;
 
 /// <summary>
 /// 兑换物品

@@ -1,5 +1,3 @@
-using Hawk.UnityExtension;
-using hawk.protocol;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -90,11 +88,11 @@ public class CreatePassword : GameWindow
             commonData.strs.Add(password.text);
             if (PlayerDataManager.Manage.Main.Info.isBuild)
             {
-                NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.GameServer, (short)ResumeModuleSend.REVISE_PASSWORD, commonData);
+                NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, MesOpcode.PLAYER_CHANGEPASSWORD, commonData);
             }
             else
             {
-                NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.GameServer, (short)ResumeModuleSend.BUILD_PASSWORD, commonData);
+                NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, MesOpcode.PLAYER_BINDACCOUNT, commonData);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.galvolor.plat.model.item;
 using com.galvolor.plat.model.show;
 using DG.Tweening;
 using UnityEngine;

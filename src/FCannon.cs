@@ -1,5 +1,4 @@
 using UnityEngine;
-using comRpc;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using com.hawk.model;
@@ -10,8 +9,6 @@ using DG.Tweening;
 using System;
 using Spine;
 using System.Linq;
-using LuaInterface;
-using UtilTools;
 
 public class FCannon : MonoBehaviour
 {
@@ -499,7 +496,7 @@ public class FCannon : MonoBehaviour
                     {
                         _gunBarrel[i].onMouseUp();
                     }
-                    NetTool.Net.send(SocketConnectTypes.SID_GAME, (short)show_opcode.SHOW_FIRE, clickUp, true);
+                    NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_SYN_SHELL, clickUp, true);
 				}
 			}
 
@@ -689,13 +686,13 @@ public class FCannon : MonoBehaviour
 			}
 			// The volley is sent and then queued locally right away, so the shot shows without
 			// waiting for the server to echo it.
-			NetTool.Net.send(SocketConnectTypes.SID_GAME, (short)show_opcode.SHOW_FIRE, send, true);
+			NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_SYN_SHELL, send, true);
 			addShellInfo(send);
 			lastNotifyAttackTime = Time.realtimeSinceStartup;
 			positionTips.SetActive(false);
 		}
 	}
-	void netError_SynShell(comRpc.NetPacket packet)
+	void netError_SynShell(NetPacket packet)
 	{
 		// Error code 31 is the same limit as the 20-live-shell check. The ids of every shell still
 		// alive are sent back so the server can bring its count in line with the client's.
@@ -711,7 +708,7 @@ public class FCannon : MonoBehaviour
 					}
 				}
 			}
-			NetTool.Net.send(SocketConnectTypes.SID_GAME, (short)show_opcode.SHOW_CHECK_SHELL, cd, true);
+			NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_CLEAR_SHELL, cd, true);
 		}
 	}
 	/// <summary>
@@ -767,7 +764,7 @@ public class FCannon : MonoBehaviour
                 bt.onClick.AddListener(showMenu);
             }
 
-            NetTool.Net.addErrorListener((short)show_opcode.SHOW_FIRE, netError_SynShell);
+            NetTool.Net.addErrorListener(MesOpcode.FISH_SYN_SHELL, netError_SynShell);
         }
         else {
             ratelock = false;
@@ -1061,7 +1058,7 @@ public class FCannon : MonoBehaviour
 	{
 		CommonData cd = new CommonData();
 		cd.intNum = targetBet;
-		NetTool.Net.send(SocketConnectTypes.SID_GAME, (short)build_opcode.BUILD_RATE_CHANGE_FISH, cd, true);
+		NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_CHANGE_RATE, cd, true);
 	}
 	void UpdataPlayerData_Fish(short opconde, ShowFish fish)
     {
@@ -1084,7 +1081,7 @@ public class FCannon : MonoBehaviour
 					}
 				}
 			}
-			if(opconde == (short)fish_opcode.FISH_RESET)
+			if(opconde == MesOpcode.FISH_RESET)
 			{//重置之后会相应 更新最大倍率
 				updataPlayerMaxBet();
 				// After a reset the bet is pushed to the new maximum.

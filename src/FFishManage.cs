@@ -116,12 +116,12 @@ public class FFishManage : GameObjectManage<FFish>
         yield return new WaitForEndOfFrame();
         // Listeners are registered only after loading finishes, so a spawn packet cannot arrive
         // for a prefab that is not yet loaded.
-        NetTool.Net.addMessageListener((int)FishCmd.CreateMonster, netCallBack_CreateMonster);
-        NetTool.Net.addMessageListener((int)FishCmd.FishTide, netCallBack_FishTide);
-        NetTool.Net.addMessageListener((int)FishCmd.FishDie, netCallBack_FishDie);
-        NetTool.Net.addMessageListener((int)FishCmd.BossState, netCallBack_BossState);
-        NetTool.Net.addMessageListener((int)FishCmd.LaBaGetAward, netCallBack_LaBaGetAward);
-        if (isDTArena) NetTool.Net.addMessageListener((int)FishCmd.CheckFish, netCallBack_CheckFish);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_CREATE_MONSTER, netCallBack_CreateMonster);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_FISH_TIDE, netCallBack_FishTide);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_FISH_DIE, netCallBack_FishDie);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_BOSS_STATE, netCallBack_BossState);
+        NetTool.Net.addMessageListener(MesOpcode.LABA_GETAWARD, netCallBack_LaBaGetAward);
+        if (isDTArena) NetTool.Net.addMessageListener(MesOpcode.FISH_CHECK_MONSTER_MOVE, netCallBack_CheckFish);
     }
 
     private void loadFish(string fids)
@@ -807,7 +807,7 @@ public class FFishManage : GameObjectManage<FFish>
         return fish;
     }
 
-    public FFish findFishByRay(Vector3 point, Vector3 dir, float angle, int rayCount, float distance)
+    public FFish findFishByRay(Vector3 point, Vector3 dir, float angle, int rayCount = 1, float distance = float.PositiveInfinity)
     {
         List<FFish> findedFish = new List<FFish>();
         float startAngle = -angle / 2.0f;

@@ -251,7 +251,7 @@ public class FGunBarrel : MonoBehaviour {
                     show.senderId = PlayerDataManager.Manage.Main.id;
                     show.armorId = cannon.getBarrelIdById(barrelId);
                     show.monsterId = _lockTarget.id;
-                    NetTool.Net.send<ShowChangeLock>(SocketConnectTypes.server_game, (short)ProtoTypeBean.PlayerProtoType.GAME_CHANGELOCK, show);
+                    NetTool.Net.send<ShowChangeLock>(SocketConnectTypes.Game, MesOpcode.FISH_SKILL_LOCK, show);
                 }
             } else {
                 FTargetStarManage.Manage.destroyObject(barrelId);

@@ -93,7 +93,7 @@ public class FMenu : MonoBehaviour
             return;
         }
 
-        RedirFuncManage.Manage.callRedirFunction((int)RedirFuncType.FishHallNotPwd);
+        RedirFuncManage.Manage.callRedirFunction(5120);
     }
 
     void btnCallBack_Sound(bool isOn)

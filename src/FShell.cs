@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.hawk.model.fish;
-using FishWarriorOfflineData;
 
 /// <summary>
 /// Base for every projectile: holds speed, heading, catch range and lock target, and collects hit
@@ -75,7 +73,7 @@ public class FShell : GameObjectItem
 			cd.intNum = id;
 			for (int i = 0; i < harvest.Count; i++)
 				cd.intNums.Add (harvest [i]);
-			NetTool.Net.send<com.hawk.model.CommonData> (SocketConnectTypes.FishSocket, (short)FNetType.CS_fishHit, cd);
+			NetTool.Net.send<com.hawk.model.CommonData> (SocketConnectTypes.Game, MesOpcode.FISH_SHELL_HIT, cd);
 			harvest.Clear ();
 		}
 	}
@@ -90,7 +88,7 @@ public class FShell : GameObjectItem
 			if (FishWorld.CurrentArena.bulletMax > 0 && PlayerDataManager.Manage.Main.Fish.remainBulletNum <= 0) {
 				FCannon cannnon = FUIManage.Manage.getCannonById (PlayerDataManager.Manage.Main.id);
 				if (cannnon != null && cannnon.getSurvivalShellNum () <= 0) {
-					NetTool.Net.send (SocketConnectTypes.FishSocket, (short)FNetType.CS_fishShootAllBullet, false);
+					NetTool.Net.send (SocketConnectTypes.Game, MesOpcode.FISH_SHOOT_ALL_BULLET, false);
 				}
 			}
 		}

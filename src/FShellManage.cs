@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.hawk.model.fish;
 using com.galvolor.plat.model.show;
-using FishWarriorOfflineData;
 using DG.Tweening;
 
 /// <summary>
@@ -35,8 +33,8 @@ public class FShellManage : GameObjectManage<FShell>
 		base.Awake ();
 		_Manage = this;
 		playerHaveShell = new Dictionary<int, List<FShell>> ();
-		NetTool.Net.addMessageListener ((short)FNetType.SC_fish_show_shell, netCallBack_SYNShell);
-		NetTool.Net.addMessageListener ((short)FNetType.SC_fish_show_hit_award, netCallBack_ShellHit);
+		NetTool.Net.addMessageListener (MesOpcode.FISH_SYN_SHELL, netCallBack_SYNShell);
+		NetTool.Net.addMessageListener (MesOpcode.FISH_SHELL_HIT, netCallBack_ShellHit);
 	}
 
 	protected override void OnDestroy ()

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.hawk.model.fish;
-using FishWarriorOfflineData;
 
 /// <summary>
 /// Beam shot: a line from the muzzle to a child point whose collider is switched on briefly per

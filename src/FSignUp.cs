@@ -19,9 +19,9 @@ public class FSignUp : MonoBehaviour {
 		spriteArr [0] = ResourcesManage.Manage.loadAsset<Sprite>("Fish/UI/", "fish", "SignUpBM");
 		// spriteArr[1] is only loaded for match and old-fisher arenas. In any other arena it stays
 		// null, so the label sprite is cleared.
-		if(FishWorld.CurrentArena.type==(Int32)ArenaType.MATCH_TYPE){
+		if(FishWorld.CurrentArena.type==(Int32)FArenaData.FArenaType.qm){
 			spriteArr [1] = ResourcesManage.Manage.loadAsset<Sprite>("Fish/UI/", "fish", "SignUpQM");
-		}else if(FishWorld.CurrentArena.type==(Int32)ArenaType.OLDFISHER_ARNEA){
+		}else if(FishWorld.CurrentArena.type==(Int32)FArenaData.FArenaType.dj){
 			spriteArr [1] = ResourcesManage.Manage.loadAsset<Sprite>("Fish/UI/", "fish", "SignUpDJ");
 		}
 	}

@@ -231,7 +231,7 @@ public class FSkillGrid : MonoBehaviour {
 		// A press during cooldown is ignored here. Activity arenas pass the press to the callback
 		// given in updataSkill instead of to FSkillManage.
 		if(state == SkillState.allowUse)
-		if(FishWorld.CurrentArena.type==(Int32)ArenaType.ACTIVITY_TYPE)
+		if(FishWorld.CurrentArena.type==(Int32)FArenaData.FArenaType.dt)
 		{
 			// 神炮竞技处理技能使用
 			if (useSkillCallBack != null)

@@ -136,7 +136,7 @@ public class FSkillManage : MonoBehaviour
 		/**
 			* 使用技能
 	 */
-		public void useSkill (int tmplId, int monsterId)
+		public void useSkill (int tmplId, int monsterId = 0)
 		{
 				// In arena 10 the selected slot wins over the tapped skill, and monsterId is still
 				// used for kills.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.galvolor.proto.code;
 using com.hawk.model;
 using DG.Tweening;
 /// <summary>
@@ -110,7 +109,7 @@ public class FUIManage : MonoBehaviour {
             cd.intNum = 1;
             rechargeBt.transform.FindChild("Image").GetComponent<Button>().onClick.AddListener(delegate ()
             {
-                RedirFuncManage.Manage.callRedirFunction((int)EM_REDIR_FUN.Recharge, cd);
+                RedirFuncManage.Manage.callRedirFunction((short)Opcodes.REEDIR_PAY, cd);
             });
         }
         // Room types 2 and 3 get a sign-up panel. initOnSetData and changeSignShowState later use
@@ -175,14 +174,14 @@ public class FUIManage : MonoBehaviour {
         menu.transform.SetParent(_uiPanel, false);
         menu.AddComponent<FMenu>();
 
-        // The handlers are registered before the request coroutine starts, so the first SHOW_ROOM
+        // The handlers are registered before the request coroutine starts, so the first FISH_GET_ROOM_INFO
         // reply is never missed.
-        NetTool.Net.addMessageListener((short)ProtoCode.SHOW_ROOM, netCallBack_GetRoomInfo);
-        NetTool.Net.addMessageListener((short)ProtoCode.GET_SHOW_ROOM, netCallBack_UpdataRoomInfo);
-        NetTool.Net.addMessageListener((short)ProtoCode.PLAYER_ENTERING, netCallBack_PlayerEnter);
-        NetTool.Net.addMessageListener((short)ProtoCode.PLAYR_LEAVING, netCallBack_PlayerLeave);
-        NetTool.Net.addMessageListener((short)EM_iFish_CMD.ShowGameReport, netCallBack_AewnaAccount);
-        NetTool.Net.addMessageListener((short)EM_iFish_CMD.RankList, netCallBack_GameReport);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_GET_ROOM_INFO, netCallBack_GetRoomInfo);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_UPDATA_ROOM_INFO, netCallBack_UpdataRoomInfo);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_PLAYER_ENTER, netCallBack_PlayerEnter);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_PLAYER_LEAVE, netCallBack_PlayerLeave);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_AEWNA_ACCOUNT, netCallBack_AewnaAccount);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_GAME_OVER, netCallBack_GameReport);
 
         StartCoroutine(startGetRoomInfo());
         return true;
@@ -331,7 +330,7 @@ public class FUIManage : MonoBehaviour {
         {
             CommonData data = new CommonData();
             data.intNums.Add(GameData.ROOM_ID);
-            NetTool.Net.send(SocketConnectTypes.GameServer, (short)EM_iFish_CMD.GetShowRoom, data, true);
+            NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_GET_ROOM_INFO, data, true);
             yield return new WaitForSeconds(3f);
             if (i >= 5)
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using com.galvolor.proto.code;
 using com.hawk.model;
 /// <summary>
 /// 解锁倍率
@@ -129,7 +128,7 @@ public class FUnlockBarrel : MonoBehaviour
             }
         }
 
-        SoundManager.Manage.playEffect((int)EM_AudioEffectType.AudioEffect_Button);
+        SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
     }
     IEnumerator AutoOpen(float time = 5f)
     {
@@ -182,14 +181,14 @@ public class FUnlockBarrel : MonoBehaviour
 
     void btnCallBack_Unlock()
     {
-        SoundManager.Manage.playEffect((int)EM_AudioEffectType.AudioEffect_Button);
+        SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         // Checks the price on the client side only. The server receives the unlock request with no
         // level id.
         if (PlayerDataManager.Manage.Main.Basic.realMoney >= price)
         {
             CommonData cd = new CommonData();
             cd.intNums.Add(0);
-            NetTool.Net.send(SocketConnectTypes.GameServer, (short)EM_iFish_CMD.UnlockingNewBetLevel, cd, false);
+            NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.BAG_UNLOCK_BET, cd, false);
             alwaysShow = false;
         }
         else
@@ -200,7 +199,7 @@ public class FUnlockBarrel : MonoBehaviour
 
     void btnCallBack_forging()
     {
-        RedirFuncManage.Manage.callRedirFunction((int)EM_REDIR_FUN.Forge_shop);
+        RedirFuncManage.Manage.callRedirFunction(6433);
     }
 
     private FBetLvData betLv = null;

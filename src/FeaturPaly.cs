@@ -40,8 +40,8 @@ public class FeaturPaly : MonoBehaviour
 				}
 				, null, true);
 			});
-			Net.addMessageListener ((int)MsgIDCommon.UpdateShows, netCallBack_GetNumber);
-			Net.addMessageListener ((int)MsgIDCommon.RankInfo, netCallBack_Ranking);
+			Net.addMessageListener (MesOpcode.GET_ROOM_PEOPLENUMBER, netCallBack_GetNumber);
+			Net.addMessageListener (MesOpcode.GET_ROOM_RANKING, netCallBack_Ranking);
 
 
 			// On the first opening this sends the count request, and the unconditional send below
@@ -49,7 +49,7 @@ public class FeaturPaly : MonoBehaviour
 			CommonData c = new CommonData ();
 			c.intNums.Add (ARENA_TMPL_ID);
 			c.intNums.Add (2010);
-			Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.UpdateShows, c);
+			Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_PEOPLENUMBER, c);
 		}
 		string itemKey = string.Format ("Optional{0:D}", ARENA_TMPL_ID);
 		// isOptional is never reset, so once the permission has been seen it stays on.
@@ -63,8 +63,8 @@ public class FeaturPaly : MonoBehaviour
 		if (ChannelPermission.Manage.getPermission ("isOPenFlower") == 1) {
 			zhajinhuaDtArena.gameObject.SetActive (true);
 		}
-		Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.UpdateShows, comData);
-		Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.RankInfo);
+		Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_PEOPLENUMBER, comData);
+		Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_RANKING);
 	}
 
 	private void netCallBack_Ranking (NetPacket packet)
@@ -78,28 +78,28 @@ public class FeaturPaly : MonoBehaviour
 
 	private void btnCallBack_EnterRoom ()
 	{
-		SoundManager.Manage.playEffect (SoundID.ButtonClick);
+		SoundManager.Manage.playEffect ((int)SoundClip.SoundClip_Public.Button);
 		GameData.ARENA_TMPL_ID = ARENA_TMPL_ID;
 		if (isOptional) {
 			CommonData c = new CommonData ();
 			c.intNums.Add (6400);
 			c.intNums.Add (GameData.ARENA_TMPL_ID);
-			Net.send (SocketConnectTypes.Main, (short)MsgIDCommon.EnterRoomRequst, c);
+			Net.send (SocketConnectTypes.Hall, MesOpcode.GET_ROOM_TOKEN_FISH, c);
 		} else {
 			CommonData texts = new CommonData ();
 			texts.intNums.Add (6400);
 			texts.intNums.Add (GameData.ARENA_TMPL_ID);
-			RedirFuncManage.Manage.callRedirFunction ((int)MsgIDClient.RFRoom, texts);
+			RedirFuncManage.Manage.callRedirFunction (4641, texts);
 		}
 	}
 
 	private void btnCallBack_Friedgoldenflower ()
 	{
-		SoundManager.Manage.playEffect (SoundID.ButtonClick);
+		SoundManager.Manage.playEffect ((int)SoundClip.SoundClip_Public.Button);
 		CommonData c = new CommonData ();
-		c.intNums.Add ((int)SOpenClientType.ARENA);
+		c.intNums.Add ((int)GameData.GameID.Friedgoldenflower);
 		c.intNums.Add (2010);
-		RedirFuncManage.Manage.callRedirFunction ((int)MsgIDClient.RFRoom, c);
+		RedirFuncManage.Manage.callRedirFunction (4641, c);
 	}
 
 	private void netCallBack_GetNumber (NetPacket packet)

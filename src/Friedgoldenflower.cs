@@ -124,9 +124,9 @@ public class Friedgoldenflower : MonoBehaviour {
         NetTool.Net.addMessageListener(7452, netCallBack_UpdateState);
         NetTool.Net.addMessageListener(7453, netCallBack_LotteryDraw);
         //请求进入游戏
-        NetTool.Net.send(SocketConnectTypes.Main, 7425);
+        NetTool.Net.send(SocketConnectTypes.Game, 7425);
         //请求排行榜
-        NetTool.Net.send(SocketConnectTypes.Main, 7441);
+        NetTool.Net.send(SocketConnectTypes.Game, 7441);
     }
 
 
@@ -373,7 +373,7 @@ public class Friedgoldenflower : MonoBehaviour {
                     // bottom bar.
                     cd.longNums.Add(id + 1);
                     cd.longNums.Add(bottom.getPlayerBetNum());
-                    NetTool.Net.send<CommonData>(SocketConnectTypes.Main, 7442, cd);
+                    NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7442, cd);
                 }
                 else if (PlayerDataManager.Manage.Main.gflower.makersType == 2)
                 {

@@ -32,7 +32,7 @@ public class GameClock
     GameClock()
     {
         // The listener is registered only here and is never removed, not even in destroy.
-        Net.addMessageListener(NetMessage.C_S_SNTP, netCallBack_GetServerTime);
+        Net.addMessageListener(MesOpcode.GET_SERVER_TIME, netCallBack_GetServerTime);
     }
     public void destroy()
     {
@@ -48,7 +48,7 @@ public class GameClock
         sTime.Clear();
         for (int i = 0; i < maxRequestNum; i++)
         {
-            Net.send(Net.HeartbeatLocation, (short)NetMessage.C_S_SNTP, true);
+            Net.send(Net.HeartbeatLocation, MesOpcode.GET_SERVER_TIME, true);
         }
     }
 

@@ -32,6 +32,10 @@ public class GameData {
     public static int ARENA_TMPL_ID = 0;
     public static int ROOM_ID = 0;
 
+    public const int ARENA_1001 = 1001;
+    public const int ARENA_1023 = 1023;
+    public const int ARENA_1024 = 1024;
+
     public static int VERSION_EXCHANGE = 0;
     public static int VERSION_ACTIVITY = 0;
 

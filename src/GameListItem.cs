@@ -73,7 +73,7 @@ public class GameListItem : MonoBehaviour {
                 CommonData cd1 = new CommonData();
                 cd1.intNums.Add(6656);
                 cd1.intNums.Add(GameData.ARENA_TMPL_ID);
-                RedirFuncManage.Manage.callRedirFunction((int)RedirFunc.Small_Arena,cd1);
+                RedirFuncManage.Manage.callRedirFunction(4641,cd1);
             }
         }
         else

@@ -5,7 +5,6 @@
 
 using UnityEngine;
 using UnityEngine.UI;
-using opcode = com.galvolor.plat.net.opcode.nano.OpcodeOperation;
 using packet = com.hawk.model;
 using ModelShow = com.galvolor.plat.model.show;
 
@@ -45,7 +44,7 @@ public class GetGold : MonoBehaviour
         PlayerDataManager.Manage.Main.UpdataLoginAward += UpdataPlayerData_LoginAward;
         PlayerDataManager.Manage.Main.UpdataMall += UpdataPlayerData_Mall;
 
-        NetTool.Net.addMessageListener((short)opcode.OpcodeOperationRecvHuntFishBoxTimeRes_OUT, UpdataPlayerData_Box);
+        NetTool.Net.addMessageListener(MesOpcode.NOWOPEN_BOX, UpdataPlayerData_Box);
 
         //开局初始化
         UpdataPlayerData_Checkin(0, PlayerDataManager.Manage.Main.checkin);

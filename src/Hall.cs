@@ -98,7 +98,7 @@ public class Hall : MonoBehaviour {
 
     Button forgeButton = transform.FindChild("Bottom/Buttons/Forge").GetComponent<Button>();
     forgeButton.onClick.AddListener(delegate () {
-      RedirFuncManage.Manage.callRedirFunction((int)RedirType.Box,null);
+      RedirFuncManage.Manage.callRedirFunction(6433, null);
     });
 
     Button taskButton = transform.FindChild("Bottom/Buttons/Task").GetComponent<Button>();
@@ -171,7 +171,7 @@ public class Hall : MonoBehaviour {
     Button classicButton = center1.GetComponent<Button>();
     classicButton.onClick.AddListener(delegate() {
       onShow(HallGameType.ClassicID);
-      SoundManager.Manage.playEffect(MusicID.Button_Click);
+      SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
     });
 
     GameObject gameFeaturPalyGo = transform.FindChild("GM/FeaturPaly").gameObject;
@@ -179,29 +179,29 @@ public class Hall : MonoBehaviour {
     characteristic = center2.GetComponent<Button>();
     characteristic.onClick.AddListener(delegate () {
       onShow(HallGameType.FeatureID);
-      SoundManager.Manage.playEffect(MusicID.Button_Click);
+      SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
     });
 
     Button arena = center3.GetComponent<Button>();
     arena.onClick.AddListener(delegate() {
       onShow(HallGameType.MultUnlimID);
-      SoundManager.Manage.playEffect(MusicID.Button_Click);
+      SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
     });
 
     Button tank = center4.GetComponent<Button>();
     tank.onClick.AddListener(delegate() {
-      SoundManager.Manage.playEffect(MusicID.Button_Click);
+      SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
       // This button only shows a "coming" notice and starts no mode.
       NotifyManage.Manage.notifyTips((int)NotifyID.CheckComing, null);
     });
 
     Button redeem = transform.FindChild("Bottom/QuicSktart/Image").GetComponent<Button>();
     redeem.onClick.AddListener(delegate() {
-      SoundManager.Manage.playEffect(MusicID.Button_Click);
+      SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
       CommonData data = new CommonData();
-      // The VIP redirect is opened on its other tab.
-      data.intNums.Add((int)VipTab.OtherTab);
-      RedirFuncManage.Manage.callRedirFunction((int)RedirType.VipRight, data);
+      // Quick start: the enter-room redirect with the fish game id alone, so no arena is chosen.
+      data.intNums.Add((int)GameData.GameID.fish);
+      RedirFuncManage.Manage.callRedirFunction(4641, data);
     });
 
     //下
@@ -209,7 +209,7 @@ public class Hall : MonoBehaviour {
     bagButton.onClick.AddListener(delegate () {
       // The inventory request is sent before the window is created, so the window may open before
       // fresh bag data arrives.
-      NetTool.Net.send(SocketConnectTypes.Hall, Protocal.REQ_INVENTORY_ENTER);
+      NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.PLAYER_BAG);
       WindowManage.Manage.createWindow<WBag>(WindowID.Bag, delegate (WBag wBag) {
         wBag.showBag();
       });
@@ -218,7 +218,7 @@ public class Hall : MonoBehaviour {
     Button mailboxButton = transform.FindChild("Bottom/Buttons/Mailbox").GetComponent<Button>();
     mailboxButton.onClick.AddListener(delegate () {
       // The mail list is requested before the window is created, in the same way as the bag.
-      NetTool.Net.send(SocketConnectTypes.Hall, Protocal.REQ_MAIL_ENTER);
+      NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.GAME_MAIL_BOX);
       WindowManage.Manage.createWindow<WMailbox>(WindowID.Mailbox, delegate (WMailbox wMailbox) {
         wMailbox.showMailBox();
       });
@@ -498,12 +498,12 @@ public class Hall : MonoBehaviour {
     // list, its count decides the task dot, not the task progress.
     UpdataPlayerData_Item(0, PlayerDataManager.Manage.Main.item);
 
-    // Both listeners are registered before REQ_WELCOME_ENTER is sent, so the welcome reply cannot
+    // Both listeners are registered before ENTER_HALL is sent, so the welcome reply cannot
     // arrive before its handler exists.
-    NetTool.Net.addMessageListener(Protocal.RESP_WELCOME, new MessageListener(netCallBack_EnterHall));
-    NetTool.Net.addMessageListener(Protocal.RESQ_CHOOSE_ARENA, new MessageListener(netCallBack_GetRoomList));
+    NetTool.Net.addMessageListener(MesOpcode.ENTER_HALL, new MessageListener(netCallBack_EnterHall));
+    NetTool.Net.addMessageListener(MesOpcode.GET_ROOM_LIST, new MessageListener(netCallBack_GetRoomList));
     //reqEnterHall 
-    NetTool.Net.send(SocketConnectTypes.Hall, Protocal.REQ_WELCOME_ENTER);
+    NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.ENTER_HALL);
     PayManage.Manage.init();
 
     // The seven-day window opens only after the guide is past step 2, Exchange is allowed, and the
@@ -520,7 +520,7 @@ public class Hall : MonoBehaviour {
   }
 	
   void Start() {
-    SoundManager.Manage.playBGM(MusicID.BGM_Hall);
+    SoundManager.Manage.playBGM((int)SoundClip.SoundClip_Hall.HallMusic);
   }
 
   private void close_Tips() {
@@ -528,7 +528,7 @@ public class Hall : MonoBehaviour {
   }
 
   public void btnCallBack_SelectArena(string name) {
-    SoundManager.Manage.playEffect(MusicID.Button_Click);
+    SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
     switch (name) {
       case "1":
         GameData.ARENA_TMPL_ID = 1001;
@@ -547,18 +547,18 @@ public class Hall : MonoBehaviour {
     if ((name == "1") || (name == "2") || (name == "3")) {
       FArenaData data = DataManage.Manage.getTable<FArenaData>().getData(GameData.ARENA_TMPL_ID);
       // When optional is 1, the choice goes to the server, whose reply opens seat selection
-      // through netCallBack_GetRoomList. Otherwise the same data is passed to the VIP-right
+      // through netCallBack_GetRoomList. Otherwise the same data is passed to the enter-room
       // redirect.
       if (data.optional == 1) {
         CommonData commonData = new CommonData();
-        commonData.intNums.Add((int)NotifyID.CantOpen);
+        commonData.intNums.Add((int)GameData.GameID.fish);
         commonData.intNums.Add(GameData.ARENA_TMPL_ID);
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, Protocal.RESQ_CHOOSE_ARENA, commonData);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.GET_ROOM_LIST, commonData);
       } else {
         CommonData commonData = new CommonData();
-        commonData.intNums.Add((int)NotifyID.CantOpen);
+        commonData.intNums.Add((int)GameData.GameID.fish);
         commonData.intNums.Add(GameData.ARENA_TMPL_ID);
-        RedirFuncManage.Manage.callRedirFunction((int)RedirType.VipRight, commonData);
+        RedirFuncManage.Manage.callRedirFunction(4641, commonData);
       }
     }
   }

@@ -489,12 +489,12 @@ public class Login : MonoBehaviour
 
         updataAccountPlayerPrefs(loginUserName, loginUserPassword);
         //创建socket并登陆进入游戏
-        NetTool.Net.createSocket(SocketConnectTypes.daiTing_Logic, body.serverAddr);
+        NetTool.Net.createSocket(SocketConnectTypes.Hall, body.serverAddr);
 
         com.hawk.model.CommonData send = new com.hawk.model.CommonData();
         send.str = body.token;
         send.intNum = body.userId;
-        NetTool.Net.send(SocketConnectTypes.daiTing_Logic, 0x1400, send);
+        NetTool.Net.send(SocketConnectTypes.Hall, 0x1400, send);
         GoldTable.instance.init();
     }
 

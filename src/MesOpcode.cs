@@ -51,6 +51,7 @@ public class MesOpcode {
     public const short BAG_LOOK = 0x1544; //查看背包道具
     public const short BAG_GAVEGIFT = 0x1541; //赠送礼物给基友
     public const short BAG_FORGE = 0x192A; //强化装备
+    public const short BAG_REDPOINT_UPDATA = 0x1545; //背包红点 (the cause given to UpdataItem)
     /// <summary>
     /// PlayerMall 玩家商店数据处理协议
     /// </summary>
@@ -129,6 +130,8 @@ public class MesOpcode {
     public const short UPDATA_PLAYER_DATA = 0x1402; //定时刷新玩家数据
 
     public const short GET_PLAYER_DATA = 0x1403; //获取其他玩家数据
+    public const short RECV_ITEM = 0x1404; //服务器通知获得道具 (Param: the cause)
+    public const short REDPOINT_UPDATA = 0x1405; //只更新红点 (a Param of UPDATA_PLAYER_DATA)
 
     public const short ENTER_HALL = 0x1410; //进入大厅，请求身份验证
     public const short GET_ROOM_LIST = 0x1412;  //请求房间列表
@@ -177,6 +180,9 @@ public class MesOpcode {
     public const short FISH_PLAYER_LEVEL_UP = 0x190B; //玩家升级通知
     public const short FISH_GAME_OVER = 0x192B;  //渔场比赛结束通知
     public const short FISH_CHECK_MONSTER_MOVE = 0x192D; //鱼心跳监听
+    public const short FISH_SHOOT_ALL_BULLET = 0x1926; //子弹打完
+    public const short FISH_RESET = 0x1909; //重置 (a Param of UPDATA_PLAYER_DATA)
+    public const short FLUSH_FLOWERGROUND = 0x1913; //捕获到鲜花 (a Param of RECV_ITEM)
 
     public const short FISH_BONUSES_DATA = 0x1710; //Bonus数据
     public const short FISH_BONUS = 0x190A; //Bonus

@@ -1,5 +1,3 @@
-using Hawk.UnityExtension;
-using hawk.protocol;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,7 +33,7 @@ public class NickName : MonoBehaviour
 
         com.hawk.model.CommonData commonData = new com.hawk.model.CommonData();
         commonData.str = nameField.text;
-        NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.GameServer, (short)ResumeModuleSend.CHANGE_NICKNAME, commonData);
+        NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, MesOpcode.PLAYER_CHANGENIKENAME, commonData);
     }
     private void btnCallBack_close()
     {

@@ -153,7 +153,7 @@ public class NotifyManage : GameObjectManage<GameNotify>
     /// <summary>
     /// 模拟游戏tips（本地循环提示）
     /// </summary>
-    public void notifyTips(int id, CommonData param, params string[] infoArray)
+    public void notifyTips(int id, CommonData param = null, params string[] infoArray)
     {
         Notify notify = new Notify();
         notify.style = id;

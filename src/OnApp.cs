@@ -60,7 +60,7 @@ public class OnApp : MonoBehaviour
 
                         CommonData cd = new CommonData();
                         cd.intNums.Add(GameData.ROOM_ID);
-                        NetTool.Net.send<CommonData>(SocketConnectTypes.Game3, 4657, cd, false);
+                        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 4657, cd, false);
                     }
                 }
             }

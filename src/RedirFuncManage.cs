@@ -127,7 +127,7 @@ public class RedirFuncManage : MonoBehaviour
         }
     }
     //执行跳转功能
-    public void callRedirFunction(short id, CommonData data)
+    public void callRedirFunction(short id, CommonData data = null)
     {
         if (functionDic.ContainsKey(id))
         {
@@ -205,7 +205,7 @@ public class RedirFuncManage : MonoBehaviour
     void enterRoomInHall(CommonData data)
     {
         GameData.GAME_ID = data.intNums[0];
-        short opcode = GameData.GAME_ID == (short)GameId.fish ? (short)Opcodes.FISH_ENTER_BATTERY : (short)Opcodes.SLOT_ENTER_BATTERY;
+        short opcode = GameData.GAME_ID == (short)GameData.GameID.fish ? (short)Opcodes.FISH_ENTER_BATTERY : (short)Opcodes.SLOT_ENTER_BATTERY;
         NetTool.Net.send(SocketConnectTypes.Hall, opcode, data, true);
     }
 
@@ -243,18 +243,18 @@ public class RedirFuncManage : MonoBehaviour
             NetTool.Net.closedSocket(SocketConnectTypes.Hall);
         }
         NetTool.Net.HeartbeatLocation = SocketConnectTypes.Game;
-        LogManage.Manage.submitGameLog("StartRoom", (int)Drarelia.LogContext.Enter_Game);
+        LogManage.Manage.submitGameLog("StartRoom", 1540);
 
         //根据游戏ID进入不同游戏
         switch (GameData.GAME_ID)
         {
-            case (short)GameId.fish:
+            case (short)GameData.GameID.fish:
                 Loading.LoadScene(SceneName.FishWorld);
                 break;
-            case (short)GameId.slot:
+            case (short)GameData.GameID.slotMachine:
                 Loading.LoadScene(SceneName.SlotMachine);
                 break;
-            case (short)GameId.friedgoldenflower:
+            case (short)GameData.GameID.Friedgoldenflower:
                 Loading.LoadScene(SceneName.FriedgoldenflowerMain);
                 break;
             default: break;
@@ -457,7 +457,7 @@ public class RedirFuncManage : MonoBehaviour
                         });
                     }
                     break;
-                case (int)popupEnum.monthCard://月卡开启可领取
+                case (int)WindowID.MonthCard://月卡开启可领取
                     var diffTime = GameClock.Clock.getDiff_DataTime(PlayerDataManager.Manage.Main.Mall.monthCardLastTime);
                     // Any positive remaining time means the month card cannot be claimed yet, so
                     // that popup is skipped.

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using com.hawk.agent.proto;
 using com.hawk.model;
 using com.galvolor.plat.model.show;
 

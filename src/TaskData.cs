@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using com.galvolor.plat.model.task;
 
 
 public class TaskData : Data

@@ -1,5 +1,4 @@
 using System;
-using galvolor.org.json;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
 using UnityEngine;
@@ -142,7 +141,7 @@ public class TaskItem : MonoBehaviour
 		SoundManager.Manage.playEffect(TaskCloseSound);
         CommonData sendData = new CommonData();
         sendData.intNum = taskData.id;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Short, TakeTaskCode, sendData);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, TakeTaskCode, sendData);
     }
 
     void btnCallBack_GoFinish()

@@ -1,5 +1,4 @@
 using System;
-using galvolor.org.json;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>

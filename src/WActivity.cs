@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NetCode;
 using System.Collections.Generic;
 using System;
 using LitJson;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NetCode;
 using com.hawk.model;
 
 /// <summary>
@@ -43,9 +42,9 @@ public class WAgency : GameWindow
         showBtn.onClick.AddListener(btnCallBack_details);
         textArray[0].text = string.Concat(PlayerDataManager.Manage.Main.id);
 
-        // This is registered once in init, so every later GETINFORMATION reply updates the stats
+        // This is registered once in init, so every later PROMOT_INFORMATION reply updates the stats
         // while this window exists.
-        NetTool.Net.addMessageListener((short)ClientMsg.GETINFORMATION, netCallBack_GetInformation);
+        NetTool.Net.addMessageListener(MesOpcode.PROMOT_INFORMATION, netCallBack_GetInformation);
     }
 
     public void showAgency()
@@ -54,7 +53,7 @@ public class WAgency : GameWindow
         showPanel(0);
         // The stats are requested each time the window is shown, so they are refreshed on every
         // opening.
-        NetTool.Net.send(SocketConnectTypes.DataBase, (short)ClientMsg.GETINFORMATION);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.PROMOT_INFORMATION);
 
     }
 
@@ -69,7 +68,7 @@ public class WAgency : GameWindow
         {
             CommonData sendData = new CommonData();
             sendData.str = phoneField.text;
-            NetTool.Net.send(SocketConnectTypes.DataBase, (short)ClientMsg.ELEVATECUSTOMER, sendData);
+            NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.PROMOTER_APPLY, sendData);
         }
     }
 

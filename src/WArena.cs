@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using NetCode;
 using DG.Tweening;
 using com.hawk.model;
 
@@ -35,7 +34,7 @@ public class WArena : GameWindow
     /// Each card slides up from y -700 to -30 over 0.5s. The second card starts 0.1s after the
     /// first, so they come in one after the other. The callback runs when the window is closed.
     /// </summary>
-    public void show(Action actionCallBack)
+    public void show(Action actionCallBack = null)
     {
         toTopShow();
 
@@ -90,20 +89,20 @@ public class WArena : GameWindow
         GameData.ARENA_TMPL_ID = tmplId;
         FArenaData data = DataManage.Manage.getTable<FArenaData>().getData(tmplId);
         CommonData sendData = new CommonData();
-        if (data.type == (int)TableState.Two || data.type == (int)TableState.Three)    //不是单人  调用startgame
+        if (data.IsSing)    //不是单人  调用startgame
         {
             // When the heartbeat is on the game socket, an ordered game is started with just the
             // id. Otherwise the start request sends 6400 followed by the id.
             if (NetTool.Net.HeartbeatLocation == SocketConnectTypes.Game)
             {
                 sendData.intNum = GameData.ARENA_TMPL_ID;
-                RedirFuncManage.Manage.callRedirFunction((int)RedirectType.StartOrderGame, sendData);
+                RedirFuncManage.Manage.callRedirFunction((short)Opcodes.REQUEST_CHANGEROOM, sendData);
             }
             else
             {
                 sendData.intNums.Add(6400);
                 sendData.intNums.Add(GameData.ARENA_TMPL_ID);
-                RedirFuncManage.Manage.callRedirFunction((int)RedirectType.StartGame, sendData);
+                RedirFuncManage.Manage.callRedirFunction(4641, sendData);
             }
         }
         else

@@ -5,7 +5,6 @@ using System;
 using com.hawk.model;
 using com.galvolor.plat.model.enums;
 using com.galvolor.plat.model.show;
-using SocketLib;
 
 public class WBag : GameWindow
 {
@@ -417,7 +416,7 @@ public class WBag : GameWindow
                 break;
         }
         if (opcord > 0)
-            NetTool.Net.send(SocketService.GAME_SERVER_CONNECT_INDEX, opcord, cData);
+            NetTool.Net.send(SocketConnectTypes.Hall, opcord, cData);
     }
 
     private void btnCallBack_Close()
@@ -459,6 +458,6 @@ public class WBag : GameWindow
     /// </summary>
     private void rfCallBack_ItemDecompose(CommonData data)
     {
-        NetTool.Net.send(SocketService.GAME_SERVER_CONNECT_INDEX, (short)6406, data);
+        NetTool.Net.send(SocketConnectTypes.Hall, (short)6406, data);
     }
 }

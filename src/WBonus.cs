@@ -311,7 +311,7 @@ public class WBonus : GameWindow
     /// </summary>
     private void req_BonusesPrizeDraw(CommonData data)
     {
-        NetTool.Net.send(SocketConnectTypes.GAME_SERVER, 6410, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 6410, false);
     }
 
     /// <summary>
@@ -435,7 +435,7 @@ public class WBonus : GameWindow
         // 如果旁观者点击关闭界面
         else
         {
-            NetTool.Net.send(SocketConnectTypes.GAME_SERVER, 6413, false);
+            NetTool.Net.send(SocketConnectTypes.Game, 6413, false);
             this.gameObject.SetActive(false);
         }
     }

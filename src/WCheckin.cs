@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GameTable;
 using com.galvolor.plat.model.show;
 using System;
 

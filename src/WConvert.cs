@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameTable;
 using com.hawk.model;
 
 /// <summary>

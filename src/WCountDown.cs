@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameTable;
 using DG.Tweening;
 
 public class WCountDown : GameWindow

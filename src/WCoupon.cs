@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GameTable;
 using com.hawk.model;
 using com.galvolor.plat.model.show;
-using com.hawk.game.config;
 using CallBack;
 
 /// <summary>

@@ -59,7 +59,7 @@ public class WDTRanking : GameWindow
 
     public void btnCallBack_Ranking(int tmplId)
     {
-        SoundManager.Manage.playEffect((int)EffectId.Click);
+        SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         for (int i = 0; i < content.childCount; i++)
         {
             content.GetChild(i).gameObject.SetActive(false);

@@ -4,7 +4,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using com.hawk.model;
-using com.galvolor.plat.model.foobar;
 using com.galvolor.plat.model.template;
 using NetTool;
 

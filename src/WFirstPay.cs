@@ -1,12 +1,8 @@
 using UnityEngine.UI;
 using UnityEngine;
-using com.hawk.net;
-using newProtocol.goods;
-using protocol.close;
 using com.galvolor.plat.model.template;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
-using com.galvolor.plat.model.foobar;
 
 public class WFirstPay : GameWindow
 {
@@ -42,11 +38,11 @@ public class WFirstPay : GameWindow
     }
 
     void btnCallBack_Get() {
-        SoundManager.Manage.playEffect((int)EffectId.Click);
+        SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         CommonData data = new CommonData();
         // 充值选择的Id
         data.intNum = 52;
-        RedirFuncManage.Manage.callRedirFunction(R_FUNCTION_TYPE.CZ_FS_1, data);
+        RedirFuncManage.Manage.callRedirFunction(10030, data);
     }
 
     void btnCallBack_close() {

@@ -51,7 +51,7 @@ public class WFreeWaiting : GameWindow
         // The listener is added before the 6437 request so the count reply is not missed; each
         // reply's Param is the player count.
         Net.addMessageListener(6437, netCallBack_Waiting);
-        Net.send(SocketConnectTypes.ARENA_BIGSOCKET, 6437, false);
+        Net.send(SocketConnectTypes.Game, 6437, false);
     }
     private void netCallBack_Waiting(NetPacket packet)
     {

@@ -211,7 +211,7 @@ public class WGameRanking : GameWindow {
             animationClose();
         });
 
-        NetTool.Net.addMessageListener((short)OpCode.GAME_RANKING, netCallBack_Ranking);
+        NetTool.Net.addMessageListener(MesOpcode.GAME_RANKING, netCallBack_Ranking);
     }
 
     /// <summary>
@@ -259,7 +259,7 @@ public class WGameRanking : GameWindow {
     /// </summary>
     private void onToggleValueChanged()
     {
-		SoundManager.Manage.playEffect(SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.Button);
         for (int i = 0; i < content.childCount; i++) {
             content.GetChild(i).gameObject.SetActive(false);
         }
@@ -268,7 +268,7 @@ public class WGameRanking : GameWindow {
         if (!GameRankList.ContainsKey(rankType))
         {
             NetPacket packet = new NetPacket();
-            packet.Opcode = (short)OpCode.GAME_RANKING;
+            packet.Opcode = MesOpcode.GAME_RANKING;
             packet.Param = (short)rankType;
             NetTool.Net.sendPacket(NetTool.Net.HeartbeatLocation,packet);
         }

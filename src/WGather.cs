@@ -72,7 +72,7 @@ public class WGather : GameWindow {
         Button btn5 = content.FindChild("GCAlmsBtn").GetComponent<Button>();
         btn5.onClick.AddListener(() =>
         {
-            NetTool.Net.send(NetTool.Net.HeartbeatLocation, (short)OpCode.REQ_GET_ALMS, false);
+            NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.GET_ALMS, false);
         });
 
         Button closeBtn = transform.FindChild("Bg/CloseBtn").GetComponent<Button>();
@@ -80,7 +80,7 @@ public class WGather : GameWindow {
             animationClose();
         });
 
-        NetTool.Net.addMessageListener((short)OpCode.REQ_GET_ALMS, netCallBack_GetAlms);
+        NetTool.Net.addMessageListener(MesOpcode.GET_ALMS, netCallBack_GetAlms);
 
         // A permission value of 0 for "Exchange" hides the wheel and seven-day entries.
         if (ChannelPermission.Manage.getPermission("Exchange") == 0) {

@@ -49,7 +49,7 @@ public class WGetAward : GameWindow {
 	}
 
 	private void butCallBack_GetAward(){
-		SoundManager.Manage.playEffect (SoundID.Game_UI_5);
+		SoundManager.Manage.playEffect ((int)SoundClip.SoundClip_Public.Button);
 		StopAllCoroutines ();
 		gameObject.SetActive (false);
         for (int i = 0; i < needShowData.item.Count; i++)
@@ -105,7 +105,7 @@ public class WGetAward : GameWindow {
 
         tipsText.text = ird.title;
         if (ird.id == 6411) {
-            SoundManager.Manage.playEffect(SoundID.Prefab_5);
+            SoundManager.Manage.playEffect((int)SoundClip.SoundClip_Public.FpProp);
         }
 
         // The layout is turned off after every item has been placed, so the scale animations do

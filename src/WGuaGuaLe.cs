@@ -90,7 +90,7 @@ public class WGuaGuaLe : GameWindow
     {
         // Items are hidden and repositioned here, and become visible again only when the prize
         // reply arrives.
-        NetTool.Net.send(SocketConnectTypes.show, 6482, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 6482, false);
         // Right items need 90 units between them inside a 260x160 area; left items need 40 inside
         // 100x100.
         Vector2[] right = getRandomPointOnSquare(gglItemArray.Length, 90f, 130f, 80f);
@@ -205,7 +205,7 @@ public class WGuaGuaLe : GameWindow
     }
     private void sendMsg()
     {
-        NetTool.Net.send(SocketConnectTypes.show, 6483, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 6483, false);
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class WGuestbook : GameWindow
     public void showGuestbook()
     {
         animationShow();
-        NetTool.Net.send(SocketConnectTypes.logic, 5652, false);
+        NetTool.Net.send(SocketConnectTypes.Hall, 5652, false);
     }
 
     private void netCallBack_Guestbook(NetPacket packet)
@@ -88,7 +88,7 @@ public class WGuestbook : GameWindow
         {
             com.hawk.model.CommonData data = new com.hawk.model.CommonData();
             data.str = field.text;
-            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.logic, 5653, data, false, null);
+            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, 5653, data, false, null);
         }
     }
 

@@ -88,7 +88,7 @@ public class WLaBa : GameWindow
     private void turnFinish()
     {
         SoundManager.Manage.playEffect(2006);
-        NetTool.Net.send(SocketConnectTypes.show, 6416, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 6416, false);
         animationClose();
     }
 
@@ -105,7 +105,7 @@ public class WLaBa : GameWindow
         {
             itemArray[i].restParameter();
         }
-        NetTool.Net.send(SocketConnectTypes.show, 6415, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 6415, false);
     }
 
     private void btnCallBack()

@@ -25,7 +25,7 @@ public class WLuckBag : GameWindow {
 
         CommonData cd = new CommonData();
         cd.intNum = gooldid;
-        RedirFuncManage.Manage.callRedirFunction(RedirFunc.COMMODITY_BUY, cd); //打开购买界面
+        RedirFuncManage.Manage.callRedirFunction(10030, cd); //打开购买界面
     }
     private void btnCallBack_close() {
         animationClose();

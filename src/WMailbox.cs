@@ -159,7 +159,7 @@ public class WMailbox : GameWindow {
         SoundManager.Manage.playEffect(3);
         CommonData cd = new CommonData();
         cd.intNum = mail.id;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Scene, mail.isCanRecv ? Opcode.MAIL_GET_VALUABLES :  Opcode.MAIL_DELETE, cd);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, mail.isCanRecv ? MesOpcode.MAIL_GET_ITEM :  MesOpcode.MAIL_DELETE, cd);
     }
 
     private RectTransform mailContent = null;

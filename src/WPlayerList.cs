@@ -86,7 +86,7 @@ public class WPlayerList : GameWindow
     {
         // The request goes out before the show animation; the reply refills the rows whenever it
         // arrives.
-        NetTool.Net.send(SocketConnectTypes.Fish, 7456, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 7456, false);
         animationShow();
     }
 

@@ -1,5 +1,3 @@
-using Hawk.UnityExtension;
-using hawk.protocol;
 using NativeConnect;
 using UnityEngine;
 using UnityEngine.UI;
@@ -129,7 +127,7 @@ public class WResume : GameWindow
 
         UpdataPlayerData_Info(0, PlayerDataManager.Manage.Main.Info);
 
-        NetTool.Net.addMessageListener((short)ResumeModuleMessage.REVISE_PASSWORD, netCallBack_ChangePassWord);
+        NetTool.Net.addMessageListener(MesOpcode.PLAYER_CHANGEPASSWORD, netCallBack_ChangePassWord);
     }
 
     /// <summary>
@@ -302,7 +300,7 @@ public class WResume : GameWindow
             commonData.strs.Add(csName.text);
             commonData.strs.Add(csPhone.text);
             commonData.strs.Add(csSite.text);
-            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.GameServer, (short)ResumeModuleSend.EXCHANGE_GIFT, commonData);
+            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, MesOpcode.PLAYER_COUPONDATA, commonData);
             btnCallBack_close();
         }
     }

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using com.hawk.model;
-using com.hawk.agent.proto;
 using NetTool;
 using ProtoBuf;
 

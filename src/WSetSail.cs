@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.hawk.agent.proto;
 using NetTool;
 using ProtoBuf;
 using com.hawk.model;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.hawk.agent.proto;
 using NetTool;
 using ProtoBuf;
 using com.hawk.model;
@@ -218,7 +217,7 @@ public class WSign : GameWindow
         // Scrolls the list back to the start on every open.
         content.anchoredPosition = Vector2.zero;
         // 请求 大赛信息 协议
-        NetTool.Net.send(SocketConnectTypes.socketconnecttypes_game, (short)6435);
+        NetTool.Net.send(SocketConnectTypes.Game, (short)6435);
     }
 
     /// <summary>
@@ -302,7 +301,7 @@ public class WSign : GameWindow
         //音效
         SoundManager.Manage.playEffect(3);
         //请求协议 报名大赛协议
-        NetTool.Net.send(SocketConnectTypes.socketconnecttypes_game, (short)6436);
+        NetTool.Net.send(SocketConnectTypes.Game, (short)6436);
     }
     /// <summary>
     /// 帮助界面

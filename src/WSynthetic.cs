@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using com.galvolor.plat.model.sql;
-using com.hawk.agent.proto;
 using com.hawk.model;
 using NetTool;
 using ProtoBuf;
@@ -61,7 +59,7 @@ public class WSynthetic : GameWindow
         cd.intNum = targetId;
         // Sends the target id, not the material, as message 6407; targetId stays 0 until showData
         // has run.
-        Net.send(SocketConnectTypes.socketconnecttypes_core, (short)6407, cd);
+        Net.send(SocketConnectTypes.Hall, (short)6407, cd);
     }
 
     Text materialNum = null;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using galvolor.org.json;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
-using Hawk;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -252,7 +250,7 @@ public class WTask : GameWindow
 		if (task.activity >= (index + 1 )* 30) {
 			CommonData sendData = new CommonData ();
 			sendData.intNum = (tType + index);
-			NetTool.Net.send<CommonData> (SocketConnectTypes.Short, TakeTaskActivityAwardCode, sendData);
+			NetTool.Net.send<CommonData> (SocketConnectTypes.Hall, TakeTaskActivityAwardCode, sendData);
 		} else {
 			NotifyManage.Manage.notifyTips(68 ,null,null);
 			// Reverts the chest to off when there is not enough activity.

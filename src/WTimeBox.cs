@@ -118,6 +118,6 @@ public class WTimeBox : GameWindow
     {
         animationShow();
         action = actionCallBack;
-        NetTool.Net.send(SocketConnectTypes.Short, VipNowOpenCode);
+        NetTool.Net.send(SocketConnectTypes.Hall, VipNowOpenCode);
     }
 }

@@ -72,7 +72,7 @@ public class WTrendchart : GameWindow
     public void showRechargeRebat()
     {
         animationShow();
-        NetTool.Net.send(SocketConnectTypes.Fish, 7454, false);
+        NetTool.Net.send(SocketConnectTypes.Game, 7454, false);
     }
     private void netCallBack_Record(NetPacket packet)
     {

@@ -66,7 +66,7 @@ public class WTurntable : GameWindow
                 flicker.gameObject.SetActive(true);
 
                 flicker.SetParent(newTm.GetChild(0), false);
-				NetTool.Net.send(SocketConnectTypes.Short, VipLotteryReceiveCode);
+				NetTool.Net.send(SocketConnectTypes.Hall, VipLotteryReceiveCode);
                 isTurn = false;
             }
             turn.localEulerAngles = new Vector3(0, 0, nowAngle);
@@ -148,7 +148,7 @@ public class WTurntable : GameWindow
 		SoundManager.Manage.playEffect(ButtonSound);
         if (!isTurn)
         {
-			NetTool.Net.send(SocketConnectTypes.Short, VipLotteryStartCode);
+			NetTool.Net.send(SocketConnectTypes.Hall, VipLotteryStartCode);
         }
     }
 

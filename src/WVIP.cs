@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using model = com.galvolor.plat.model.show;
 using packet = com.hawk.model;
-using opcode = com.galvolor.plat.net.opcode.nano.OpcodeOperation;
 
 /// <summary>
 /// VIP window: shows one VIP level (1..9) at a time with its perks, price and reward cannon, plus a
@@ -213,7 +212,7 @@ public class WVIP : GameWindow
         packet.CommonData packets = new packet.CommonData();
         // The gift request names the level being browsed, not necessarily the player's own level.
         packets.intNum = nowindex;
-        NetTool.Net.send(NetTool.Net.HeartbeatLocation, (short)opcode.OpcodeOperationRecvVIPGift_IN, packets);
+        NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.GET_VIPAWARD, packets);
     }
     //左选择
     private void btnCallBack_left()
