@@ -123,6 +123,7 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 var go = new GameObject(name, true, false) { prefab = true, auto = true };
+                if (data != null) ApplyView(go, Encoding.UTF8.GetString(data));
                 return type == typeof(GameObject) ? go : (Object)go.Get(type);
             }
             if (type == typeof(TextAsset)) o = new TextAsset { bytes = data ?? new byte[0] };
@@ -137,6 +138,20 @@ namespace UnityEngine
             else return null;
             o.name = name;
             return o;
+        }
+
+        // A prefab's view file: one child path a line, made as the placeholder makes children; " inactive" at the end
+        // of a line makes that object start hidden, as it is saved in the prefab.
+        static void ApplyView(GameObject go, string view)
+        {
+            foreach (string raw in view.Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line[0] == '#') continue;
+                bool inactive = line.EndsWith(" inactive");
+                Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : line);
+                if (inactive) child.gameObject.SetActive(false);
+            }
         }
 
         static Texture2D MakeTexture(string name, byte[] data)
