@@ -171,7 +171,7 @@ public class Login : MonoBehaviour
         registerPanel = transform.FindChild("Create").gameObject;
         register_UserName = transform.FindChild("Create/content/username").GetComponent<InputField>();
         register_Password = transform.FindChild("Create/content/password").GetComponent<InputField>();
-        register_Repeat = transform.FindChild("Create/content/password").GetComponent<InputField>();
+        register_Repeat = transform.FindChild("Create/content/repeat").GetComponent<InputField>();
         Button determine3 = transform.FindChild("Create/content/determine").GetComponent<Button>();
         determine3.onClick.AddListener(btn_Register);
         Button close3 = transform.FindChild("Create/content/bg/Close").GetComponent<Button>();
