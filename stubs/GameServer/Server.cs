@@ -92,7 +92,17 @@ namespace GameServer
         {
             HttpPort = httpPort; HallPort = hallPort; GamePort = gamePort;
             AddHallHandlers();
+            AddShopHandlers();
+            AddDailyHandlers();
+            AddSocialHandlers();
+            AddFishHandlers();
         }
+
+        // Each part of the server adds its opcodes in a file of its own.
+        partial void AddShopHandlers();
+        partial void AddDailyHandlers();
+        partial void AddSocialHandlers();
+        partial void AddFishHandlers();
 
         public void Start()
         {
