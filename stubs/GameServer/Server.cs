@@ -96,6 +96,8 @@ namespace GameServer
             AddDailyHandlers();
             AddSocialHandlers();
             AddFishHandlers();
+            AddPokerHandlers();
+            AddPayHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -103,6 +105,8 @@ namespace GameServer
         partial void AddDailyHandlers();
         partial void AddSocialHandlers();
         partial void AddFishHandlers();
+        partial void AddPokerHandlers();
+        partial void AddPayHandlers();
 
         public void Start()
         {
