@@ -42,8 +42,12 @@ namespace GameServer
             p.mall = new ShowMall { blessBagLv = 1, blessBagRemain = 1 };
             p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62 });
             p.bag = new ShowBag();
+            foreach (int[] t in new[] { new[] { 2001, 1 }, new[] { 2002, 1 }, new[] { 4001, 1 }, new[] { 4011, 10 }, new[] { 4021, 5 }, new[] { 4031, 5 } })
+                Server.AddItem(p, t[0], t[1]);
             p.mailbox = new ShowMailbox();
-            p.fish = new ShowFish();
+            p.mailbox.mail.Add(Server.Mail(1, "欢迎来到游戏", "送你2个水晶精华", null, new ShowItem { tmplId = 5005, num = 2 }));
+            p.mailbox.mail.Add(Server.Mail(2, "兑换码", "请在设置中兑换", Server.RedeemCode));
+            p.fish = new ShowFish { weaponId = 2001, rateMaxId = 1, rateCurId = 1 };
             p.awardPool = new ShowAwardPool();
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };
@@ -96,6 +100,10 @@ namespace GameServer
             list.goodsList.Add(Good(2, 1, "100000金币", 1001, 10, 2));
             list.goodsList.Add(Good(3, 2, "100钻石", 1001, 10, 3));
             list.goodsList.Add(Good(4, 5, "50000金币", 1002, 50, 4));
+            // Gold-priced items (the cannon tab holds at least three): the goods' icon id is the item it gives.
+            list.goodsList.Add(Good(5, 4, "宝箱", 1003, 2000, 1, 4001));
+            list.goodsList.Add(Good(6, 3, "烈焰炮台", 1003, 5000, 2, 2003));
+            list.goodsList.Add(Good(7, 3, "寒冰炮台", 1003, 8000, 3, 2004));
             list.goodsList.Add(Good(52, 7, "首充礼包", 1001, 6, 5));
             list.goodsList.Add(Good(60, 8, "新手礼包一", 1001, 1, 6));
             list.goodsList.Add(Good(61, 8, "新手礼包二", 1001, 3, 7));
@@ -106,9 +114,9 @@ namespace GameServer
             return list;
         }
 
-        static TemplGoods Good(int id, int shopType, string name, int payItem, long price, int order)
+        static TemplGoods Good(int id, int shopType, string name, int payItem, long price, int order, int iconId = 0)
         {
-            var g = new TemplGoods { id = id, iconId = id, shopType = shopType, name = name, order = order,
+            var g = new TemplGoods { id = id, iconId = iconId > 0 ? iconId : id, shopType = shopType, name = name, order = order,
                 iconPath = "http://res.example/goods/icon" + id + ".png", photoPath = "http://res.example/goods/" + id + ".png" };
             g.consumeItem = new ShowItem { tmplId = payItem, num = price };
             return g;
