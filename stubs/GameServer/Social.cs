@@ -1,0 +1,77 @@
+// Stand-in game server: the hall's social side (profile, guestbook, leaderboards, coupon store).
+using System.Collections.Generic;
+using com.galvolor.plat.model.show;
+using com.hawk.model;
+
+namespace GameServer
+{
+    public sealed partial class Server
+    {
+        public readonly List<ShowBoardChat> Guestbook = new List<ShowBoardChat>();
+
+        partial void AddSocialHandlers()
+        {
+            // Rename, once: the new name in the basic record, no more renames in the info record.
+            HallHandlers[MesOpcode.PLAYER_CHANGENIKENAME] = (s, p) =>
+            {
+                string name = p.Read<CommonData>().str;
+                if (s.Account == null || string.IsNullOrEmpty(name) || !s.Account.Player.info.isCanChangeNickname) return;
+                s.Account.Player.basic.name = name;
+                s.Account.Player.info.isCanChangeNickname = false;
+                Push(s.Account, 0, Module.Basic, Module.Info);
+            };
+            // Bind: the quick-start account takes a name and password of its own.
+            HallHandlers[MesOpcode.PLAYER_BINDACCOUNT] = (s, p) =>
+            {
+                List<string> ss = p.Read<CommonData>().strs;
+                Account a = s.Account;
+                if (a == null || ss.Count < 2 || ss[0] == "" || ss[1] == "" || Store.ByName(ss[0]) != null)
+                {
+                    s.SendError(MesOpcode.PLAYER_BINDACCOUNT, ErrNameTaken);
+                    return;
+                }
+                a.Name = a.Player.info.userName = ss[0];
+                a.Password = ss[1];
+                a.AutoPwd = false;
+                a.Player.info.isBuild = true;
+                Push(a, 0, Module.Info);
+            };
+            // Change the password: [current, new]; param 0 when the current one is right.
+            HallHandlers[MesOpcode.PLAYER_CHANGEPASSWORD] = (s, p) =>
+            {
+                List<string> ss = p.Read<CommonData>().strs;
+                Account a = s.Account;
+                if (a == null || ss.Count < 2) return;
+                bool right = a.Password == ss[0] && ss[1] != "";
+                if (right) a.Password = ss[1];
+                s.Send(MesOpcode.PLAYER_CHANGEPASSWORD, new CommonData(), right ? (short)0 : ErrWrongPassword);
+            };
+            // Shipping info for the coupon store: [name, phone, address].
+            HallHandlers[MesOpcode.PLAYER_COUPONDATA] = (s, p) =>
+            {
+                List<string> ss = p.Read<CommonData>().strs;
+                if (s.Account == null || ss.Count < 3) return;
+                ShowInfo info = s.Account.Player.info;
+                info.mailNickname = ss[0]; info.mailPhone = ss[1]; info.mailAddress = ss[2];
+                Push(s.Account, 0, Module.Info);
+            };
+            HallHandlers[MesOpcode.GUESTBOOK_GET] = (s, p) => s.Send(MesOpcode.GUESTBOOK_GET, Board());
+            HallHandlers[MesOpcode.GUESTBOOK_SEND] = (s, p) =>
+            {
+                string text = p.Read<CommonData>().str;
+                if (s.Account == null || string.IsNullOrEmpty(text)) return;
+                ShowPlayer pl = s.Account.Player;
+                Guestbook.Add(new ShowBoardChat { id = Guestbook.Count + 1, playerId = pl.id, nickname = pl.basic.name, vipLv = pl.mall.vip, chat = text });
+                s.Send(MesOpcode.GUESTBOOK_SEND, Board());
+            };
+        }
+
+        // The board, newest first.
+        ShowBoard Board()
+        {
+            var b = new ShowBoard();
+            for (int i = Guestbook.Count - 1; i >= 0; i--) b.chat.Add(Guestbook[i]);
+            return b;
+        }
+    }
+}

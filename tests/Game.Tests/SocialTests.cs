@@ -1,0 +1,95 @@
+extern alias server;
+using System;
+using System.IO;
+using Xunit;
+using GameServer = server::GameServer;
+
+// The hall's social jobs J37–J42 and J16 against the stand-in server on free loopback ports.
+public class SocialTests : IDisposable
+{
+    const string Hall = "MainCanvas/content/HallMain(Clone)";
+    const string W = "MainCanvas/content/";
+    const string Resume = W + "WResume(Clone)/Bg";
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dataDir = Directory.CreateTempSubdirectory("game").FullName;
+
+    public SocialTests() { server.Start(); }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        Directory.Delete(dataDir, true);
+    }
+
+    // A run that has quick-started into the hall.
+    Run InHall()
+    {
+        Run run = new Run(server, dataDir);
+        run.Do("wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2");
+        return run;
+    }
+
+    [Fact]
+    public void J39_ARenameShowsTheNewNameInTheHallAndOnlyOnce()
+    {
+        using (Run run = InHall())
+        {
+            string screen = run.Do("click " + Hall + "/Top/Portrait/Mask\nwait 1\nclick " + Resume + "/AccountPanel/Top/Name/Rename\n" +
+                "type " + Resume + "/NickName/Panel/Centre/Up/InputField Neo\nclick " + Resume + "/NickName/Panel/Centre/Down/ConfirmBtn\nwait 1\n" +
+                "show " + Hall + "/Top/Portrait/UserName\nshow " + Resume + "/AccountPanel/Top/Name");
+            Assert.Contains("Name \"Neo\"", screen);
+            Assert.Contains("name \"Neo\"", screen);
+            Assert.DoesNotContain("Rename", screen);
+        }
+    }
+
+    [Fact]
+    public void J39_BindThenChangeThePasswordIsSavedOnTheDevice()
+    {
+        const string c = Resume + "/Create/content/";
+        using (Run run = InHall())
+        {
+            string screen = run.Do("click " + Hall + "/Top/Portrait/Mask\nwait 1\nclick " + Resume + "/AccountPanel/Btn\n" +
+                "type " + c + "username carol\ntype " + c + "password pw1\ntype " + c + "repeat pw1\nclick " + c + "determine\nwait 1\n" +
+                "click " + Resume + "/AccountPanel/Btn\ntype " + c + "username pw1\ntype " + c + "password pw2\ntype " + c + "repeat pw2\n" +
+                "click " + c + "determine\nwait 1\nshow " + Resume + "/AccountPanel\nshow MainCanvas/NotifyManage");
+            Assert.Contains("Text \"carol\"", screen);
+            Assert.Contains("Alter", screen);
+            Assert.Contains("密码修改成功", screen);
+        }
+        Assert.Equal("pw2", server.Store.ByName("carol").Password);
+        Assert.Contains("UserAccount\tcarol:pw2", File.ReadAllText(Path.Combine(dataDir, "prefs.txt")));
+    }
+
+    [Fact]
+    public void J41_AnEmptyPostIsRefusedAndAPostShowsOnTheBoard()
+    {
+        const string g = W + "WGuestbook(Clone)/Bg/";
+        using (Run run = InHall())
+        {
+            string screen = run.Do("click " + Hall + "/Bottom/Guestbook\nwait 1\nclick " + g + "Input/Btn\nwait 0.3\nshow MainCanvas/NotifyManage");
+            Assert.Contains("内容不能为空", screen);
+            Assert.Empty(server.Guestbook);
+            screen = run.Do("type " + g + "Input/InputField hello all\nclick " + g + "Input/Btn\nwait 1\nshow " + g + "Scroll View");
+            Assert.Contains("Text \"hello all\"", screen);
+            Assert.Contains("Name \"" + server.Store.Accounts[0].Player.basic.name + "\"", screen);
+        }
+    }
+
+    [Fact]
+    public void J40_TheSoundSwitchIsSavedAndQuitAsksBeforeLeaving()
+    {
+        const string s = W + "WSet(Clone)/Panel/Centre/";
+        using (Run run = InHall())
+        {
+            string screen = run.Do("click " + Hall + "/Top/SetButton\nwait 1\nclick " + s + "Up/Switch/Toggle\nclick " + s + "Btns/QuitBtn\n" +
+                "wait 0.3\nshow " + s + "\nshow MainCanvas/NotifyManage");
+            Assert.Contains("Toggle toggle on", screen);
+            Assert.DoesNotContain("SwitchBtn", screen);
+            Assert.Contains("确定退出游戏吗？", screen);
+            run.Do("click MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2/buttons/yesButton\nwait 1");
+            Assert.Null(server.Store.Accounts[0].Hall);
+        }
+        Assert.Contains("SoundPlayState\t0", File.ReadAllText(Path.Combine(dataDir, "prefs.txt")));
+    }
+}
