@@ -14,6 +14,11 @@ namespace UnityEngine
         public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
         public bool CompareTag(string t) { return gameObject_.CompareTag(t); }
         public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var c in gameObject_.components.ToArray())
+                if (c is MonoBehaviour mb) Host.Send(mb, methodName, value);
+        }
     }
 
     public class Behaviour : Component
