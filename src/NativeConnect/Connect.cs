@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using LitJson;
 
@@ -103,12 +104,22 @@ namespace NativeConnect
         }
 
         /// <summary>
-        /// Off the device no payment SDK answers, so the order stays unpaid.
+        /// Off the device no payment SDK runs: the billing side's test page is asked for the order's state
+        /// (0 unpaid) and PayManage hears it as the SDK's reqPayState report. It is never paid.
         /// </summary>
         public static void callPay(int payId, string order)
         {
             if (OnDevice)
                 UnityCallAndroid.callStatic(JavaClass, "callPay", payId, order);
+            else
+                PayManage.Manage.StartCoroutine(askBilling(order));
+        }
+
+        private static IEnumerator askBilling(string order)
+        {
+            WWW www = new WWW("http://192.168.3.30:8080/simulate_third-party_payment/OrderProcessing?order=" + order);
+            yield return www;
+            PayManage.Manage.SendMessage("reqPayState", www.error == null && www.text == "0" ? "订单未支付" : "支付失败");
         }
 
         public static void onPlayerLogin(string id)
