@@ -1,4 +1,5 @@
 // Stand-in game server: the hall's social side (profile, guestbook, leaderboards, coupon store).
+using System;
 using System.Collections.Generic;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
@@ -8,6 +9,9 @@ namespace GameServer
     public sealed partial class Server
     {
         public readonly List<ShowBoardChat> Guestbook = new List<ShowBoardChat>();
+        // Match scores: rank type → player id → score (none yet: 0).
+        public readonly Dictionary<int, Dictionary<int, long>> Scores = new Dictionary<int, Dictionary<int, long>>();
+        public const short RankGold = 5634, RankExp = 5633, RankWeek = 5636;
 
         partial void AddSocialHandlers()
         {
@@ -55,6 +59,9 @@ namespace GameServer
                 info.mailNickname = ss[0]; info.mailPhone = ss[1]; info.mailAddress = ss[2];
                 Push(s.Account, 0, Module.Info);
             };
+            // Leaderboards, the type in the param: the players by gold, experience, or their score of that type.
+            HallHandlers[MesOpcode.GAME_RANKING] = (s, p) => { if (s.Account != null) s.Send(MesOpcode.GAME_RANKING, Ranking(s.Account, p.Param)); };
+            GameHandlers[MesOpcode.GAME_RANKING] = HallHandlers[MesOpcode.GAME_RANKING];
             HallHandlers[MesOpcode.GUESTBOOK_GET] = (s, p) => s.Send(MesOpcode.GUESTBOOK_GET, Board());
             HallHandlers[MesOpcode.GUESTBOOK_SEND] = (s, p) =>
             {
@@ -64,6 +71,29 @@ namespace GameServer
                 Guestbook.Add(new ShowBoardChat { id = Guestbook.Count + 1, playerId = pl.id, nickname = pl.basic.name, vipLv = pl.mall.vip, chat = text });
                 s.Send(MesOpcode.GUESTBOOK_SEND, Board());
             };
+        }
+
+        ShowRankPlayerList Ranking(Account me, int type)
+        {
+            Dictionary<int, long> scores;
+            Scores.TryGetValue(type, out scores);
+            Func<ShowPlayer, long> key = type == RankGold ? pl => pl.basic.gameMoney : type == RankExp ? pl => pl.basic.exp
+                : pl => scores != null && scores.ContainsKey(pl.id) ? scores[pl.id] : 0;
+            List<ShowPlayer> players = Store.Accounts.ConvertAll(a => a.Player);
+            players.Sort((x, y) => key(y).CompareTo(key(x)));
+            // The week as 20MMddMMdd, Monday to Sunday.
+            DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            int week = int.Parse("20" + monday.ToString("MMdd") + monday.AddDays(6).ToString("MMdd"));
+            var list = new ShowRankPlayerList { rankType = type };
+            for (int i = 0; i < players.Count; i++)
+            {
+                ShowPlayer pl = players[i];
+                var r = new ShowRankPlayer { id = pl.id, name = pl.basic.name, lv = pl.basic.lv, vipLv = pl.mall.vip, exp = pl.basic.exp,
+                    gameMoney = pl.basic.gameMoney, score = key(pl), weekRange = week, oneselfRanking = i + 1 };
+                if (i < 20) list.rank.Add(r);
+                if (pl == me.Player) list.oneselfRank = r;
+            }
+            return list;
         }
 
         // The board, newest first.

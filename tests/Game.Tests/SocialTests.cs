@@ -92,4 +92,33 @@ public class SocialTests : IDisposable
         }
         Assert.Contains("SoundPlayState\t0", File.ReadAllText(Path.Combine(dataDir, "prefs.txt")));
     }
+
+    [Fact]
+    public void J37_TheLeaderboardRanksThePlayersByGold()
+    {
+        server.Store.Create("rich", "x", "elsewhere", false).Player.basic.gameMoney = 99999;
+        using (Run run = InHall())
+        {
+            string rows = run.Do("click " + Hall + "/Bottom/Buttons/Ranking\nwait 1\nshow " + W + "WRanking(Clone)/Panel/Scroll View");
+            int rich = rows.IndexOf("Money \"99999\""), me = rows.IndexOf("Money \"" + GameServer.Store.StartGold + "\"");
+            Assert.True(rich >= 0 && me > rich, rows);
+        }
+    }
+
+    [Fact]
+    public void J37_TheArenaBoardsShowTheArenasScores()
+    {
+        const string g = W + "WGameRanking(Clone)/Bg/";
+        using (Run run = InHall())
+        {
+            int me = server.Store.Accounts[0].Id;
+            server.Scores[6497] = new System.Collections.Generic.Dictionary<int, long> { { me, 321 } };
+            server.Scores[6521] = new System.Collections.Generic.Dictionary<int, long> { { me, 654 } };
+            string screen = run.Do("click " + Hall + "/Center/0\nwait 1\nclick " + Hall + "/GM/Classic/Scroll View/Viewport/Content/0(Clone)/Champion/RankingBtn\n" +
+                "wait 1\nshow " + g + "Center/Oneself\nclick " + g + "CloseBtn\nclick " + Hall + "/GM/Classic/CloseBtn\nclick " + Hall + "/Center/1\nwait 1\n" +
+                "click " + Hall + "/GM/FeaturPaly/Center/0/RankingBtn\nwait 1\nshow " + W + "WDTRanking(Clone)/Bg/Center/Oneself");
+            Assert.Contains("Score \"321\"", screen);
+            Assert.Contains("Score \"654\"", screen);
+        }
+    }
 }
