@@ -121,4 +121,26 @@ public class SocialTests : IDisposable
             Assert.Contains("Score \"654\"", screen);
         }
     }
+
+    [Fact]
+    public void J38_AnExchangeAsksForShippingInfoThenTakesTheTicketsAndIsRecorded()
+    {
+        const string c = W + "WCoupon(Clone)/Bg/", r = Resume + "/CouponPanel/", yes = "MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2/buttons/yesButton";
+        using (Run run = InHall())
+        {
+            server.Store.Accounts[0].Player.bag.item.Add(new server::com.galvolor.plat.model.show.ShowItem { tmplId = GameServer.Server.TicketItem, num = 100 });
+            // Row 0 costs 50 tickets, row 1 500.
+            string screen = run.Do("click " + Hall + "/Top/Ticket/addButton\nwait 1\nclick " + c + "Scroll View/Viewport/Content/0/Show/BuyBtn\nwait 1\n" +
+                "show MainCanvas/NotifyManage\ntype " + r + "CSName/InputField Ann\ntype " + r + "CSPhone/InputField 13800000000\n" +
+                "type " + r + "CSSite/InputField Main St\nclick " + r + "SubmitBtn\nwait 1\nclick " + c + "Scroll View/Viewport/Content/0(Clone)/Show/BuyBtn\n" +
+                "click " + yes + "\nwait 1\nclick " + c + "Scroll View/Viewport/Content/0/Show/BuyBtn\nclick " + yes + "\nwait 1\n" +
+                "click " + c + "TgGroup/3\nwait 1\nshow " + c + "Record\nshow " + c + "Top");
+            Assert.Contains("请先填写收货信息", screen);
+            Assert.Equal("Main St", server.Store.Accounts[0].Player.info.mailAddress);
+            Assert.Contains("exchangeGoods \"1元话费\"", screen);
+            Assert.Contains("cosume \"1元鱼卷\"", screen);
+            Assert.DoesNotContain("10元话费", screen);
+            Assert.Contains("Text \"1元\"", screen);
+        }
+    }
 }
