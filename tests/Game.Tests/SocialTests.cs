@@ -1,6 +1,8 @@
 extern alias server;
 using System;
 using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using GameServer = server::GameServer;
 
@@ -142,5 +144,48 @@ public class SocialTests : IDisposable
             Assert.DoesNotContain("10元话费", screen);
             Assert.Contains("Text \"1元\"", screen);
         }
+    }
+}
+
+// J16 and J42: nothing in the hall opens these windows, so they start where the code reaches them: the
+// window id GameList, and the redirect REEDIR_CLOSE_AGENCY.
+public class SocialUnreachedTests
+{
+    public SocialUnreachedTests()
+    {
+        Host.Reset();
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        WindowManage.Manage.destroy();
+        PlayerDataManager.Manage.Clear();
+        WindowManage.GameMainCanvas = new GameObject("MainCanvas").transform;
+        var pl = new com.galvolor.plat.model.show.ShowPlayer { id = 1, basic = new com.galvolor.plat.model.show.ShowBasic { gameMoney = 500 } };
+        PlayerDataManager.Manage.addPlayerData(pl);
+        PlayerDataManager.Manage.setMain(1);
+    }
+
+    [Fact]
+    public void J16_TheMiniGameListRefusesAPlayerBelowTheEntryRange()
+    {
+        WGameList list = null;
+        WindowManage.Manage.createWindow<WGameList>(WindowID.GameList, w => { list = w; w.showGameList(); });
+        Host.Frame();
+        Transform first = list.transform.FindChild("Bg/Center").GetChild(0);
+        Assert.Equal("1000-100000 准入", first.FindChild("Text").GetComponent<Text>().text);
+        first.GetComponent<Button>().onClick.Invoke();
+        Host.Frame();
+        Assert.Equal("金币不足，是否前往充值？", NotifyManage.Manage.transform.FindChild("boxParent/NotifyBox(Clone)/Panel/bg/bg2/notifyText").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void J42_TheAgencyRedirectMakesThePromoterWindowAndClosesIt()
+    {
+        RedirFuncManage.Manage.init();
+        RedirFuncManage.Manage.callRedirFunction(Opcodes.REEDIR_CLOSE_AGENCY);
+        Transform agency = WindowManage.GameMainCanvas.FindChild("WAgency(Clone)");
+        Host.Run(0.5f);
+        Assert.False(agency.gameObject.activeSelf);
+        Assert.Equal("1", agency.FindChild("BG/Panel_0/Center/0/Text").GetComponent<Text>().text);
     }
 }
