@@ -32,16 +32,19 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
-    public void J39_ARenameShowsTheNewNameInTheHallAndOnlyOnce()
+    public void J39_ARenameShowsTheNewNameInTheHallOnceAndANewAvatarNeedsVip()
     {
         using (Run run = InHall())
         {
             string screen = run.Do("click " + Hall + "/Top/Portrait/Mask\nwait 1\nclick " + Resume + "/AccountPanel/Top/Name/Rename\n" +
                 "type " + Resume + "/NickName/Panel/Centre/Up/InputField Neo\nclick " + Resume + "/NickName/Panel/Centre/Down/ConfirmBtn\nwait 1\n" +
-                "show " + Hall + "/Top/Portrait/UserName\nshow " + Resume + "/AccountPanel/Top/Name");
+                "show " + Hall + "/Top/Portrait/UserName\nshow " + Resume + "/AccountPanel/Top/Name\n" +
+                "click " + Resume + "/AccountPanel/Top/Head/Mask\nwait 0.3\nshow MainCanvas/NotifyManage");
             Assert.Contains("Name \"Neo\"", screen);
             Assert.Contains("name \"Neo\"", screen);
             Assert.DoesNotContain("Rename", screen);
+            // A new avatar needs VIP 1 (the hall's changePhotoVip); the device's picker is not reached.
+            Assert.Contains("VIP1及以上才能更换头像", screen);
         }
     }
 
