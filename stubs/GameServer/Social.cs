@@ -11,7 +11,7 @@ namespace GameServer
         public readonly List<ShowBoardChat> Guestbook = new List<ShowBoardChat>();
         // Match scores: rank type → player id → score (none yet: 0).
         public readonly Dictionary<int, Dictionary<int, long>> Scores = new Dictionary<int, Dictionary<int, long>>();
-        public const short RankGold = 5634, RankExp = 5633, RankWeek = 5636;
+        public const short RankGold = 5634, RankExp = 5633;
         // The coupon store: tabs 0–2 by type; prices in tickets (item 9204, 0.02 元 each) or, with consume 1003, in gold.
         public const int TicketItem = 9204, GoldConsume = 1003;
         public readonly List<ShowExchange> Exchanges = new List<ShowExchange>
