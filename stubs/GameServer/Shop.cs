@@ -26,7 +26,7 @@ namespace GameServer
         // Forge to bet level i costs ForgeStones[i] stones, plus ForgeCrystals[i] crystals when they are used.
         static readonly int[] ForgeStones = { 0, 1, 1, 2, 5, 5, 10 }, ForgeCrystals = { 0, 1, 1, 1, 2, 2, 3 };
         // The VIP gift of level i is this cannon.
-        static readonly int[] VipCannon = { 0, 2002, 2003, 2004, 2004, 2004, 2004, 2004, 2004, 2004 };
+        static readonly int[] VipCannon = { 0, 2003, 2004, 2004, 2004, 2004, 2004, 2004, 2004, 2004 };
         readonly HashSet<string> taken = new HashSet<string>();
 
         partial void AddShopHandlers()

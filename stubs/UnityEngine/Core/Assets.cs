@@ -141,16 +141,18 @@ namespace UnityEngine
         }
 
         // A prefab's view file: one child path a line, made as the placeholder makes children; " inactive" at the end
-        // of a line makes that object start hidden, as it is saved in the prefab.
+        // of a line makes that object start hidden, as it is saved in the prefab; " group" puts its Toggle in a
+        // ToggleGroup on its parent (one toggle on at a time; clones of it join the same group).
         static void ApplyView(GameObject go, string view)
         {
             foreach (string raw in view.Split('\n'))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line[0] == '#') continue;
-                bool inactive = line.EndsWith(" inactive");
-                Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : line);
+                bool inactive = line.EndsWith(" inactive"), group = line.EndsWith(" group");
+                Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : group ? line.Substring(0, line.Length - 6) : line);
                 if (inactive) child.gameObject.SetActive(false);
+                if (group) child.GetComponent<UI.Toggle>().group = child.parent.GetComponent<UI.ToggleGroup>();
             }
         }
 

@@ -58,9 +58,9 @@ namespace UnityEngine.UI
             get { return on; }
             set
             {
-                List<Toggle> others = group != null ? group.Others(this) : new List<Toggle>();
-                if (!value && group != null && !group.allowSwitchOff && !others.Exists(t => t.on)) value = true;
                 if (on == value) return;
+                List<Toggle> others = group != null ? group.Others(this) : new List<Toggle>();
+                if (!value && group != null && !group.allowSwitchOff && !others.Exists(t => t.on)) return;
                 on = value;
                 if (on)
                     foreach (Toggle t in others) if (t.on) { t.on = false; t.onValueChanged.Invoke(false); }

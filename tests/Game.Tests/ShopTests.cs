@@ -1,0 +1,114 @@
+extern alias server;
+using System;
+using System.IO;
+using Xunit;
+using GameServer = server::GameServer;
+
+// The hall's shop jobs J17–J23 against the stand-in server, through their windows.
+public class ShopTests : IDisposable
+{
+    const string Hall = "MainCanvas/content/HallMain(Clone)";
+    const string Box = "MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2";
+    const string Bag = "MainCanvas/content/WBag(Clone)/bg";
+    const string Cells = Bag + "/Scroll View/Viewport/Content";
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dataDir = Directory.CreateTempSubdirectory("game").FullName;
+    Run run;
+    GameServer.Account me;
+
+    public ShopTests() { server.Start(); }
+
+    public void Dispose()
+    {
+        if (run != null) run.Dispose();
+        server.Dispose();
+        Directory.Delete(dataDir, true);
+    }
+
+    // Quick start into the hall; the new player is `me`.
+    void EnterHall()
+    {
+        run = new Run(server, dataDir);
+        run.Do("wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2");
+        me = server.Store.Accounts[server.Store.Accounts.Count - 1];
+    }
+
+    long Count(GameServer.Account a, int tmplId)
+    {
+        var it = a.Player.bag.item.Find(x => x.tmplId == tmplId);
+        return it == null ? 0 : it.num;
+    }
+
+    [Fact]
+    public void J21_AMallBuyTakesTheGoldAndTheBagThenHoldsTheGoods()
+    {
+        EnterHall();
+        const string Mall = "MainCanvas/content/WMall(Clone)/Bg";
+        string screen = run.Do("click " + Hall + "/Bottom/Shop\nwait 1\nclick " + Mall + "/TgGroup/3\nclick " + Mall +
+            "/Scroll View/Viewport/Content/0/Show/Btn\nwait 0.5\nshow " + Box);
+        Assert.Contains("确定花费2000金币购买宝箱吗？", screen);
+        screen = run.Do("click " + Box + "/buttons/yesButton\nwait 1\nshow " + Mall + "/Top/Gold\nclick " + Mall +
+            "/Top/BackBtn\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nshow " + Cells + "/0(Clone)#4");
+        Assert.Contains("Text \"8000\"", screen);
+        Assert.Matches("icon image 4001\\s+numText \"2\"", screen);
+    }
+
+    [Fact]
+    public void J17_BagEquipsOpensABoxDecomposesAndSynthesizes()
+    {
+        EnterHall();
+        // Cells by the client's order: warhead, cannons 2001 and 2002, stones, box, skill shards.
+        run.Do("click " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0(Clone)#2\nclick " + Bag + "/details/Button/Button0\n" +
+            "click " + Cells + "/0(Clone)#4\nclick " + Bag + "/details/Button/Button0\nwait 1");
+        Assert.Equal(2002, me.Player.fish.weaponId);
+        Assert.Equal(GameServer.Store.StartGold + GameServer.Server.BoxGold, me.Player.basic.gameMoney);
+        string screen = run.Do("click " + Cells + "/0(Clone)#3\nclick " + Bag + "/details/Button/Button1\nwait 0.5\nshow " + Box +
+            "\nclick " + Box + "/buttons/yesButton\nwait 1\nclick " + Cells + "/0(Clone)#4\nclick " + Bag + "/details/Button/Button1\nwait 1\n" +
+            "click MainCanvas/content/WSynthetic(Clone)/bg/content/Button\nwait 1\nshow " + Cells);
+        Assert.Contains("确定分解10个锻造石吗？", screen);
+        Assert.Contains("icon image 5005", screen);
+        Assert.Contains("icon image 4022", screen);
+        Assert.Equal(0, Count(me, GameServer.Server.Stone));
+    }
+
+    [Fact]
+    public void J17_DecomposingTooFewShowsTheNeededCount()
+    {
+        EnterHall();
+        me.Player.bag.item.Find(x => x.tmplId == GameServer.Server.Stone).num = 3;
+        server.Push(me, 0, GameServer.Module.Bag);
+        string screen = run.Do("wait 0.5\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0(Clone)#3\nclick " + Bag +
+            "/details/Button/Button1\nwait 0.5\nshow MainCanvas/NotifyManage");
+        Assert.Contains("分解需要5个锻造石", screen);
+        Assert.Equal(3, Count(me, GameServer.Server.Stone));
+    }
+
+    [Fact]
+    public void J17_GivingWarheadsMovesThemToTheOtherPlayer()
+    {
+        GameServer.Account bob = server.Store.Create("bob", "pw", "elsewhere", false);
+        long had = Count(bob, 4031);
+        EnterHall();
+        const string Give = "MainCanvas/content/WGiveWarhead(Clone)/Bg/Center";
+        string screen = run.Do("click " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0\nclick " + Bag +
+            "/details/Button/Button0\nwait 1\nclick " + Give + "/Number/Add\ntype " + Give + "/PlayerID/InputField " + bob.Id + "\nclick " +
+            Give + "/ConfirmBtn\nclick " + Give + "/bg2/buttons/yesButton\nwait 1\nshow MainCanvas/NotifyManage");
+        Assert.Equal(had + 2, Count(bob, 4031));
+        Assert.Equal(3, Count(me, 4031));
+        Assert.Contains("弹头数量不足", screen);
+    }
+
+    [Fact]
+    public void J19_TheAttachmentMovesIntoTheBagAndTheMailGoes()
+    {
+        EnterHall();
+        const string Mail = "MainCanvas/content/WMailbox(Clone)";
+        string screen = run.Do("click " + Hall + "/Bottom/Buttons/Mailbox\nwait 1\nclick " + Mail + "/bg/Scroll View/Viewport/Content/0\n" +
+            "click " + Mail + "/DetailsPanel/bg/bluebg/btns/getBtn\nwait 1\nclick " + Mail + "/bg/Scroll View/Viewport/Content/0\n" +
+            "show " + Mail + "/DetailsPanel/bg/bluebg\nclick " + Mail + "/DetailsPanel/bg/bluebg/btns/getBtn\nwait 1\nshow " + Mail);
+        Assert.Equal(2, Count(me, GameServer.Server.Crystal));
+        Assert.Contains("兑换码：" + GameServer.Server.RedeemCode, screen);
+        Assert.Empty(me.Player.mailbox.mail);
+        Assert.DoesNotContain("title", screen.Substring(screen.LastIndexOf("WMailbox(Clone)")));
+    }
+}
