@@ -111,4 +111,51 @@ public class ShopTests : IDisposable
         Assert.Empty(me.Player.mailbox.mail);
         Assert.DoesNotContain("title", screen.Substring(screen.LastIndexOf("WMailbox(Clone)")));
     }
+
+    [Fact]
+    public void J22_TheVipGiftOfTheOwnLevelGoesIntoTheBagOnce()
+    {
+        EnterHall();
+        const string Vip = "MainCanvas/content/WVIP(Clone)/Bg";
+        run.Do("click " + Hall + "/Left/VIP\nwait 1\nclick " + Vip + "/Centre/GetBtn\nwait 1");
+        Assert.Equal(0, Count(me, 2003));
+        me.Player.mall.vip = 1;
+        me.Player.mall.vipExp = 10;
+        server.Push(me, 0, GameServer.Module.Mall);
+        string screen = run.Do("wait 0.5\nclick " + Vip + "/Centre/GetBtn\nwait 1\nclick " + Vip + "/Centre/GetBtn\nwait 1\nshow " + Vip);
+        Assert.Equal(1, Count(me, 2003));
+        Assert.Contains("Text \"10/50\"", screen);
+        Assert.Contains("Name image P_Name_2003", screen);
+    }
+
+    [Fact]
+    public void J18_ForgeRaisesTheBetLevelWithTheStonesAndRefusesCrystalsItLacks()
+    {
+        EnterHall();
+        string screen = run.Do("click " + Hall + "/Bottom/Buttons/Forge\nwait 0.5\nshow MainCanvas/NotifyManage");
+        Assert.Contains("需要达到1000倍率才能锻造", screen);
+        me.Player.fish.rateMaxId = 4;
+        server.Push(me, 0, GameServer.Module.Fish);
+        const string Forge = "MainCanvas/content/WForge(Clone)/window/bg";
+        screen = run.Do("wait 2.5\nclick " + Hall + "/Bottom/Buttons/Forge\nwait 1\nclick " + Forge + "/content/bottom/Toggle\nwait 0.3\n" +
+            "show MainCanvas/NotifyManage\nclick " + Forge + "/content/bottom/forge\nwait 0.5\nshow " + Forge);
+        Assert.Contains("水晶不足，需要2个水晶", screen);
+        Assert.Equal(5, me.Player.fish.rateMaxId);
+        Assert.Contains("chenggong", screen);
+        Assert.Contains("numText \"5000\"", screen);
+        screen = run.Do("wait 2\nclick " + Forge + "/prompt\nwait 1\nshow MainCanvas/content/WForgeDescription(Clone)");
+        Assert.Contains("2000倍大奖赛积分加成10%", screen);
+    }
+
+    [Fact]
+    public void J20_TheMailsRedeemCodeGivesGoldOnce()
+    {
+        EnterHall();
+        const string Mail = "MainCanvas/content/WMailbox(Clone)", Convert = "MainCanvas/content/WConvert(Clone)/Panel";
+        string screen = run.Do("click " + Hall + "/Bottom/Buttons/Mailbox\nwait 1\nclick " + Mail + "/bg/Scroll View/Viewport/Content/0(Clone)\n" +
+            "click " + Mail + "/DetailsPanel/bg/bluebg/btns/copyBtn\nwait 1\nshow " + Convert + "/Centre/Up\nclick " + Convert +
+            "/Centre/Down/ConfirmButton\nwait 1\nclick " + Convert + "/Centre/Down/ConfirmButton\nwait 1\nshow " + Hall + "/Top/Gold");
+        Assert.Contains("input \"" + GameServer.Server.RedeemCode + "\"", screen);
+        Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.RedeemGold) + "\"", screen);
+    }
 }
