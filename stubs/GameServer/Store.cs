@@ -40,7 +40,7 @@ namespace GameServer
             p.basic = new ShowBasic { name = "玩家" + id, gameMoney = StartGold, realMoney = StartGems, lv = 1, expMax = 100 };
             p.info = new ShowInfo { userName = name, isCanChangeNickname = true };
             p.mall = new ShowMall { blessBagLv = 1, blessBagRemain = 1 };
-            p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62 });
+            p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62, 63 });
             p.bag = new ShowBag();
             foreach (int[] t in new[] { new[] { 2001, 1 }, new[] { 2002, 1 }, new[] { 4001, 1 }, new[] { 4011, 10 }, new[] { 4021, 5 }, new[] { 4031, 5 } })
                 Server.AddItem(p, t[0], t[1]);
@@ -108,6 +108,7 @@ namespace GameServer
             list.goodsList.Add(Good(60, 8, "新手礼包一", 1001, 1, 6));
             list.goodsList.Add(Good(61, 8, "新手礼包二", 1001, 3, 7));
             list.goodsList.Add(Good(62, 8, "新手礼包三", 1001, 6, 8));
+            list.goodsList.Add(Good(63, 8, "新手礼包四", 1001, 12, 9));
             list.goodsList.Add(Good(70, 9, "福袋", 1001, 1, 1));
             list.pushGoodsId.Add(52);
             list.pushPhoto.Add("http://res.example/goods/push52.png");

@@ -158,4 +158,21 @@ public class ShopTests : IDisposable
         Assert.Contains("input \"" + GameServer.Server.RedeemCode + "\"", screen);
         Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.RedeemGold) + "\"", screen);
     }
+
+    [Fact]
+    public void J23_OfferPacksHandTheirPurchaseToPaymentUnpaid()
+    {
+        EnterHall();
+        const string Pay = "MainCanvas/content/WPayWay(Clone)";
+        string screen = run.Do("click " + Hall + "/Left/First\nwait 1.5\nclick MainCanvas/content/WFirstPay(Clone)/Bg/GetBtn\nwait 1\nshow " + Pay +
+            "\nclick " + Pay + "/Bg/CloseBtn\nclick MainCanvas/content/WFirstPay(Clone)/Bg/CloseBtn\nwait 1\nshow " + Pay);
+        Assert.Contains("AliPayBtn [button]", screen);
+        Assert.Contains("(not active)", screen);
+        screen = run.Do("click " + Hall + "/Left/NewBag/Button\nwait 1.5\nclick MainCanvas/content/WNewPackage(Clone)/Bg/TGroup/3\n" +
+            "click MainCanvas/content/WNewPackage(Clone)/Bg/Item/BuyBtn\nwait 1\nshow " + Pay);
+        Assert.Contains("AliPayBtn [button]", screen);
+        Assert.False(me.Player.mall.isFirstGiftBay);
+        Assert.Equal(4, me.Player.mall.remainGuideGiftId.Count);
+        Assert.Equal(GameServer.Store.StartGold, me.Player.basic.gameMoney);
+    }
 }

@@ -142,13 +142,21 @@ namespace UnityEngine
 
         // A prefab's view file: one child path a line, made as the placeholder makes children; " inactive" at the end
         // of a line makes that object start hidden, as it is saved in the prefab; " group" puts its Toggle in a
-        // ToggleGroup on its parent (one toggle on at a time; clones of it join the same group).
+        // ToggleGroup on its parent (one toggle on at a time; clones of it join the same group); " disabled T" saves
+        // its component T (a UnityEngine.UI behaviour) switched off.
         static void ApplyView(GameObject go, string view)
         {
             foreach (string raw in view.Split('\n'))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line[0] == '#') continue;
+                int off = line.LastIndexOf(" disabled ");
+                if (off > 0)
+                {
+                    Type t = typeof(UI.Image).Assembly.GetType("UnityEngine.UI." + line.Substring(off + 10));
+                    ((Behaviour)go.transform.Find(line.Substring(0, off)).gameObject.Get(t)).enabled = false;
+                    continue;
+                }
                 bool inactive = line.EndsWith(" inactive"), group = line.EndsWith(" group");
                 Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : group ? line.Substring(0, line.Length - 6) : line);
                 if (inactive) child.gameObject.SetActive(false);
