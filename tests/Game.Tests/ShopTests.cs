@@ -51,6 +51,24 @@ public class ShopTests : IDisposable
             "/Top/BackBtn\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nshow " + Cells + "/0(Clone)#4");
         Assert.Contains("Text \"8000\"", screen);
         Assert.Matches("icon image 4001\\s+numText \"2\"", screen);
+        // RMB goods (the gem tab the hall opens) stop at the payment window.
+        screen = run.Do("click " + Bag + "/close\nclick " + Hall + "/Bottom/Shop\nwait 1\nclick " + Mall + "/TgGroup/2\nclick " + Mall +
+            "/Scroll View/Viewport/Content/0/Show/Btn\nwait 1\nshow MainCanvas/content/WPayWay(Clone)");
+        Assert.Contains("AliPayBtn [button]", screen);
+        Assert.Equal(GameServer.Store.StartGems, me.Player.basic.realMoney);
+    }
+
+    [Fact]
+    public void J21_ABuyWithTooLittleGoldChangesNothing()
+    {
+        EnterHall();
+        me.Player.basic.gameMoney = 100;
+        server.Push(me, 0, GameServer.Module.Basic);
+        const string Mall = "MainCanvas/content/WMall(Clone)/Bg";
+        string screen = run.Do("wait 0.5\nclick " + Hall + "/Bottom/Shop\nwait 1\nclick " + Mall + "/TgGroup/3\nclick " + Mall +
+            "/Scroll View/Viewport/Content/0/Show/Btn\nwait 0.5\nclick " + Box + "/buttons/yesButton\nwait 1\nshow " + Mall + "/Top/Gold");
+        Assert.Contains("Text \"100\"", screen);
+        Assert.Equal(1, Count(me, GameServer.Server.Box));
     }
 
     [Fact]
