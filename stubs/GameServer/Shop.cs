@@ -31,43 +31,43 @@ namespace GameServer
 
         partial void AddShopHandlers()
         {
-            Hall(MesOpcode.PLAYER_BAG, (s, pl, cd) => Push(s.Account, 0, Module.Bag, Module.Fish), false);
-            Hall(MesOpcode.BUY_GOODS, Buy);
-            Hall(MesOpcode.BAG_CHANGE_EQUIP, (s, pl, cd) =>
+            On(MesOpcode.PLAYER_BAG, (s, pl, cd) => Push(s.Account, 0, Module.Bag, Module.Fish));
+            On(MesOpcode.BUY_GOODS, Buy);
+            On(MesOpcode.BAG_CHANGE_EQUIP, (s, pl, cd) =>
             {
                 if (!Has(pl, cd.intNum, 1) || Items[cd.intNum] != ItemType.Weapon && Items[cd.intNum] != ItemType.Armor) { s.SendError(MesOpcode.BAG_CHANGE_EQUIP, 1); return; }
                 if (Items[cd.intNum] == ItemType.Weapon) pl.fish.weaponId = cd.intNum; else pl.fish.armorId = cd.intNum;
                 Push(s.Account, 0, Module.Fish);
             });
-            Hall(MesOpcode.BAG_OPEN_BOX, (s, pl, cd) => Use(s, MesOpcode.BAG_OPEN_BOX, cd.intNum == Box && Take(pl, Box, 1), () => pl.basic.gameMoney += BoxGold));
-            Hall(MesOpcode.BAG_ITEM_DECOMPOS, (s, pl, cd) =>
+            On(MesOpcode.BAG_OPEN_BOX, (s, pl, cd) => Use(s, MesOpcode.BAG_OPEN_BOX, cd.intNum == Box && Take(pl, Box, 1), () => pl.basic.gameMoney += BoxGold));
+            On(MesOpcode.BAG_ITEM_DECOMPOS, (s, pl, cd) =>
             {
                 long n = Count(pl, cd.intNum);
                 Use(s, MesOpcode.BAG_ITEM_DECOMPOS, cd.intNum == Stone && n >= SplitNum && Take(pl, Stone, n), () => AddItem(pl, Crystal, n / SplitNum));
             });
-            Hall(MesOpcode.BAG_ITEM_SYNTHETIC, (s, pl, cd) =>
+            On(MesOpcode.BAG_ITEM_SYNTHETIC, (s, pl, cd) =>
             {
                 int[] r;
                 Use(s, MesOpcode.BAG_ITEM_SYNTHETIC, Recipes.TryGetValue(cd.intNum, out r) && Take(pl, r[0], r[1]), () => AddItem(pl, cd.intNum, 1));
             });
-            Hall(MesOpcode.BAG_GAVEGIFT, GiveAway);
-            Hall(MesOpcode.GAME_MAIL_BOX, (s, pl, cd) => Push(s.Account, 0, Module.Mailbox), false);
-            Hall(MesOpcode.MAIL_GET_ITEM, (s, pl, cd) => MailOut(s, pl, cd.intNum, true));
-            Hall(MesOpcode.MAIL_DELETE, (s, pl, cd) => MailOut(s, pl, cd.intNum, false));
-            Hall(MesOpcode.GAME_CONVERT, (s, pl, cd) =>
+            On(MesOpcode.BAG_GAVEGIFT, GiveAway);
+            On(MesOpcode.GAME_MAIL_BOX, (s, pl, cd) => Push(s.Account, 0, Module.Mailbox));
+            On(MesOpcode.MAIL_GET_ITEM, (s, pl, cd) => MailOut(s, pl, cd.intNum, true));
+            On(MesOpcode.MAIL_DELETE, (s, pl, cd) => MailOut(s, pl, cd.intNum, false));
+            On(MesOpcode.GAME_CONVERT, (s, pl, cd) =>
                 Use(s, MesOpcode.GAME_CONVERT, cd.str == RedeemCode && taken.Add(pl.id + ":code"), () => pl.basic.gameMoney += RedeemGold));
-            Hall(MesOpcode.GET_VIPAWARD, (s, pl, cd) =>
+            On(MesOpcode.GET_VIPAWARD, (s, pl, cd) =>
                 Use(s, MesOpcode.GET_VIPAWARD, cd.intNum >= 1 && cd.intNum <= 9 && pl.mall.vip >= cd.intNum && taken.Add(pl.id + ":vip" + cd.intNum),
                     () => AddItem(pl, VipCannon[cd.intNum], 1)));
-            Hall(MesOpcode.BAG_FORGE, Forge);
+            On(MesOpcode.BAG_FORGE, Forge);
         }
 
-        // A handler of the player's request on both sockets; the body is read as CommonData when withBody.
-        void Hall(short op, Action<Session, ShowPlayer, CommonData> h, bool withBody = true)
+        // A handler of the player's request (its body as CommonData) on both sockets.
+        void On(short op, Action<Session, ShowPlayer, CommonData> h)
         {
             HallHandlers[op] = GameHandlers[op] = (s, p) =>
             {
-                if (s.Account != null) h(s, s.Account.Player, withBody ? p.Read<CommonData>() : null);
+                if (s.Account != null) h(s, s.Account.Player, p.Read<CommonData>());
             };
         }
 
