@@ -113,6 +113,7 @@ namespace GameServer
             HttpPort = Listen(HttpPort, c => ServeHttp(c));
             HallPort = Listen(HallPort, c => Serve(c, HallHandlers, false));
             GamePort = Listen(GamePort, c => Serve(c, GameHandlers, true));
+            PokerPort = Listen(PokerPort, c => Serve(c, PokerHandlers, true));
         }
 
         int Listen(int port, Action<TcpClient> serve)
