@@ -39,7 +39,6 @@ namespace GameServer
             public readonly Dictionary<Account, long> Followers = new Dictionary<Account, long>();
             public readonly string[] Trend = { "", "", "", "" };
             public ShowResume LastFirst;
-            public readonly List<CommonData> Chat = new List<CommonData>();
         }
 
         partial void AddPokerHandlers()
@@ -147,14 +146,13 @@ namespace GameServer
                 s.Send(MesOpcode.FGF_FOLLOW_BANKER, Game(false));
                 ToTable(MesOpcode.FGF_UPDATA_FOLLOW_BANKER_LIST, Game(false));
             });
-            // 0x1D11: no body asks for the chat so far; a text goes to everyone at the table.
+            // 0x1D11: a text goes to everyone at the table. The table and its chat window each send it once without a
+            // body on opening; that asks for nothing (an answer to each would show twice).
             Poker(MesOpcode.FGF_MACHINE_SENDCHAT, (s, a, p) =>
             {
-                if (p.Body.Length == 0) { foreach (var c in Table.Chat) s.Send(MesOpcode.FGF_MACHINE_SENDCHAT, c); return; }
+                if (p.Body.Length == 0) return;
                 var r = new CommonData { intNum = a.Player.basic.lv };
                 r.strs.AddRange(new[] { p.Read<CommonData>().str, a.Player.basic.name });
-                Table.Chat.Add(r);
-                if (Table.Chat.Count > 20) Table.Chat.RemoveAt(0);
                 ToTable(MesOpcode.FGF_MACHINE_SENDCHAT, r);
             });
             Poker(MesOpcode.FGF_FOLLOW_PLAYER, (s, a, p) =>

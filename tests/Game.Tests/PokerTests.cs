@@ -28,9 +28,9 @@ public class PokerTests : IDisposable
     }
 
     // Quick start, the featured-modes panel, its poker button: about two seconds into the first betting state.
-    Run Enter()
+    Run Enter(string dir = null)
     {
-        Run run = new Run(server, dataDir);
+        Run run = new Run(server, dir ?? dataDir);
         run.Do("wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/1\nwait 0.5\nclick " +
             Hall + "/GM/FeaturPaly/Center/1/Btn0\nwait 2");
         return run;
@@ -61,16 +61,25 @@ public class PokerTests : IDisposable
     }
 
     [Fact]
-    public void J57_SittingShowsThePlayerInTheSeat()
+    public void J57_SeatsShowWhoSitsAndFreeWhenTheyLeave()
     {
+        string otherDir = Directory.CreateTempSubdirectory("poker").FullName;
         using (Run run = Enter())
         {
             string seat = run.Do("click " + Table + "/SetPlayers/2\nwait 0.5\nshow " + Table + "/SetPlayers/2");
             Assert.Contains("2 [button] (disabled)", seat);
             Assert.Contains("Money \"1.00W\"", seat);
             Assert.DoesNotContain("SitDown", seat);
-            Assert.Same(Player, server.Table.Seats[1]);
+            using (Run other = Enter(otherDir))
+            {
+                Assert.DoesNotContain("SitDown", other.Do("click " + Table + "/SetPlayers/3\nwait 0.5\nshow " + Table + "/SetPlayers/2"));
+                Assert.Contains("3 [button] (disabled)", run.Do("wait 0.5\nshow " + Table + "/SetPlayers/3"));
+                other.Do("click " + Table + "/Menu/menuBG/exit\nwait 1");
+            }
+            seat = run.Do("wait 0.5\nshow " + Table + "/SetPlayers/3");
+            Assert.Contains("3 [button]\n  SitDown", seat);
         }
+        Directory.Delete(otherDir, true);
     }
 
     [Fact]
