@@ -43,7 +43,7 @@ namespace GameServer
             p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62 });
             p.bag = new ShowBag();
             p.mailbox = new ShowMailbox();
-            p.fish = new ShowFish();
+            p.fish = new ShowFish { weaponId = 2001, armorId = 3001, rateCurId = 1, rateMaxId = 1 };
             p.awardPool = new ShowAwardPool();
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };
