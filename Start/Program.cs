@@ -23,11 +23,18 @@ public static class Program
         {
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            // The camera looks down on the fishing ground (the x-z plane), 3.6 units to half the screen's height.
+            camera.transform.position = new Vector3(0, 100, 0);
+            camera.transform.eulerAngles = new Vector3(90, 0, 0);
+            camera.AddComponent<Camera>().orthographicSize = 3.6f;
             new GameObject("EventSystem").AddComponent<EventSystem>();
             // A canvas as the engine makes one: Canvas, CanvasScaler, GraphicRaycaster.
             GameObject canvas = new GameObject("MainCanvas");
             canvas.AddComponent<Canvas>();
+            // Drawn by that camera: the screen's pixels laid on its view, 0.01 of a unit each.
+            canvas.transform.position = new Vector3(0, 50, 0);
+            canvas.transform.eulerAngles = new Vector3(90, 0, 0);
+            canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
             canvas.AddComponent<CanvasScaler>();
             canvas.AddComponent<GraphicRaycaster>();
             new GameObject("Directional Light").AddComponent<Light>();

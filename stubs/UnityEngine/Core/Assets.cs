@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -140,18 +141,34 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab's view file: one child path a line, made as the placeholder makes children; " inactive" at the end
-        // of a line makes that object start hidden, as it is saved in the prefab.
+        // A prefab's view file: one child path a line ("." for the prefab itself), made as the placeholder makes
+        // children, then what the prefab saves on it: "inactive" (starts hidden), "at=x,y,z" (local position),
+        // "tag=NAME", "box=x,y,z" (a BoxCollider of that size).
         static void ApplyView(GameObject go, string view)
         {
             foreach (string raw in view.Split('\n'))
             {
-                string line = raw.Trim();
-                if (line.Length == 0 || line[0] == '#') continue;
-                bool inactive = line.EndsWith(" inactive");
-                Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : line);
-                if (inactive) child.gameObject.SetActive(false);
+                var w = new List<string>(raw.Trim().Split(' '));
+                if (w[0].Length == 0 || w[0][0] == '#') continue;
+                int n = w.Count;
+                while (n > 1 && (w[n - 1] == "inactive" || w[n - 1].Contains("="))) n--;
+                string path = string.Join(" ", w.GetRange(0, n));
+                Transform child = path == "." ? go.transform : go.transform.Find(path);
+                foreach (string a in w.GetRange(n, w.Count - n))
+                {
+                    string v = a.Substring(a.IndexOf('=') + 1);
+                    if (a == "inactive") child.gameObject.SetActive(false);
+                    else if (a.StartsWith("tag=")) child.gameObject.tag = v;
+                    else if (a.StartsWith("at=")) child.localPosition = Vec(v);
+                    else if (a.StartsWith("box=")) child.gameObject.AddComponent<BoxCollider>().size = Vec(v);
+                }
             }
+        }
+
+        static Vector3 Vec(string s)
+        {
+            float[] f = s.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(f[0], f[1], f[2]);
         }
 
         static Texture2D MakeTexture(string name, byte[] data)

@@ -21,18 +21,17 @@ namespace UnityEngine
             }
         }
 
-        // Orthographic: the screen maps onto the view rectangle around the camera.
+        // Orthographic: the screen maps onto the view rectangle around the camera, turned as the camera is.
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            var c = transform.position;
-            return new Vector3(c.x + (p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect,
-                               c.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize, c.z + p.z);
+            return transform.position + transform.rotation * new Vector3((p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect,
+                               (p.y / Screen.height - 0.5f) * 2 * orthographicSize, p.z);
         }
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
-            var c = transform.position;
-            return new Vector3(((w.x - c.x) / (2 * orthographicSize * aspect) + 0.5f) * Screen.width,
-                               ((w.y - c.y) / (2 * orthographicSize) + 0.5f) * Screen.height, w.z - c.z);
+            var l = Quaternion.Inverse(transform.rotation) * (w - transform.position);
+            return new Vector3((l.x / (2 * orthographicSize * aspect) + 0.5f) * Screen.width,
+                               (l.y / (2 * orthographicSize) + 0.5f) * Screen.height, l.z);
         }
     }
 
