@@ -1,0 +1,137 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+using GameServer = server::GameServer;
+
+// The fishing jobs J9–J15 and J43–J46 against the stand-in server on free loopback ports.
+public class FishTests : IDisposable
+{
+    const string Hall = "MainCanvas/content/HallMain(Clone)";
+    const string Cards = Hall + "/GM/Classic/Scroll View/Viewport/Content";
+    const string Ui = "MainCanvas/FishUi/uiPanel";
+    // Quick start into the hall, then the classic list (Login sends nothing in its first three seconds).
+    const string ToClassic = "wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/0\nwait 0.5";
+    // The first card, arena 1001; the fishing scene loads its bundles and fish over a few seconds.
+    const string EnterFirst = "click " + Cards + "/0\nwait 5";
+    // A touch above the bottom-left cannon aims up across the road of the fish.
+    const string Fire = "touch 910 600";
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dataDir = Directory.CreateTempSubdirectory("fish").FullName;
+
+    public FishTests() { server.Start(); }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        Directory.Delete(dataDir, true);
+    }
+
+    Run Start(string dir = null) { return new Run(server, dir ?? dataDir); }
+
+    [Fact]
+    public void J9_TheClassicListShowsEachArenasPlayersAndTheRichestAsChampion()
+    {
+        GameServer.Account other = server.Store.Create("other", "pw", "elsewhere", false);
+        other.Player.basic.gameMoney = 2 * GameServer.Store.StartGold;
+        var room = new GameServer.Room { Id = 99, Arena = 1002, GameId = GameServer.Server.FishGame };
+        room.Seats[0] = other;
+        server.Rooms.Add(room);
+        using (Run run = Start())
+        {
+            string card = run.Do(ToClassic + "\nwait 1\nshow " + Cards + "/0(Clone)");
+            Assert.Contains("Hall_SC_1002(Clone)", card);
+            Assert.Contains("Text \"" + other.Player.basic.name + "\"", card);
+            Assert.Contains("Number\n    Text \"1\"", card.Replace("\r", ""));
+        }
+    }
+
+    [Fact]
+    public void J13_J14_EnteringAClassicRoomReachesFishWorldInItsSeatAndLeavingReturnsToTheHall()
+    {
+        using (Run run = Start())
+        {
+            string screen = run.Do(ToClassic + "\n" + EnterFirst + "\nshow " + Ui);
+            GameServer.Account me = server.Store.Accounts[0];
+            GameServer.Room room = server.RoomOf(me);
+            Assert.Equal(new[] { 1001, 1 }, new[] { room.Arena, room.SeatOf(me) });
+            Assert.Contains("Barbette image 3001", screen);
+            Assert.Contains("GoldText \"" + GameServer.Store.StartGold + "\"", screen);
+            Assert.NotNull(me.Game);
+            Assert.Null(me.Hall);
+            screen = run.Do("click " + Ui + "/menu(Clone)/menuBG/exit\nwait 3\nshow " + Hall + "/Top/Gold");
+            Assert.Contains("Text \"" + GameServer.Store.StartGold + "\"", screen);
+            Assert.Null(server.RoomOf(me));
+            Assert.NotNull(me.Hall);
+        }
+    }
+
+    [Fact]
+    public void J43_PlayersEnteringAndLeavingTheRoomTakeAndFreeTheirCannons()
+    {
+        string otherDir = Directory.CreateTempSubdirectory("fish").FullName;
+        try
+        {
+            using (Run run = Start())
+            {
+                run.Do(ToClassic + "\n" + EnterFirst);
+                using (Run other = Start(otherDir))
+                {
+                    other.Do(ToClassic + "\n" + EnterFirst);
+                    Assert.Equal(2, server.RoomOf(server.Store.Accounts[0]).Players.Count());
+                    Assert.Equal(2, Waiting(run.Do("wait 0.5\nshow " + Ui)).Length);
+                    other.Do("click " + Ui + "/menu(Clone)/menuBG/exit\nwait 2");
+                }
+                Assert.Equal(3, Waiting(run.Do("wait 0.5\nshow " + Ui)).Length);
+            }
+        }
+        finally { Directory.Delete(otherDir, true); }
+    }
+
+    // The empty seats' cannons show their "Wait" sign.
+    static string[] Waiting(string screen)
+    {
+        return screen.Split('\n').Where(l => l.Trim() == "Wait").ToArray();
+    }
+
+    [Fact]
+    public void J44_FishGroupsArriveOnTheirRoad()
+    {
+        using (Run run = Start())
+        {
+            string screen = run.Do(ToClassic + "\n" + EnterFirst + "\nshow AllFish");
+            Assert.True(screen.Split('\n').Count(l => l.Trim() == "Fish_1(Clone)") >= GameServer.Server.GroupSize);
+            Assert.True(server.RoomOf(server.Store.Accounts[0]).Fish.Count >= GameServer.Server.GroupSize);
+        }
+    }
+
+    [Fact]
+    public void J45_J46_ShotsCostTheBetAndAKilledFishPaysItsAwardIntoTheGold()
+    {
+        server.HitsToKill = 1;
+        using (Run run = Start())
+        {
+            run.Do(ToClassic + "\n" + EnterFirst + "\n" + Fire + "\nwait 1");
+            GameServer.Account me = server.Store.Accounts[0];
+            Assert.True(me.Player.basic.gameMoney < GameServer.Store.StartGold);
+            string screen = run.Do("wait 9\nrelease\nwait 1\nshow " + Ui + "/showMoney(Clone)");
+            Assert.Matches("TipsText \"\\+(2|5|10|20)\"", screen);
+            Assert.Contains("GoldText \"" + me.Player.basic.gameMoney + "\"", screen);
+        }
+    }
+
+    [Fact]
+    public void J45_FiringWithTooLittleGoldIsRefusedWithTheNotice()
+    {
+        using (Run run = Start())
+        {
+            run.Do(ToClassic);
+            GameServer.Account me = server.Store.Accounts[0];
+            me.Player.basic.gameMoney = 0;
+            string screen = run.Do(EnterFirst + "\n" + Fire + "\nwait 1\nrelease\nshow MainCanvas/NotifyManage\nshow AllShell");
+            Assert.Contains("金币不足", screen);
+            Assert.DoesNotContain("Shell_2001", screen);
+        }
+    }
+}
