@@ -18,7 +18,7 @@ namespace GameServer
         public readonly Dictionary<int, ShowMonster> Fish = new Dictionary<int, ShowMonster>();
         public readonly Dictionary<int, int> Hits = new Dictionary<int, int>();
         public readonly Dictionary<int, long> Bullets = new Dictionary<int, long>();
-        public int NextFish = 1;
+        public int NextFish = 1, Spawns;
         public Timer Spawner;
         public IEnumerable<Account> Players { get { return Seats.Where(a => a != null); } }
         public int SeatOf(Account a) { return Array.IndexOf(Seats, a) + 1; }
@@ -31,7 +31,7 @@ namespace GameServer
         public static readonly Dictionary<int, int> FishRates = new Dictionary<int, int> { { 1, 2 }, { 2, 5 }, { 3, 10 }, { 4, 20 } };
         public static readonly int[] BetRates = { 0, 1, 2, 5, 10, 20, 50, 100 };
         public const int RoadTime = 14000, GroupSize = 3, Shapes = 1;
-        public int HitsToKill = 2, SpawnMillis = 3000;
+        public int HitsToKill = 2, SpawnMillis = 3000, TideEvery = 20;
         public readonly List<Room> Rooms = new List<Room>();
         readonly Dictionary<string, Account> roomTokens = new Dictionary<string, Account>();
         int nextRoom = 1;
@@ -185,12 +185,18 @@ namespace GameServer
             return sa;
         }
 
-        // A group of GroupSize fish of one kind on road 1, in shape 1; fish past the end of their road are gone, and so are
-        // players whose game socket closed.
+        // A group of GroupSize fish of one kind on road 1, in shape 1, or every TideEvery-th time a fish tide (param 1) that
+        // sweeps the fish away; fish past the end of their road are gone, and so are players whose game socket closed.
         void Spawn(Room r)
         {
             foreach (Account gone in r.Players.Where(a => a.Game == null).ToList()) LeaveRoom(gone);
             if (!Rooms.Contains(r)) return;
+            if (++r.Spawns % TideEvery == 0)
+            {
+                r.Fish.Clear();
+                foreach (Account a in r.Players.Where(a => a.Game != null)) a.Game.Send(MesOpcode.FISH_FISH_TIDE, null, 1);
+                return;
+            }
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             foreach (int id in r.Fish.Where(f => now - f.Value.birthTime > RoadTime).Select(f => f.Key).ToList()) r.Fish.Remove(id);
             int tmpl = 1 + r.NextFish / GroupSize % FishRates.Count;

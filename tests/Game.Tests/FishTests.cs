@@ -107,6 +107,22 @@ public class FishTests : IDisposable
     }
 
     [Fact]
+    public void J44_AFishTideSweepsTheFishAway()
+    {
+        server.TideEvery = 3;
+        server.SpawnMillis = 4000;
+        using (Run run = Start())
+        {
+            string screen = run.Do(ToClassic + "\n" + EnterFirst + "\nwait 5\nshow MainCanvas/FishUi/WEventTips(Clone)\nshow AllFish");
+            Assert.Contains("fishTide", screen);
+            // The tide hurries the two groups before it off their road; the next group is of the third kind.
+            Assert.DoesNotContain("Fish_1", screen);
+            Assert.DoesNotContain("Fish_2", screen);
+            Assert.Empty(server.RoomOf(server.Store.Accounts[0]).Fish);
+        }
+    }
+
+    [Fact]
     public void J45_J46_ShotsCostTheBetAndAKilledFishPaysItsAwardIntoTheGold()
     {
         server.HitsToKill = 1;
