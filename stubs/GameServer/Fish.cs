@@ -1,5 +1,5 @@
 // Stand-in game server: the game rooms. The hall hands out a room token (fish 0x1413, other games 0x1411), the game
-// socket takes the player in (ENTER_ROOM) and out (FISH_EXIT_ROOM, FISH_CHANGE_ROOM); a fish room spawns fish groups
+// socket takes the player in (ENTER_ROOM) and out (FISH_EXIT_ROOM, FISH_CHANGE_ROOM to the arena asked or the same); a fish room spawns fish groups
 // on a timer, takes shots for the bet's rate and kills a fish on its HitsToKill-th hit, paying its rate times the bet.
 using System;
 using System.Collections.Generic;
@@ -26,7 +26,7 @@ namespace GameServer
 
     public sealed partial class Server
     {
-        public const int FishGame = 6400, MaxRoomPlayers = 4;
+        public const int FishGame = 6400, MaxRoomPlayers = 4, QuickArena = 1001;
         // Fish template → award rate, as in FFishData.json; bet level → rate, as in FBetLvData.json.
         public static readonly Dictionary<int, int> FishRates = new Dictionary<int, int> { { 1, 2 }, { 2, 5 }, { 3, 10 }, { 4, 20 } };
         public static readonly int[] BetRates = { 0, 1, 2, 5, 10, 20, 50, 100 };
@@ -52,6 +52,15 @@ namespace GameServer
                     list.rank.Add(new ShowRankPlayer { id = a.Id, name = a.Player.basic.name, gameMoney = a.Player.basic.gameMoney });
                 s.Send(MesOpcode.GET_ROOM_RANKING, list);
             };
+            // [game, arena] → the arena's rooms and their players, one with a free seat among them.
+            HallHandlers[MesOpcode.GET_ROOM_LIST] = (s, p) =>
+            {
+                int arena = p.Read<CommonData>().intNums[1];
+                if (!Rooms.Any(r => r.Arena == arena && r.Players.Count() < MaxRoomPlayers)) NewRoom(FishGame, arena);
+                var sa = new ShowArena { id = arena };
+                foreach (Room r in Rooms.Where(r => r.Arena == arena)) sa.room.Add(new ShowRoom { id = r.Id, playerNum = r.Players.Count() });
+                s.Send(MesOpcode.GET_ROOM_LIST, sa);
+            };
             HallHandlers[MesOpcode.GET_ROOM_TOKEN_FISH] = (s, p) => RoomToken(s, MesOpcode.GET_ROOM_TOKEN_FISH, p.Read<CommonData>().intNums);
             HallHandlers[MesOpcode.GET_ROOM_TOKEN_Mini_GAME] = (s, p) => RoomToken(s, MesOpcode.GET_ROOM_TOKEN_Mini_GAME, p.Read<CommonData>().intNums);
             GameHandlers[MesOpcode.ENTER_ROOM] = EnterRoom;
@@ -70,9 +79,11 @@ namespace GameServer
                 Account a = s.Account;
                 Room old = a == null ? null : RoomOf(a);
                 if (old == null) return;
+                int arena = p.Read<CommonData>().intNum;
+                arena = arena > 0 ? arena : old.Arena;
                 LeaveRoom(a);
-                s.Send(MesOpcode.FISH_CHANGE_ROOM, Token(a, old.GameId, old.Arena, Rooms.FirstOrDefault(r => r != old && r.Arena == old.Arena
-                    && r.Players.Count() < MaxRoomPlayers) ?? NewRoom(old.GameId, old.Arena)));
+                s.Send(MesOpcode.FISH_CHANGE_ROOM, Token(a, old.GameId, arena, Rooms.FirstOrDefault(r => r != old && r.Arena == arena
+                    && r.Players.Count() < MaxRoomPlayers) ?? NewRoom(old.GameId, arena)));
             };
             GameHandlers[MesOpcode.FISH_GET_ROOM_INFO] = (s, p) =>
             {
@@ -97,12 +108,12 @@ namespace GameServer
             GameHandlers[MesOpcode.FISH_CLEAR_SHELL] = (s, p) => { };
         }
 
-        // 0x1413 / 0x1411: [game, arena(, room)] → [arena, room] and [game address, token].
+        // 0x1413 / 0x1411: [game(, arena(, room))] → [arena, room] and [game address, token]; the quick start names no arena.
         void RoomToken(Session s, short op, List<int> req)
         {
             Account a = s.Account;
-            if (a == null || req.Count < 2) return;
-            int game = req[0], arena = req[1];
+            if (a == null) return;
+            int game = req[0], arena = req.Count > 1 ? req[1] : QuickArena;
             Room r = req.Count > 2 ? Rooms.FirstOrDefault(x => x.Id == req[2] && x.Arena == arena) : null;
             r = r ?? Rooms.FirstOrDefault(x => x.GameId == game && x.Arena == arena && x.Players.Count() < MaxRoomPlayers) ?? NewRoom(game, arena);
             if (r.Players.Count() >= MaxRoomPlayers)

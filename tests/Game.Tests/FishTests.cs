@@ -68,6 +68,37 @@ public class FishTests : IDisposable
     }
 
     [Fact]
+    public void J10_TheFeaturedArenaEntersItsRoomWithoutCoinBoxes()
+    {
+        using (Run run = Start())
+        {
+            string screen = run.Do("wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/1\nwait 0.5\n" +
+                "click " + Hall + "/GM/FeaturPaly/Center/0/Btn0\nwait 5\nshow " + Ui);
+            Assert.Equal(1024, server.RoomOf(server.Store.Accounts[0]).Arena);
+            Assert.Contains("Barbette image 3001", screen);
+            Assert.DoesNotContain("showMoney(Clone)", screen);
+        }
+    }
+
+    [Fact]
+    public void J11_J15_AMatchArenaIsEnteredFromTheHallAndChangedToFromARoom()
+    {
+        const string FirstMatch = "/WArena(Clone)/arena/bg/Button";
+        using (Run run = Start())
+        {
+            GameServer.Account me;
+            string screen = run.Do(ToClassic + "\n" + EnterFirst + "\nclick " + Ui + "/sports(Clone)\nwait 1\nclick MainCanvas/FishUi" + FirstMatch +
+                "\nwait 6\nshow " + Ui);
+            me = server.Store.Accounts[0];
+            Assert.Equal(1004, server.RoomOf(me).Arena);
+            Assert.Contains("signUp(Clone)", screen);
+            Assert.Single(server.Rooms);
+            run.Do("click " + Ui + "/menu(Clone)/menuBG/exit\nwait 3\nclick " + Hall + "/Center/2\nwait 1\nclick MainCanvas/content" + FirstMatch + "\nwait 5");
+            Assert.Equal(1004, server.RoomOf(me).Arena);
+        }
+    }
+
+    [Fact]
     public void J43_PlayersEnteringAndLeavingTheRoomTakeAndFreeTheirCannons()
     {
         string otherDir = Directory.CreateTempSubdirectory("fish").FullName;
