@@ -99,7 +99,7 @@ public class FishTests : IDisposable
     }
 
     [Fact]
-    public void J43_PlayersEnteringAndLeavingTheRoomTakeAndFreeTheirCannons()
+    public void J43_J45_PlayersEnteringAndLeavingTheRoomTakeAndFreeTheirCannonsAndTheirShotsAreSeen()
     {
         string otherDir = Directory.CreateTempSubdirectory("fish").FullName;
         try
@@ -112,6 +112,9 @@ public class FishTests : IDisposable
                     other.Do(ToClassic + "\n" + EnterFirst);
                     Assert.Equal(2, server.RoomOf(server.Store.Accounts[0]).Players.Count());
                     Assert.Equal(2, Waiting(run.Do("wait 0.5\nshow " + Ui)).Length);
+                    // J45: the other player's shots fly in this room too.
+                    other.Do(Fire + "\nwait 1\nrelease");
+                    Assert.Contains("Shell_2001(Clone)", run.Do("wait 0.3\nshow AllShell"));
                     other.Do("click " + Ui + "/menu(Clone)/menuBG/exit\nwait 2");
                 }
                 Assert.Equal(3, Waiting(run.Do("wait 0.5\nshow " + Ui)).Length);
