@@ -28,9 +28,9 @@ namespace GameServer
     {
         public const int FishGame = 6400, MaxRoomPlayers = 4, QuickArena = 1001;
         // Fish template → award rate, as in FFishData.json; bet level → rate, as in FBetLvData.json.
-        public static readonly Dictionary<int, int> FishRates = new Dictionary<int, int> { { 1, 2 }, { 2, 5 }, { 3, 10 }, { 4, 20 } };
+        public static readonly Dictionary<int, int> FishRates = new Dictionary<int, int> { { 1, 2 }, { 2, 5 }, { 3, 10 }, { 4, 20 }, { Boss, 100 } };
         public static readonly int[] BetRates = { 0, 1, 2, 5, 10, 20, 50, 100 };
-        public const int RoadTime = 14000, GroupSize = 3, Shapes = 1;
+        public const int RoadTime = 14000, GroupSize = 3, Shapes = 1, Boss = 29, Kinds = 4;
         public int HitsToKill = 2, SpawnMillis = 3000, TideEvery = 20;
         public readonly List<Room> Rooms = new List<Room>();
         readonly Dictionary<string, Account> roomTokens = new Dictionary<string, Account>();
@@ -196,8 +196,8 @@ namespace GameServer
             return sa;
         }
 
-        // A group of GroupSize fish of one kind on road 1, in shape 1, or every TideEvery-th time a fish tide (param 1) that
-        // sweeps the fish away; fish past the end of their road are gone, and so are players whose game socket closed.
+        // A group of GroupSize fish of one kind on road 1, in shape 1; every TideEvery-th time a fish tide (param 1) that
+        // sweeps the fish away, and half-way between tides the boss (kind 1, param 1 for its coming) alone; fish past the end of their road are gone, and so are players whose game socket closed.
         void Spawn(Room r)
         {
             foreach (Account gone in r.Players.Where(a => a.Game == null).ToList()) LeaveRoom(gone);
@@ -210,9 +210,12 @@ namespace GameServer
             }
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             foreach (int id in r.Fish.Where(f => now - f.Value.birthTime > RoadTime).Select(f => f.Key).ToList()) r.Fish.Remove(id);
-            int tmpl = 1 + r.NextFish / GroupSize % FishRates.Count;
+            bool boss = r.Spawns % TideEvery == TideEvery / 2;
+            int tmpl = boss ? Boss : 1 + r.NextFish / GroupSize % Kinds;
             var g = new ShowMonsterGroup { id = Shapes, roadId = 1, birthTime = now, moveSpeed = 100 };
-            for (int i = 0; i < GroupSize; i++)
+            if (boss)
+                foreach (Account a in r.Players.Where(a => a.Game != null)) a.Game.Send(MesOpcode.FISH_BOSS_STATE, new CommonData { intNum = 1 }, 1);
+            for (int i = 0; i < (boss ? 1 : GroupSize); i++)
             {
                 var m = new ShowMonster { id = r.NextFish++, tmplId = tmpl, roadId = 1, birthTime = now, moveSpeed = 100, groupId = Shapes, groupIndex = i };
                 g.monster.Add(new ShowMonster { id = m.id, tmplId = tmpl, groupIndex = i });

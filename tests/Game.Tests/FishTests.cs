@@ -157,6 +157,19 @@ public class FishTests : IDisposable
     }
 
     [Fact]
+    public void J44_TheBossIsAnnouncedAndSwimsAlone()
+    {
+        server.TideEvery = 4;
+        using (Run run = Start())
+        {
+            // The second group, 3.5 s after the room opens, is the boss; its notice stays 1.2 s.
+            string screen = run.Do(ToClassic + "\nclick " + Cards + "/0\nwait 3.9\nshow MainCanvas/FishUi/WEventTips(Clone)\nshow AllFish");
+            Assert.Contains("fishName image ET_Name_29", screen);
+            Assert.Single(screen.Split('\n'), l => l.Trim() == "Fish_29(Clone)");
+        }
+    }
+
+    [Fact]
     public void J45_J46_ShotsCostTheBetAndAKilledFishPaysItsAwardIntoTheGold()
     {
         server.HitsToKill = 1;
