@@ -1,6 +1,7 @@
-// Stand-in game server: the game rooms. The hall hands out a room token (fish 0x1413, other games 0x1411), the game
-// socket takes the player in (ENTER_ROOM) and out (FISH_EXIT_ROOM, FISH_CHANGE_ROOM to the arena asked or the same); a fish room spawns fish groups
-// on a timer, takes shots for the bet's rate and kills a fish on its HitsToKill-th hit, paying its rate times the bet.
+// Stand-in game server: the game rooms. The hall hands out a room token (fish 0x1413, other games 0x1411); the game
+// socket takes the player in (ENTER_ROOM) and out (FISH_EXIT_ROOM, FISH_CHANGE_ROOM to the arena asked or the same).
+// A fish room spawns fish groups on a timer, takes shots for the bet's rate and kills a fish on its HitsToKill-th hit,
+// paying its rate times the bet. The classic cards' champions are the richest players.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,14 +54,7 @@ namespace GameServer
                 s.Send(MesOpcode.GET_ROOM_RANKING, list);
             };
             // [game, arena] → the arena's rooms and their players, one with a free seat among them.
-            HallHandlers[MesOpcode.GET_ROOM_LIST] = (s, p) =>
-            {
-                int arena = p.Read<CommonData>().intNums[1];
-                if (!Rooms.Any(r => r.Arena == arena && r.Players.Count() < MaxRoomPlayers)) NewRoom(FishGame, arena);
-                var sa = new ShowArena { id = arena };
-                foreach (Room r in Rooms.Where(r => r.Arena == arena)) sa.room.Add(new ShowRoom { id = r.Id, playerNum = r.Players.Count() });
-                s.Send(MesOpcode.GET_ROOM_LIST, sa);
-            };
+            HallHandlers[MesOpcode.GET_ROOM_LIST] = (s, p) => s.Send(MesOpcode.GET_ROOM_LIST, RoomList(p.Read<CommonData>().intNums[1]));
             HallHandlers[MesOpcode.GET_ROOM_TOKEN_FISH] = (s, p) => RoomToken(s, MesOpcode.GET_ROOM_TOKEN_FISH, p.Read<CommonData>().intNums);
             HallHandlers[MesOpcode.GET_ROOM_TOKEN_Mini_GAME] = (s, p) => RoomToken(s, MesOpcode.GET_ROOM_TOKEN_Mini_GAME, p.Read<CommonData>().intNums);
             GameHandlers[MesOpcode.ENTER_ROOM] = EnterRoom;
@@ -105,23 +99,33 @@ namespace GameServer
             };
             GameHandlers[MesOpcode.FISH_SYN_SHELL] = Fire;
             GameHandlers[MesOpcode.FISH_SHELL_HIT] = Hit;
+            // The server keeps no count of live shells to bring in line with the client's.
             GameHandlers[MesOpcode.FISH_CLEAR_SHELL] = (s, p) => { };
         }
 
-        // 0x1413 / 0x1411: [game(, arena(, room))] → [arena, room] and [game address, token]; the quick start names no arena.
+        public ShowArena RoomList(int arena)
+        {
+            if (!Rooms.Any(r => r.Arena == arena && r.Players.Count() < MaxRoomPlayers)) NewRoom(FishGame, arena);
+            var sa = new ShowArena { id = arena };
+            foreach (Room r in Rooms.Where(r => r.Arena == arena)) sa.room.Add(new ShowRoom { id = r.Id, playerNum = r.Players.Count() });
+            return sa;
+        }
+
+        // 0x1413 / 0x1411: [game(, arena(, room))] → [arena, room] and [game address, token]; the quick start names no arena,
+        // a room picked in the seat selection names its arena.
         void RoomToken(Session s, short op, List<int> req)
         {
             Account a = s.Account;
             if (a == null) return;
             int game = req[0], arena = req.Count > 1 ? req[1] : QuickArena;
-            Room r = req.Count > 2 ? Rooms.FirstOrDefault(x => x.Id == req[2] && x.Arena == arena) : null;
+            Room r = req.Count > 2 ? Rooms.FirstOrDefault(x => x.Id == req[2]) : null;
             r = r ?? Rooms.FirstOrDefault(x => x.GameId == game && x.Arena == arena && x.Players.Count() < MaxRoomPlayers) ?? NewRoom(game, arena);
             if (r.Players.Count() >= MaxRoomPlayers)
             {
                 s.SendError(op, 1);
                 return;
             }
-            s.Send(op, Token(a, game, arena, r));
+            s.Send(op, Token(a, game, r.Arena, r));
         }
 
         CommonData Token(Account a, int game, int arena, Room r)

@@ -47,6 +47,26 @@ public class FishTests : IDisposable
         }
     }
 
+    // The hall's arena buttons that ask for the room list are bound in the editor, not in the code: the list comes unasked here.
+    [Fact]
+    public void J12_TheSeatSelectionEntersTheRoomPicked()
+    {
+        GameServer.Account other = server.Store.Create("other", "pw", "elsewhere", false);
+        var room = new GameServer.Room { Id = 99, Arena = 1002, GameId = GameServer.Server.FishGame };
+        room.Seats[0] = other;
+        server.Rooms.Add(room);
+        using (Run run = Start())
+        {
+            run.Do("wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2");
+            GameServer.Account me = server.Store.ByName(server.Store.Accounts[1].Name);
+            me.Hall.Send(server::MesOpcode.GET_ROOM_LIST, server.RoomList(1002));
+            string screen = run.Do("wait 1\nshow MainCanvas/content/WSeatSelection(Clone)/bg/roomList");
+            Assert.Contains("Text \"1/4\"", screen);
+            run.Do("click MainCanvas/content/WSeatSelection(Clone)/bg/roomList/Viewport/Content/0\nwait 5");
+            Assert.Equal(2, room.SeatOf(me));
+        }
+    }
+
     [Fact]
     public void J13_J14_EnteringAClassicRoomReachesFishWorldInItsSeatAndLeavingReturnsToTheHall()
     {
