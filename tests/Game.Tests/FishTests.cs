@@ -15,7 +15,8 @@ public class FishTests : IDisposable
     const string ToClassic = "wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/0\nwait 0.5";
     // The first card, arena 1001; the fishing scene loads its bundles and fish over a few seconds.
     const string EnterFirst = "click " + Cards + "/0\nwait 5";
-    // A touch above the bottom-left cannon aims up across the road of the fish.
+    // A touch straight above the first seat's cannon (the stand-in places UI from its parent's centre, without anchors,
+    // so it stands at x 2.7) aims up across the fish's road (z 2).
     const string Fire = "touch 910 600";
     readonly GameServer.Server server = new GameServer.Server();
     readonly string dataDir = Directory.CreateTempSubdirectory("fish").FullName;
