@@ -43,10 +43,13 @@ namespace GameServer
 
         partial void AddPokerHandlers()
         {
+            // The poker table's token points at its own port; other games' go on as the fishing rooms answer them.
+            Action<Session, Packet> otherGames = HallHandlers[MesOpcode.GET_ROOM_TOKEN_Mini_GAME];
             HallHandlers[MesOpcode.GET_ROOM_TOKEN_Mini_GAME] = (s, p) =>
             {
                 var cd = p.Read<CommonData>();
-                if (s.Account == null || cd.intNums[0] != MesOpcode.FGF_GOLD_FLOWER) return;
+                if (cd.intNums[0] != MesOpcode.FGF_GOLD_FLOWER) { otherGames(s, p); return; }
+                if (s.Account == null) return;
                 var r = new CommonData();
                 r.intNums.AddRange(new[] { cd.intNums.Count > 1 ? cd.intNums[1] : 0, 1 });
                 r.strs.AddRange(new[] { "127.0.0.1:" + PokerPort, s.Account.Token });

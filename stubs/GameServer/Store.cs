@@ -47,7 +47,7 @@ namespace GameServer
             p.mailbox = new ShowMailbox();
             p.mailbox.mail.Add(Server.Mail(1, "欢迎来到游戏", "送你2个水晶精华", null, new ShowItem { tmplId = 5005, num = 2 }));
             p.mailbox.mail.Add(Server.Mail(2, "兑换码", "请在设置中兑换", Server.RedeemCode));
-            p.fish = new ShowFish { weaponId = 2001, rateMaxId = 1, rateCurId = 1 };
+            p.fish = new ShowFish { weaponId = 2001, armorId = 3001, rateCurId = 1, rateMaxId = 1 };
             p.awardPool = new ShowAwardPool();
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };

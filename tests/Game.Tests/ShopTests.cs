@@ -152,13 +152,13 @@ public class ShopTests : IDisposable
         EnterHall();
         string screen = run.Do("click " + Hall + "/Bottom/Buttons/Forge\nwait 0.5\nshow MainCanvas/NotifyManage");
         Assert.Contains("需要达到1000倍率才能锻造", screen);
-        me.Player.fish.rateMaxId = 4;
+        me.Player.fish.rateMaxId = 8;
         server.Push(me, 0, GameServer.Module.Fish);
         const string Forge = "MainCanvas/content/WForge(Clone)/window/bg";
         screen = run.Do("wait 2.5\nclick " + Hall + "/Bottom/Buttons/Forge\nwait 1\nclick " + Forge + "/content/bottom/Toggle\nwait 0.3\n" +
             "show MainCanvas/NotifyManage\nclick " + Forge + "/content/bottom/forge\nwait 0.5\nshow " + Forge);
         Assert.Contains("水晶不足，需要2个水晶", screen);
-        Assert.Equal(5, me.Player.fish.rateMaxId);
+        Assert.Equal(9, me.Player.fish.rateMaxId);
         Assert.Contains("chenggong", screen);
         Assert.Contains("numText \"5000\"", screen);
         screen = run.Do("wait 2\nclick " + Forge + "/prompt\nwait 1\nshow MainCanvas/content/WForgeDescription(Clone)");

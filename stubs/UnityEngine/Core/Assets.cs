@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -140,28 +141,40 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab's view file: one child path a line, made as the placeholder makes children; " inactive" at the end
-        // of a line makes that object start hidden, as it is saved in the prefab; " group" puts its Toggle in a
-        // ToggleGroup on its parent (one toggle on at a time; clones of it join the same group); " disabled T" saves
-        // its component T (a UnityEngine.UI behaviour) switched off.
+        // A prefab's view file: one child path a line ("." for the prefab itself), made as the placeholder makes
+        // children, then what the prefab saves on it: "inactive" (starts hidden), "group" (its Toggle in a ToggleGroup
+        // on its parent: one toggle on at a time; clones of it join the same group), "disabled T" (its UI behaviour T
+        // switched off), "at=x,y,z" (local position), "tag=NAME", "box=x,y,z" (a BoxCollider of that size).
         static void ApplyView(GameObject go, string view)
         {
             foreach (string raw in view.Split('\n'))
             {
-                string line = raw.Trim();
-                if (line.Length == 0 || line[0] == '#') continue;
-                int off = line.LastIndexOf(" disabled ");
-                if (off > 0)
+                var w = new List<string>(raw.Trim().Split(' '));
+                if (w[0].Length == 0 || w[0][0] == '#') continue;
+                int n = w.Count;
+                while (n > 1)
+                    if (n > 2 && w[n - 2] == "disabled") n -= 2;
+                    else if (w[n - 1] == "inactive" || w[n - 1] == "group" || w[n - 1].Contains("=")) n--;
+                    else break;
+                string path = string.Join(" ", w.GetRange(0, n));
+                Transform child = path == "." ? go.transform : go.transform.Find(path);
+                for (int i = n; i < w.Count; i++)
                 {
-                    Type t = typeof(UI.Image).Assembly.GetType("UnityEngine.UI." + line.Substring(off + 10));
-                    ((Behaviour)go.transform.Find(line.Substring(0, off)).gameObject.Get(t)).enabled = false;
-                    continue;
+                    string a = w[i], v = a.Substring(a.IndexOf('=') + 1);
+                    if (a == "inactive") child.gameObject.SetActive(false);
+                    else if (a == "group") child.GetComponent<UI.Toggle>().group = child.parent.GetComponent<UI.ToggleGroup>();
+                    else if (a == "disabled") ((Behaviour)child.gameObject.Get(typeof(UI.Image).Assembly.GetType("UnityEngine.UI." + w[++i]))).enabled = false;
+                    else if (a.StartsWith("tag=")) child.gameObject.tag = v;
+                    else if (a.StartsWith("at=")) child.localPosition = Vec(v);
+                    else if (a.StartsWith("box=")) child.gameObject.AddComponent<BoxCollider>().size = Vec(v);
                 }
-                bool inactive = line.EndsWith(" inactive"), group = line.EndsWith(" group");
-                Transform child = go.transform.Find(inactive ? line.Substring(0, line.Length - 9) : group ? line.Substring(0, line.Length - 6) : line);
-                if (inactive) child.gameObject.SetActive(false);
-                if (group) child.GetComponent<UI.Toggle>().group = child.parent.GetComponent<UI.ToggleGroup>();
             }
+        }
+
+        static Vector3 Vec(string s)
+        {
+            float[] f = s.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(f[0], f[1], f[2]);
         }
 
         static Texture2D MakeTexture(string name, byte[] data)
