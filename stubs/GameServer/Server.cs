@@ -98,6 +98,7 @@ namespace GameServer
             AddFishHandlers();
             AddPokerHandlers();
             AddPayHandlers();
+            AddFishExtrasHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -107,6 +108,7 @@ namespace GameServer
         partial void AddFishHandlers();
         partial void AddPokerHandlers();
         partial void AddPayHandlers();
+        partial void AddFishExtrasHandlers();
 
         public void Start()
         {
