@@ -39,7 +39,7 @@ namespace GameServer
             var p = new ShowPlayer { id = id };
             p.basic = new ShowBasic { name = "玩家" + id, gameMoney = StartGold, realMoney = StartGems, lv = 1, expMax = 100 };
             p.info = new ShowInfo { userName = name, isCanChangeNickname = true };
-            p.mall = new ShowMall { blessBagLv = 1, blessBagRemain = 1 };
+            p.mall = new ShowMall { blessBagLv = 1, blessBagRemain = 3600 };
             p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62, 63 });
             p.bag = new ShowBag();
             foreach (int[] t in new[] { new[] { 2001, 1 }, new[] { 2002, 1 }, new[] { 4001, 1 }, new[] { 4011, 10 }, new[] { 4021, 5 }, new[] { 4031, 5 } })

@@ -218,4 +218,19 @@ public class FishTests : IDisposable
             Assert.DoesNotContain("Shell_2001", screen);
         }
     }
+
+    // J23's lucky bag sits in the room's HUD: its first click fetches the goods, the next opens the offer, whose buy hands
+    // over to payment.
+    [Fact]
+    public void J23_TheRoomsLuckyBagOpensItsOfferAndHandsTheBuyToPayment()
+    {
+        using (Run run = Start())
+        {
+            string screen = run.Do(ToClassic + "\n" + EnterFirst + "\nclick " + Ui + "/luckBag(Clone)/Bg\nclick " + Ui + "/luckBag(Clone)/Bg\nwait 1\n" +
+                "click MainCanvas/FishUi/WLuckBag(Clone)/Bg/BuyBtn\nwait 1\nshow MainCanvas");
+            Assert.Contains("WLuckBag(Clone)", screen);
+            Assert.Contains("WPayWay(Clone)", screen);
+            Assert.Equal(GameServer.Store.StartGold, server.Store.Accounts[0].Player.basic.gameMoney);
+        }
+    }
 }
