@@ -48,7 +48,9 @@ namespace GameServer
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };
             p.skills = new ShowSkills();
-            p.checkin = new ShowCheckin { dayNum = 1 };
+            p.tasks.day.task.AddRange(new[] { new ShowTask { id = 2001 }, new ShowTask { id = 2002 } });
+            p.tasks.week.task.Add(new ShowTask { id = 3001 });
+            p.checkin = new ShowCheckin { dayNum = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), remainRemedyTimes = 3 };
             p.lottery = new ShowLottery();
             p.guide = new ShowGuide();
             p.loginAward = new ShowLoginAward { times = 1 };
