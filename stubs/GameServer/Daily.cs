@@ -13,8 +13,9 @@ namespace GameServer
     {
         public const int Gold = 1003, Gems = 1002;
         public const long CheckinGold = 1000, SevenDayGold = 2000, BoxGold = 3000, AlmsGold = 2000, AlmsBelow = 1000;
-        // The clock of the daily rules (the timed boxes open 11-13, 17-19 and 22-24 o'clock).
-        public Func<DateTime> DailyNow = () => DateTime.Now;
+        // The clock of the daily rules (the timed boxes open 11-13, 17-19 and 22-24 o'clock): the game's server
+        // time is UTC+8, as the client's TimeTool takes it.
+        public Func<DateTime> DailyNow = () => DateTime.UtcNow.AddHours(8);
         // Tasks: id, funcId, target, activity, award item, award count (TaskData.json holds the same rows).
         static readonly int[][] DailyTasks = { new[] { 2001, 5920, 1, 30, Gold, 500 }, new[] { 2002, 6410, 100, 30, Gold, 1000 },
             new[] { 3001, 5920, 5, 60, Gems, 10 } };

@@ -60,4 +60,76 @@ public class DailyTests : IDisposable
             Assert.Contains("Text \"" + (GameServer.Store.StartGold + 500) + "\"", screen);
         }
     }
+
+    [Fact]
+    public void J25_TheWelfareHubDotsCheckinUntilSigned()
+    {
+        const string Center = W + "WGather(Clone)/Bg/Center/";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "wait 1\nclick " + Hall + "/Right/GetGold\nwait 0.5\nshow " + Center + "CheckinBtn");
+            Assert.Contains("Hint", screen);
+            screen = run.Do("click " + Center + "CheckinBtn\nwait 0.5\nclick " + W + "WCheckin(Clone)/Panel/Down/SignButton\nwait 1\nshow " + Center + "CheckinBtn");
+            Assert.DoesNotContain("Hint", screen);
+        }
+    }
+
+    [Fact]
+    public void J26_TheSevenDayAwardTakesTodaysDayOnce()
+    {
+        const string Days = W + "WSevenDays(Clone)/interface/";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "wait 1\nclick " + Hall + "/Right/GetGold\nwait 0.5\nclick " + W + "WGather(Clone)/Bg/Center/SevenDaysBtn\nwait 0.5\n" +
+                "click " + Days + "reward\nwait 1\nshow " + Days + "days/0\nshow " + Days + "reward\nshow " + Hall + "/Top/Gold");
+            Assert.Contains("black", screen);
+            Assert.Contains("reward (not active)", screen);
+            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.SevenDayGold) + "\"", screen);
+            Assert.Equal(1, server.Store.Accounts[0].Player.loginAward.pastTimes);
+        }
+    }
+
+    [Fact]
+    public void J28_TheTimedBoxOfThisHourIsClaimedOnce()
+    {
+        server.DailyNow = () => new DateTime(2026, 1, 5, 12, 0, 0);
+        const string Box = W + "WTimeBox(Clone)/Bg/boxs/Box1/";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "wait 1\nclick " + Hall + "/Right/GetGold\nwait 0.5\nclick " + W + "WGather(Clone)/Bg/Center/TimeBoxBtn\nwait 0.5\n" +
+                "show " + Box + "\nclick " + Box + "Btn\nwait 0.5\nclick " + Box + "Btn\nwait 0.5\nshow " + Box + "\nshow " + Hall + "/Top/Gold");
+            Assert.Contains("Box1\n  Close\n  Btn", screen.Replace("\r", ""));
+            Assert.Contains("Box1\n  Open\n  mask\n  Btn [button]\n    Taken", screen.Replace("\r", ""));
+            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.BoxGold) + "\"", screen);
+        }
+    }
+
+    [Fact]
+    public void J33_TheGuideOpensSetSailThenCouponTipsThenEntersFishing()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "click " + W + "WSetSail(Clone)/Bg/StartBtn\nwait 1\nshow " + W + "WCouponTips(Clone)\nshow " + W + "WSetSail(Clone)");
+            Assert.Contains("StartBtn [button]", screen);
+            Assert.Contains("WSetSail(Clone) (not active)", screen);
+            run.Do("click " + W + "WCouponTips(Clone)/Bg/StartBtn\nwait 1");
+            Assert.Equal(2, server.Store.Accounts[0].Player.guide.value);
+        }
+    }
+
+    [Fact]
+    public void J36_AnItemReceivedOfTheSumKindShowsTheAwardWindowAndDropsIt()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            InHall(run, "");
+            var recv = new server::com.galvolor.plat.model.show.ShowItemRecv { tmplId = 5923 };
+            recv.item.Add(new server::com.galvolor.plat.model.show.ShowItem { tmplId = 1003, num = 50 });
+            server.Store.Accounts[0].Link.Send(server::MesOpcode.RECV_ITEM, recv);
+            string screen = run.Do("wait 0.5\nshow " + W + "WGetAward(Clone)\nclick " + W + "WGetAward(Clone)/get\nwait 0.2\nshow AllDropItem");
+            Assert.Contains("tipsText \"七日登录奖励\"", screen);
+            Assert.Contains("Text \"50\"", screen);
+            Assert.Contains("1003(Clone)", screen);
+        }
+    }
 }
