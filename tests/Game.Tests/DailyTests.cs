@@ -132,4 +132,36 @@ public class DailyTests : IDisposable
             Assert.Contains("1003(Clone)", screen);
         }
     }
+
+    [Fact]
+    public void J27_TheTurntableSpendsTodaysSpinAndPaysTheSlotWhenItStops()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "wait 1\nclick " + Hall + "/Right/GetGold\nwait 0.5\nclick " + W + "WGather(Clone)/Bg/Center/TurntableBtn\nwait 0.5\n" +
+                "click " + W + "WTurntable(Clone)/Bg/Pointer\nwait 0.5\nshow " + W + "WTurntable(Clone)/Bg/viptext");
+            Assert.Contains("今日剩余次数 :0", screen);
+            GameServer.Account a = server.Store.Accounts[0];
+            Assert.Equal(0, a.Player.lottery.vipTodayRemainTimes);
+            Assert.Equal(GameServer.Store.StartGold, a.Player.basic.gameMoney);
+        }
+    }
+
+    [Fact]
+    public void J35_TheQuitBoxRedirectsOnlyOnYes()
+    {
+        const string Box = "MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2/";
+        const string Quit = "click " + W + "WSet(Clone)/Panel/Centre/Btns/QuitBtn\nwait 0.5\n";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "click " + Hall + "/Top/SetButton\nwait 0.5\n" + Quit + "show " + Box + "notifyText\n" +
+                "click " + Box + "buttons/noButton\nwait 1\nshow " + Box);
+            Assert.Contains("确定退出游戏吗？", screen);
+            Assert.Contains("bg2 (not active)", screen);
+            GameServer.Account a = server.Store.Accounts[0];
+            Assert.NotNull(a.Hall);
+            run.Do(Quit + "click " + Box + "buttons/yesButton\nwait 1");
+            Assert.Null(a.Hall);
+        }
+    }
 }
