@@ -18,7 +18,11 @@ namespace GameServer
         public Func<DateTime> DailyNow = () => DateTime.UtcNow.AddHours(8);
         // Tasks: id, funcId, target, activity, award item, award count (TaskData.json holds the same rows).
         static readonly int[][] DailyTasks = { new[] { 2001, 5920, 1, 30, Gold, 500 }, new[] { 2002, 6410, 100, 30, Gold, 1000 },
-            new[] { 3001, 5920, 5, 60, Gems, 10 } };
+            new[] { 3001, 5920, 5, 60, Gems, 10 }, new[] { 6001, 0, 6, 0, Gold, 6000 }, new[] { 6002, 0, 30, 0, Gems, 30 } };
+        // The activity file (WActivityNewData rows) that the hall's welcome names; served over HTTP.
+        public const string ActivityUrl = "http://res.example/activity.json";
+        public string ActivityFile = "[{\"activityId\": 1, \"activityName\": \"充值返利\", \"activityPath\": \"http://res.example/activity1.png\", " +
+            "\"activityText\": \"充值即送金币#n多充多送\", \"activityFunctionId\": 100180}]";
         readonly Dictionary<Account, int> lotterySlot = new Dictionary<Account, int>();
 
         partial void AddDailyHandlers()
@@ -144,10 +148,10 @@ namespace GameServer
             p.moduleState.Find(i => i.id == 5680).num = p.tasks.day.task.Exists(ready) || p.tasks.week.task.Exists(ready) ? 1 : 0;
         }
 
-        // Task ids 2xxx are daily, 3xxx weekly.
+        // Task ids 2xxx are daily, 3xxx weekly, 6xxx recharge rebates (their value is the money paid).
         static ShowTaskType TaskType(ShowPlayer p, int id)
         {
-            return id / 1000 == 2 ? p.tasks.day : id / 1000 == 3 ? p.tasks.week : null;
+            return id / 1000 == 2 ? p.tasks.day : id / 1000 == 3 ? p.tasks.week : id / 1000 == 6 ? p.tasks.pay : null;
         }
 
         // The box of this hour's window, if not yet taken; -1 otherwise.

@@ -16,7 +16,8 @@ namespace GameServer
             HallHandlers[MesOpcode.ENTER_HALL] = (s, p) =>
             {
                 if (s.Account == null) return;
-                s.Send(MesOpcode.ENTER_HALL, new ShowHall { heartbeatSecond = HeartbeatSecond, changePhotoVip = 1 });
+                s.Send(MesOpcode.ENTER_HALL, new ShowHall { heartbeatSecond = HeartbeatSecond, changePhotoVip = 1,
+                    activityFileUrl = ActivityUrl, activityVersion = 1 });
                 Push(s.Account, 0, Module.Basic, Module.Mall, Module.Checkin);
             };
             HallHandlers[MesOpcode.GET_GOLDS_TEMPL] = (s, p) => s.Send(MesOpcode.GET_GOLDS_TEMPL, Store.Goods());

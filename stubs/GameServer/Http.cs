@@ -75,6 +75,7 @@ namespace GameServer
                 return Login(Query(uri.Query));
             }
             if (path == "/logs") return new byte[0];
+            if (uri.ToString() == ActivityUrl) return Encoding.UTF8.GetBytes(ActivityFile);
             if (path == "/simulate_third-party_payment/OrderProcessing") return Encoding.ASCII.GetBytes("0"); // 0: unpaid
             if (path.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
             {

@@ -50,6 +50,7 @@ namespace GameServer
             p.skills = new ShowSkills();
             p.tasks.day.task.AddRange(new[] { new ShowTask { id = 2001 }, new ShowTask { id = 2002 } });
             p.tasks.week.task.Add(new ShowTask { id = 3001 });
+            p.tasks.pay.task.AddRange(new[] { new ShowTask { id = 6001 }, new ShowTask { id = 6002 } });
             p.checkin = new ShowCheckin { dayNum = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), remainRemedyTimes = 3 };
             p.lottery = new ShowLottery { vipTodayRemainTimes = 1 };
             p.guide = new ShowGuide();

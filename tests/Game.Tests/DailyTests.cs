@@ -164,4 +164,15 @@ public class DailyTests : IDisposable
             Assert.Null(a.Hall);
         }
     }
+
+    [Fact]
+    public void J32_TheActivityWindowListsTheRebatesAndTheServedActivities()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = InHall(run, "click " + Hall + "/Right/Activity\nwait 1.5\nshow " + W + "WRechargeRebate(Clone)");
+            Assert.Contains("wenzi \"累计充值6元\"", screen);
+            Assert.Contains("Text \"充值返利\"", screen);
+        }
+    }
 }
