@@ -193,4 +193,22 @@ public class DailyTests : IDisposable
             Assert.Contains("not found: " + W + "WFirstPay", screen);
         }
     }
+
+    [Fact]
+    public void J29_ReliefGoldInTheHallIsOnlyForAPoorPlayer()
+    {
+        const string Alms = "click " + W + "WGather(Clone)/Bg/Center/GCAlmsBtn\nwait 0.5\n";
+        using (Run run = new Run(server, dataDir))
+        {
+            InHall(run, "wait 1\nclick " + Hall + "/Right/GetGold\nwait 0.5\n" + Alms);
+            GameServer.Account a = server.Store.Accounts[0];
+            Assert.Equal(GameServer.Store.StartGold, a.Player.basic.gameMoney);
+            a.Player.basic.gameMoney = 500;
+            server.Push(a, 0, GameServer.Module.Basic);
+            string screen = run.Do(Alms + "wait 3\nshow MainCanvas/NotifyManage\nshow " + Hall + "/Top/Gold\nshow " + W + "WGather(Clone)");
+            Assert.Contains("领取救济金" + GameServer.Server.AlmsGold + "金币", screen);
+            Assert.Contains("Text \"" + (500 + GameServer.Server.AlmsGold) + "\"", screen);
+            Assert.Contains("WGather(Clone) (not active)", screen);
+        }
+    }
 }
