@@ -9,16 +9,21 @@ using com.hawk.model;
 
 namespace GameServer
 {
-    public sealed partial class Server
+    // The item ids and the awards of the daily jobs (CheckinData.json holds the same check-in award).
+    public static class Daily
     {
         public const int Gold = 1003, Gems = 1002;
         public const long CheckinGold = 1000, SevenDayGold = 2000, BoxGold = 3000, AlmsGold = 2000, AlmsBelow = 1000;
+    }
+
+    public sealed partial class Server
+    {
         // The clock of the daily rules (the timed boxes open 11-13, 17-19 and 22-24 o'clock): the game's server
         // time is UTC+8, as the client's TimeTool takes it.
         public Func<DateTime> DailyNow = () => DateTime.UtcNow.AddHours(8);
         // Tasks: id, funcId, target, activity, award item, award count (TaskData.json holds the same rows).
-        static readonly int[][] DailyTasks = { new[] { 2001, 5920, 1, 30, Gold, 500 }, new[] { 2002, 6410, 100, 30, Gold, 1000 },
-            new[] { 3001, 5920, 5, 60, Gems, 10 }, new[] { 6001, 0, 6, 0, Gold, 6000 }, new[] { 6002, 0, 30, 0, Gems, 30 } };
+        static readonly int[][] DailyTasks = { new[] { 2001, 5920, 1, 30, Daily.Gold, 500 }, new[] { 2002, 6410, 100, 30, Daily.Gold, 1000 },
+            new[] { 3001, 5920, 5, 60, Daily.Gems, 10 }, new[] { 6001, 0, 6, 0, Daily.Gold, 6000 }, new[] { 6002, 0, 30, 0, Daily.Gems, 30 } };
         // The activity file (WActivityNewData rows) that the hall's welcome names; served over HTTP.
         public const string ActivityUrl = "http://res.example/activity.json";
         public string ActivityFile = "[{\"activityId\": 1, \"activityName\": \"充值返利\", \"activityPath\": \"http://res.example/activity1.png\", " +
@@ -32,7 +37,7 @@ namespace GameServer
                 ShowCheckin c = s.Account.Player.checkin;
                 if (c.isTodayCheckin || c.times >= c.dayNum) return;
                 c.isTodayCheckin = true;
-                Checkin(s.Account, MesOpcode.CHECKIN_SIGN);
+                DailyCheckin(s.Account, MesOpcode.CHECKIN_SIGN);
             };
             // A repair signs a missed day of this month.
             HallHandlers[MesOpcode.CHECKIN_REPAIR] = (s, p) =>
@@ -40,42 +45,42 @@ namespace GameServer
                 ShowCheckin c = s.Account.Player.checkin;
                 if (c.remainRemedyTimes <= 0 || c.times >= DailyNow().Day - (c.isTodayCheckin ? 0 : 1)) return;
                 c.remainRemedyTimes--;
-                Checkin(s.Account, MesOpcode.CHECKIN_REPAIR);
+                DailyCheckin(s.Account, MesOpcode.CHECKIN_REPAIR);
             };
             HallHandlers[MesOpcode.TASKS_GET_TASK] = (s, p) =>
             {
                 int id = p.Read<CommonData>().intNum;
                 int[] d = Array.Find(DailyTasks, t => t[0] == id);
-                ShowTaskType type = d == null ? null : TaskType(s.Account.Player, id);
+                ShowTaskType type = d == null ? null : DailyTaskType(s.Account.Player, id);
                 ShowTask task = type == null ? null : type.task.Find(t => t.id == id);
                 if (task == null || task.isRecv || task.value < d[2]) return;
                 task.isRecv = true;
                 type.activity += d[3];
-                TaskDot(s.Account.Player);
-                Award(s.Account, MesOpcode.TASKS_GET_TASK, d[4], d[5], Module.Tasks);
+                DailyTaskDot(s.Account.Player);
+                DailyAward(s.Account, MesOpcode.TASKS_GET_TASK, d[4], d[5], Module.Tasks);
             };
             // Activity chest i of a tab (id = 201+i daily, 301+i weekly) needs (i+1)*30 activity.
             HallHandlers[MesOpcode.TASKS_GET_ACTIVTY] = (s, p) =>
             {
                 int id = p.Read<CommonData>().intNum, i = id % 100 - 1;
-                ShowTaskType type = TaskType(s.Account.Player, id * 10);
+                ShowTaskType type = DailyTaskType(s.Account.Player, id * 10);
                 if (type == null || i < 0 || i > 3 || type.activity < (i + 1) * 30 || type.takedActivity.Contains(id)) return;
                 type.takedActivity.Add(id);
-                Award(s.Account, MesOpcode.TASKS_GET_ACTIVTY, Gold, 1000 * (i + 1), Module.Tasks);
+                DailyAward(s.Account, MesOpcode.TASKS_GET_ACTIVTY, Daily.Gold, 1000 * (i + 1), Module.Tasks);
             };
             HallHandlers[MesOpcode.NOWOPEN_BOX] = (s, p) =>
             {
-                var cd = new CommonData { intNum = OpenBox(s.Account) };
+                var cd = new CommonData { intNum = DailyOpenBox(s.Account) };
                 cd.intNums.AddRange(s.Account.Player.loginAward.recvBoxIdList);
                 s.Send(MesOpcode.NOWOPEN_BOX, cd);
             };
             HallHandlers[MesOpcode.RECEIVE_BOX] = (s, p) =>
             {
                 int id = p.Read<CommonData>().intNum;
-                if (id == -1 || id != OpenBox(s.Account)) return;
+                if (id == -1 || id != DailyOpenBox(s.Account)) return;
                 s.Account.Player.loginAward.recvBoxIdList.Add(id);
                 s.Send(MesOpcode.RECEIVE_BOX, null);
-                Award(s.Account, MesOpcode.RECEIVE_BOX, Gold, BoxGold, Module.LoginAward);
+                DailyAward(s.Account, MesOpcode.RECEIVE_BOX, Daily.Gold, Daily.BoxGold, Module.LoginAward);
             };
             // loginAward.times = awards waiting, pastTimes = days taken.
             HallHandlers[MesOpcode.SEVEN_LOGIN] = (s, p) =>
@@ -84,7 +89,7 @@ namespace GameServer
                 if (la.times <= 0 || la.pastTimes >= 7) return;
                 la.times--;
                 la.pastTimes++;
-                Award(s.Account, MesOpcode.SEVEN_LOGIN, Gold, SevenDayGold, Module.LoginAward);
+                DailyAward(s.Account, MesOpcode.SEVEN_LOGIN, Daily.Gold, Daily.SevenDayGold, Module.LoginAward);
             };
             // The turntable stops on the slot in the reply's param; its award (LotteryData: slot k gives 100k gold)
             // is paid when the client says the spin ended.
@@ -102,16 +107,16 @@ namespace GameServer
             {
                 int slot;
                 if (!lotterySlot.Remove(s.Account, out slot)) return;
-                Award(s.Account, MesOpcode.VIP_LOTTERYT_END, Gold, 100 * slot, Module.Lottery);
+                DailyAward(s.Account, MesOpcode.VIP_LOTTERYT_END, Daily.Gold, 100 * slot, Module.Lottery);
             };
-            // Relief gold in the hall: for a player below AlmsBelow gold.
+            // Relief gold in the hall: for a player below Daily.AlmsBelow gold.
             HallHandlers[MesOpcode.GET_ALMS] = (s, p) =>
             {
                 ShowBasic b = s.Account.Player.basic;
-                if (b.gameMoney >= AlmsBelow) return;
-                b.gameMoney += AlmsGold;
+                if (b.gameMoney >= Daily.AlmsBelow) return;
+                b.gameMoney += Daily.AlmsGold;
                 var award = new ShowMonsterAward();
-                award.item.Add(new ShowItem { tmplId = Gold, num = AlmsGold });
+                award.item.Add(new ShowItem { tmplId = Daily.Gold, num = Daily.AlmsGold });
                 s.Send(MesOpcode.GET_ALMS, award);
                 Push(s.Account, MesOpcode.GET_ALMS, Module.Basic);
             };
@@ -131,39 +136,39 @@ namespace GameServer
             };
         }
 
-        void Checkin(Account a, short cause)
+        void DailyCheckin(Account a, short cause)
         {
             a.Player.checkin.times++;
             foreach (ShowTaskType type in new[] { a.Player.tasks.day, a.Player.tasks.week })
                 foreach (ShowTask t in type.task)
                     if (Array.Find(DailyTasks, d => d[0] == t.id)[1] == 5920) t.value++;
-            TaskDot(a.Player);
-            Award(a, cause, Gold, CheckinGold, Module.Checkin, Module.Tasks);
+            DailyTaskDot(a.Player);
+            DailyAward(a, cause, Daily.Gold, Daily.CheckinGold, Module.Checkin, Module.Tasks);
         }
 
         // The task button's red dot (moduleState 5680): 1 while a finished task waits to be claimed.
-        static void TaskDot(ShowPlayer p)
+        static void DailyTaskDot(ShowPlayer p)
         {
             Predicate<ShowTask> ready = t => !t.isRecv && t.value >= Array.Find(DailyTasks, d => d[0] == t.id)[2];
             p.moduleState.Find(i => i.id == 5680).num = p.tasks.day.task.Exists(ready) || p.tasks.week.task.Exists(ready) ? 1 : 0;
         }
 
         // Task ids 2xxx are daily, 3xxx weekly, 6xxx recharge rebates (their value is the money paid).
-        static ShowTaskType TaskType(ShowPlayer p, int id)
+        static ShowTaskType DailyTaskType(ShowPlayer p, int id)
         {
             return id / 1000 == 2 ? p.tasks.day : id / 1000 == 3 ? p.tasks.week : id / 1000 == 6 ? p.tasks.pay : null;
         }
 
         // The box of this hour's window, if not yet taken; -1 otherwise.
-        int OpenBox(Account a)
+        int DailyOpenBox(Account a)
         {
             int h = DailyNow().Hour, id = h >= 11 && h < 13 ? 1 : h >= 17 && h < 19 ? 2 : h >= 22 ? 3 : -1;
             return a.Player.loginAward.recvBoxIdList.Contains(id) ? -1 : id;
         }
 
-        void Award(Account a, short cause, int item, long num, params int[] modules)
+        void DailyAward(Account a, short cause, int item, long num, params int[] modules)
         {
-            if (item == Gold) a.Player.basic.gameMoney += num;
+            if (item == Daily.Gold) a.Player.basic.gameMoney += num;
             else a.Player.basic.realMoney += (int)num;
             Push(a, cause, new List<int>(modules) { Module.Basic }.ToArray());
             var recv = new ShowItemRecv { tmplId = cause };

@@ -36,7 +36,7 @@ public class DailyTests : IDisposable
             Assert.Contains("Times \"1/", screen);
             Assert.DoesNotContain("SignButton", screen);
             Assert.Contains("tipsText \"签到奖励\"", screen);
-            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.CheckinGold) + "\"", screen);
+            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Daily.CheckinGold) + "\"", screen);
             Assert.True(server.Store.Accounts[0].Player.checkin.isTodayCheckin);
         }
     }
@@ -84,7 +84,7 @@ public class DailyTests : IDisposable
                 "click " + Days + "reward\nwait 1\nshow " + Days + "days/0\nshow " + Days + "reward\nshow " + Hall + "/Top/Gold");
             Assert.Contains("black", screen);
             Assert.Contains("reward (not active)", screen);
-            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.SevenDayGold) + "\"", screen);
+            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Daily.SevenDayGold) + "\"", screen);
             Assert.Equal(1, server.Store.Accounts[0].Player.loginAward.pastTimes);
         }
     }
@@ -100,7 +100,7 @@ public class DailyTests : IDisposable
                 "show " + Box + "\nclick " + Box + "Btn\nwait 0.5\nclick " + Box + "Btn\nwait 0.5\nshow " + Box + "\nshow " + Hall + "/Top/Gold");
             Assert.Contains("Box1\n  Close\n  Btn", screen.Replace("\r", ""));
             Assert.Contains("Box1\n  Open\n  mask\n  Btn [button]\n    Taken", screen.Replace("\r", ""));
-            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Server.BoxGold) + "\"", screen);
+            Assert.Contains("Text \"" + (GameServer.Store.StartGold + GameServer.Daily.BoxGold) + "\"", screen);
         }
     }
 
@@ -206,8 +206,8 @@ public class DailyTests : IDisposable
             a.Player.basic.gameMoney = 500;
             server.Push(a, 0, GameServer.Module.Basic);
             string screen = run.Do(Alms + "wait 3\nshow MainCanvas/NotifyManage\nshow " + Hall + "/Top/Gold\nshow " + W + "WGather(Clone)");
-            Assert.Contains("领取救济金" + GameServer.Server.AlmsGold + "金币", screen);
-            Assert.Contains("Text \"" + (500 + GameServer.Server.AlmsGold) + "\"", screen);
+            Assert.Contains("领取救济金" + GameServer.Daily.AlmsGold + "金币", screen);
+            Assert.Contains("Text \"" + (500 + GameServer.Daily.AlmsGold) + "\"", screen);
             Assert.Contains("WGather(Clone) (not active)", screen);
         }
     }
