@@ -18,7 +18,7 @@ namespace GameServer
         {
             { 2001, ItemType.Weapon }, { 2002, ItemType.Weapon }, { 2003, ItemType.Weapon }, { 2004, ItemType.Weapon },
             { 4001, ItemType.Box }, { 4011, ItemType.Material }, { 4021, ItemType.SkillBox }, { 4022, ItemType.Skill },
-            { 4031, ItemType.Virtual }, { 5005, ItemType.Material },
+            { 4031, ItemType.Virtual }, { 4013, ItemType.SkillCard }, { 5005, ItemType.Material },
         };
         // Synthesis: target → [material, count]. Goods that pay out gold rather than an item: goods id → gold.
         static readonly Dictionary<int, int[]> Recipes = new Dictionary<int, int[]> { { 4022, new[] { 4021, 5 } } };
