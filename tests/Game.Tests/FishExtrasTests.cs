@@ -1,0 +1,43 @@
+extern alias server;
+using System;
+using System.IO;
+using Xunit;
+using GameServer = server::GameServer;
+
+// The fishing room's extras J47–J55 (and the room side of J29) against the stand-in server on free loopback ports.
+public class FishExtrasTests : IDisposable
+{
+    const string Hall = "MainCanvas/content/HallMain(Clone)";
+    const string Ui = "MainCanvas/FishUi/uiPanel";
+    const string Cannon = Ui + "/Cannon(Clone)/Cannon";
+    // Quick start into the hall, then the first classic card (arena 1001) and a few seconds for the room to load.
+    const string EnterRoom = "wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/0\nwait 0.5\nclick " + Hall +
+        "/GM/Classic/Scroll View/Viewport/Content/0\nwait 5";
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dataDir = Directory.CreateTempSubdirectory("fishx").FullName;
+
+    public FishExtrasTests() { server.Start(); }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        Directory.Delete(dataDir, true);
+    }
+
+    GameServer.Account Me { get { return server.Store.Accounts[0]; } }
+
+    [Fact]
+    public void J49_UnlockingTheNextBetLevelForGemsRaisesTheBetToItAndTheBetCanBeLoweredAgain()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = run.Do(EnterRoom + "\nclick " + Ui + "/unlockBarrel(Clone)/BG\nwait 1\nshow " + Ui);
+            Assert.Equal(new[] { 2, 2 }, new[] { Me.Player.fish.rateMaxId, Me.Player.fish.rateCurId });
+            Assert.Contains("StoneText \"" + (GameServer.Store.StartGems - 4) + "\"", screen);
+            Assert.Contains("Cost\n        Text \"2\"", screen.Replace("\r", ""));
+            Assert.Contains("tipsText \"5\"", screen);
+            run.Do("click " + Cannon + "/Buttons/Decrease\nwait 1");
+            Assert.Equal(1, Me.Player.fish.rateCurId);
+        }
+    }
+}
