@@ -2,6 +2,8 @@
 // LaBa, newbie task and scratch card, reward race, match arenas), each by the plainest rule that fits the client.
 using System;
 using System.Linq;
+using System.Threading;
+using com.galvolor.plat.model.enums;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
 
@@ -12,8 +14,49 @@ namespace GameServer
         // Bet level → its unlock price in gems, as in FBetLvData.json (levels past the last one are forged in the hall).
         public static readonly int[] UnlockGems = { 0, 2, 4, 10, 20, 40, 100, 200 };
 
+        // A new player's skills (FSkill.json), three uses each: frenzy, summon, lock, freeze, multi-barrel, auto fire.
+        public static readonly int[] StartSkills = { 10003, 10004, 10005, 10006, 10007, 10019 };
+        public int SkillMillis = 5000;
+
         partial void AddFishExtrasHandlers()
         {
+            // FISH_SKILL: a use of a skill with uses left; its effect, by the skill's type (its id less 10000), on the sender's
+            // cannon or on the fish the request names (freeze), comes to all in the room, and its end in FISH_SKILL_EFFECTs after SkillMillis.
+            GameHandlers[MesOpcode.FISH_SKILL] = (s, p) =>
+            {
+                var ss = p.Read<ShowSkill>();
+                Room r = s.Account == null ? null : RoomOf(s.Account);
+                if (r == null || !UseSkill(s, MesOpcode.FISH_SKILL, ss.skillId)) return;
+                int type = ss.skillId - 10000, id = ss.senderId = s.Account.Id;
+                AttribType attrib = type == 3 ? AttribType.Furied : type == 5 ? AttribType.Locked
+                    : type == 7 ? AttribType.SendBulletNum : AttribType.MoveSpeedPercent;
+                if (type != 6) ss.effect.Add(new ShowSkillEffect { objActorId = id });
+                foreach (ShowSkillEffect e in ss.effect)
+                {
+                    e.action = 1;
+                    e.skillId = ss.skillId;
+                    e.attribChange = new ShowAttrib { type = attrib, valueNew = type == 7 ? 2 : type == 6 ? 0 : 1 };
+                }
+                ToRoom(r, MesOpcode.FISH_SKILL, ss);
+                var ends = ss.effect.Select(e => new ShowSkillEffect { objActorId = e.objActorId, skillId = e.skillId,
+                    attribChange = new ShowAttrib { type = attrib, valueNew = type == 7 ? 1 : type == 6 ? 100 : 0 } }).ToList();
+                Timer t = null;
+                t = new Timer(_ => { lock (sync) foreach (ShowSkillEffect e in ends) ToRoom(r, MesOpcode.FISH_SKILL_EFFECT, e); t.Dispose(); }, null, SkillMillis, Timeout.Infinite);
+            };
+            // FISH_SKILL_SUMMON: a fish of the first kind comes on road 1 for all in the room.
+            GameHandlers[MesOpcode.FISH_SKILL_SUMMON] = (s, p) =>
+            {
+                var ss = p.Read<ShowSkillSummon>();
+                Room r = s.Account == null ? null : RoomOf(s.Account);
+                if (r == null || !UseSkill(s, MesOpcode.FISH_SKILL_SUMMON, ss.skillId)) return;
+                ss.senderId = s.Account.Id;
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                var m = new ShowMonster { id = r.NextFish++, tmplId = 1, roadId = 1, birthTime = now, moveSpeed = 100 };
+                r.Fish[m.id] = m;
+                ss.monster = new ShowActor { id = m.id, monster = m };
+                ToRoom(r, MesOpcode.FISH_SKILL_SUMMON, ss);
+            };
+
             // BAG_UNLOCK_BET: the next bet level for its gems; the push's cause (FISH_RESET) has the cannon take up its new top bet.
             GameHandlers[MesOpcode.BAG_UNLOCK_BET] = (s, p) =>
             {
@@ -29,6 +72,25 @@ namespace GameServer
                 a.Player.fish.rateMaxId = next;
                 Push(a, MesOpcode.FISH_RESET, Module.Basic, Module.Fish);
             };
+        }
+
+        // Takes one use of the player's skill, or refuses it with an error when none is left.
+        bool UseSkill(Session s, short op, int skillId)
+        {
+            CommonData sk = s.Account.Player.skills.skill.FirstOrDefault(k => k.intNum == skillId);
+            if (sk == null || sk.intNums[1] < 1)
+            {
+                s.SendError(op, 30);
+                return false;
+            }
+            sk.intNums[1]--;
+            Push(s.Account, 0, Module.Skills);
+            return true;
+        }
+
+        void ToRoom<T>(Room r, short op, T body)
+        {
+            foreach (Account a in r.Players.Where(a => a.Game != null)) a.Game.Send(op, body);
         }
     }
 }

@@ -52,6 +52,7 @@ namespace GameServer
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };
             p.skills = new ShowSkills();
+            foreach (int k in Server.StartSkills) p.skills.skill.Add(new com.hawk.model.CommonData { intNum = k, intNums = { 1, 3 } });
             p.checkin = new ShowCheckin { dayNum = 1 };
             p.lottery = new ShowLottery();
             p.guide = new ShowGuide();

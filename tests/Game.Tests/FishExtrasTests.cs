@@ -11,8 +11,10 @@ public class FishExtrasTests : IDisposable
     const string Ui = "MainCanvas/FishUi/uiPanel";
     const string Cannon = Ui + "/Cannon(Clone)/Cannon";
     // Quick start into the hall, then the first classic card (arena 1001) and a few seconds for the room to load.
-    const string EnterRoom = "wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2\nclick " + Hall + "/Center/0\nwait 0.5\nclick " + Hall +
-        "/GM/Classic/Scroll View/Viewport/Content/0\nwait 5";
+    const string Login = "wait 3.5\nclick MainCanvas/LoginPrefab/Main/startBtn\nwait 2";
+    const string ToRoom = "click " + Hall + "/Center/0\nwait 0.5\nclick " + Hall + "/GM/Classic/Scroll View/Viewport/Content/0\nwait 5";
+    const string EnterRoom = Login + "\n" + ToRoom;
+    const string Skills = Ui + "/SkillBar(Clone)/skill/skillGrid(Clone)#";
     readonly GameServer.Server server = new GameServer.Server();
     readonly string dataDir = Directory.CreateTempSubdirectory("fishx").FullName;
 
@@ -38,6 +40,23 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("tipsText \"5\"", screen);
             run.Do("click " + Cannon + "/Buttons/Decrease\nwait 1");
             Assert.Equal(1, Me.Player.fish.rateCurId);
+        }
+    }
+
+    [Fact]
+    public void J47_ASkillWithUsesLeftIsUsedAndOneWithNoneLeftIsRefused()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            run.Do(Login);
+            // The freeze (the fourth skill) has no use left.
+            Me.Player.skills.skill[3].intNums[1] = 0;
+            string screen = run.Do(ToRoom + "\nclick " + Skills + "3\nclick " + Skills + "4\nwait 0.5\nshow " + Skills + "3\nshow " + Skills + "4");
+            string[] grids = screen.Replace("\r", "").Split("skillGrid(Clone) image ", StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("cdMask", grids[0]);
+            Assert.Contains("itemNum \"2\"", grids[0]);
+            Assert.DoesNotContain("cdMask", grids[1]);
+            Assert.Contains("itemNum \"0\"", grids[1]);
         }
     }
 }
