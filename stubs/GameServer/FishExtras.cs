@@ -1,6 +1,7 @@
 // Stand-in game server: the fishing room's extras (bet unlock, skills, warheads, cannon skin, relief gold, bonus draw,
 // LaBa, newbie task and scratch card, reward race, match arenas), each by the plainest rule that fits the client.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using com.galvolor.plat.model.enums;
@@ -17,6 +18,8 @@ namespace GameServer
         // A new player's skills (FSkill.json), three uses each: frenzy, summon, lock, freeze, multi-barrel, auto fire.
         public static readonly int[] StartSkills = { 10003, 10004, 10005, 10006, 10007, 10019 };
         public int SkillMillis = 5000;
+        // Warhead skill → the bag item it takes (FSkill.json consume).
+        public static readonly Dictionary<int, int> WarheadItems = new Dictionary<int, int> { { 10700, 4031 }, { 10701, 4032 }, { 10702, 4033 }, { 10704, 4034 } };
 
         partial void AddFishExtrasHandlers()
         {
@@ -57,6 +60,33 @@ namespace GameServer
                 ToRoom(r, MesOpcode.FISH_SKILL_SUMMON, ss);
             };
 
+            // FISH_SKILL_KILL: a warhead takes one of its items (WarheadItems) and kills the fish named, or with none named the
+            // room's richest fish, paying its rate times the bet in gold, for all in the room to see.
+            GameHandlers[MesOpcode.FISH_SKILL_KILL] = (s, p) =>
+            {
+                var ssk = p.Read<ShowSkillKill>();
+                Account a = s.Account;
+                Room r = a == null ? null : RoomOf(a);
+                int item;
+                ShowMonster m;
+                if (r == null || !WarheadItems.TryGetValue(ssk.skillId, out item) || !Take(a.Player, item, 1))
+                {
+                    s.SendError(MesOpcode.FISH_SKILL_KILL, 30);
+                    return;
+                }
+                if (!r.Fish.TryGetValue(ssk.monster.monsterId, out m)) m = r.Fish.Values.OrderByDescending(f => FishRates[f.tmplId]).FirstOrDefault();
+                ssk.senderId = a.Id;
+                ssk.monster = new ShowMonsterAward { monsterId = m == null ? 0 : m.id };
+                if (m != null)
+                {
+                    r.Fish.Remove(m.id);
+                    long gold = FishRates[m.tmplId] * BetRates[a.Player.fish.rateCurId];
+                    a.Player.basic.gameMoney += gold;
+                    ssk.monster.item.Add(new ShowItem { tmplId = 1003, num = gold });
+                }
+                ToRoom(r, MesOpcode.FISH_SKILL_KILL, ssk);
+                Push(a, 0, Module.Basic, Module.Bag);
+            };
             // BAG_UNLOCK_BET: the next bet level for its gems; the push's cause (FISH_RESET) has the cannon take up its new top bet.
             GameHandlers[MesOpcode.BAG_UNLOCK_BET] = (s, p) =>
             {

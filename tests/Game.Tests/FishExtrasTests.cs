@@ -59,4 +59,18 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("itemNum \"0\"", grids[1]);
         }
     }
+
+    [Fact]
+    public void J48_AWarheadTakesItsItemAndKillsAFishForGold()
+    {
+        const string Warhead = Ui + "/warhead(Clone)/0";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = run.Do(EnterRoom + "\nclick " + Warhead + "/Button\nwait 1\nclick " + Warhead + "/bgMask/Item/skillGrid(Clone)#1\nwait 1.5\nshow " + Ui);
+            Assert.Equal(4, Me.Player.bag.item.Find(i => i.tmplId == 4031).num);
+            Assert.True(Me.Player.basic.gameMoney > GameServer.Store.StartGold);
+            Assert.Contains("itemNum \"4\"", screen);
+            Assert.Contains("GoldText \"" + Me.Player.basic.gameMoney + "\"", screen);
+        }
+    }
 }
