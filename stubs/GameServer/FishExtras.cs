@@ -87,6 +87,15 @@ namespace GameServer
                 ToRoom(r, MesOpcode.FISH_SKILL_KILL, ssk);
                 Push(a, 0, Module.Basic, Module.Bag);
             };
+            // BAG_CHANGE_EQUIP: the cannon named, when the bag holds it, becomes the player's weapon.
+            GameHandlers[MesOpcode.BAG_CHANGE_EQUIP] = (s, p) =>
+            {
+                Account a = s.Account;
+                int id = p.Read<CommonData>().intNum;
+                if (a == null || !Has(a.Player, id, 1)) return;
+                a.Player.fish.weaponId = id;
+                Push(a, 0, Module.Fish);
+            };
             // BAG_UNLOCK_BET: the next bet level for its gems; the push's cause (FISH_RESET) has the cannon take up its new top bet.
             GameHandlers[MesOpcode.BAG_UNLOCK_BET] = (s, p) =>
             {

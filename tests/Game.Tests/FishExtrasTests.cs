@@ -73,4 +73,16 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("GoldText \"" + Me.Player.basic.gameMoney + "\"", screen);
         }
     }
+
+    [Fact]
+    public void J50_ACannonInTheBagIsTakenFromTheChangeCannonWindow()
+    {
+        const string List = "MainCanvas/FishUi/WChangeCannon(Clone)/bg/Scroll View/Viewport/Content/0(Clone)#1";
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = run.Do(EnterRoom + "\nclick " + Ui + "/playerButton(Clone)/0/change\nwait 1\nclick " + List + "/Btn\nwait 1\nshow " + Cannon);
+            Assert.Equal(2002, Me.Player.fish.weaponId);
+            Assert.Contains("Cannon_2002(Clone)", screen);
+        }
+    }
 }
