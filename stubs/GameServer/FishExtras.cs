@@ -17,7 +17,7 @@ namespace GameServer
 
         // A new player's skills (FSkill.json), three uses each: frenzy, summon, lock, freeze, multi-barrel, auto fire.
         public static readonly int[] StartSkills = { 10003, 10004, 10005, 10006, 10007, 10019 };
-        public int SkillMillis = 5000;
+        public int SkillMillis = 5000, AlmsMillis = 3000, AlmsGold = 1000;
         // Warhead skill → the bag item it takes (FSkill.json consume).
         public static readonly Dictionary<int, int> WarheadItems = new Dictionary<int, int> { { 10700, 4031 }, { 10701, 4032 }, { 10702, 4033 }, { 10704, 4034 } };
 
@@ -95,6 +95,33 @@ namespace GameServer
                 if (a == null || !Has(a.Player, id, 1)) return;
                 a.Player.fish.weaponId = id;
                 Push(a, 0, Module.Fish);
+            };
+            // A shot that leaves the player with less gold than the lowest bet starts his relief-gold wait (room side of J29).
+            Action<Session, Packet> fire = GameHandlers[MesOpcode.FISH_SYN_SHELL];
+            GameHandlers[MesOpcode.FISH_SYN_SHELL] = (s, p) =>
+            {
+                fire(s, p);
+                Account a = s.Account;
+                if (a == null || a.Player.basic.gameMoney >= BetRates[1] || a.Player.fish.almsableTime > 0) return;
+                a.Player.fish.almsableTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + AlmsMillis;
+                Push(a, 0, Module.Fish);
+            };
+            // GET_ALMS in a room: once the wait is over, AlmsGold for a player still short of the lowest bet.
+            GameHandlers[MesOpcode.GET_ALMS] = (s, p) =>
+            {
+                Account a = s.Account;
+                long at = a == null ? 0 : a.Player.fish.almsableTime;
+                if (at == 0 || at > DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() || a.Player.basic.gameMoney >= BetRates[1])
+                {
+                    s.SendError(MesOpcode.GET_ALMS, 1);
+                    return;
+                }
+                a.Player.fish.almsableTime = 0;
+                a.Player.basic.gameMoney += AlmsGold;
+                var award = new ShowMonsterAward();
+                award.item.Add(new ShowItem { tmplId = 1003, num = AlmsGold });
+                s.Send(MesOpcode.GET_ALMS, award);
+                Push(a, 0, Module.Basic, Module.Fish);
             };
             // BAG_UNLOCK_BET: the next bet level for its gems; the push's cause (FISH_RESET) has the cannon take up its new top bet.
             GameHandlers[MesOpcode.BAG_UNLOCK_BET] = (s, p) =>

@@ -85,4 +85,20 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("Cannon_2002(Clone)", screen);
         }
     }
+
+    [Fact]
+    public void J29_APlayerWhoShootsHisLastGoldAwayInARoomClaimsReliefGoldAfterTheWait()
+    {
+        using (Run run = new Run(server, dataDir))
+        {
+            run.Do(Login);
+            Me.Player.basic.gameMoney = 1;
+            string screen = run.Do(ToRoom + "\ntouch 910 600\nwait 0.5\nrelease\nwait 1\nshow " + Ui + "/Alms(Clone)");
+            Assert.Contains("还需等待", screen);
+            screen = run.Do("wait 4\nshow " + Ui + "/Alms(Clone)\nclick " + Ui + "/Alms(Clone)\nwait 1\nshow " + Ui + "/showMoney(Clone)");
+            Assert.Contains("点我即可领取救济金", screen);
+            Assert.Equal(server.AlmsGold, Me.Player.basic.gameMoney);
+            Assert.Contains("GoldText \"" + server.AlmsGold + "\"", screen);
+        }
+    }
 }
