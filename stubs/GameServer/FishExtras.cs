@@ -18,6 +18,10 @@ namespace GameServer
         // A new player's skills (FSkill.json), three uses each: frenzy, summon, lock, freeze, multi-barrel, auto fire.
         public static readonly int[] StartSkills = { 10003, 10004, 10005, 10006, 10007, 10019 };
         public int SkillMillis = 5000, AlmsMillis = 3000, AlmsGold = 1000;
+        // The bonus tiers' awards and the first tier's prize rows [item, count] (a tier pays its number times the count).
+        public const int BonusKills = 5;
+        public static readonly int[] BonusAwards = { 1000, 5000 };
+        public static readonly int[,] BonusItems = { { 4001, 1 }, { 4011, 2 }, { 4021, 1 }, { 4022, 1 }, { 4031, 2 }, { 5005, 1 } };
         // Warhead skill → the bag item it takes (FSkill.json consume).
         public static readonly Dictionary<int, int> WarheadItems = new Dictionary<int, int> { { 10700, 4031 }, { 10701, 4032 }, { 10702, 4033 }, { 10704, 4034 } };
 
@@ -122,6 +126,40 @@ namespace GameServer
                 award.item.Add(new ShowItem { tmplId = 1003, num = AlmsGold });
                 s.Send(MesOpcode.GET_ALMS, award);
                 Push(a, 0, Module.Basic, Module.Fish);
+            };
+            // A hit's kills count in the player's bonus pool, and the gold they paid goes into it.
+            Action<Session, Packet> hit = GameHandlers[MesOpcode.FISH_SHELL_HIT];
+            GameHandlers[MesOpcode.FISH_SHELL_HIT] = (s, p) =>
+            {
+                Account a = s.Account;
+                Room r = a == null ? null : RoomOf(a);
+                if (r == null) return;
+                int fish = r.Fish.Count;
+                long gold = a.Player.basic.gameMoney;
+                hit(s, p);
+                if (r.Fish.Count >= fish) return;
+                a.Player.awardPool.killTimes += fish - r.Fish.Count;
+                a.Player.awardPool.pool += (int)(a.Player.basic.gameMoney - gold);
+                Push(a, 0, Module.AwardPool);
+            };
+            // FISH_BONUS: after BonusKills kills, the highest tier (FBonusData.json) the pool reaches is drawn: the param is the
+            // prize row won, its item goes to the bag, and the tier's award leaves the pool.
+            GameHandlers[MesOpcode.FISH_BONUS] = (s, p) =>
+            {
+                Account a = s.Account;
+                ShowAwardPool pool = a == null ? null : a.Player.awardPool;
+                int tier = pool == null || pool.killTimes < BonusKills ? -1 : Array.FindLastIndex(BonusAwards, x => x <= pool.pool);
+                if (tier < 0)
+                {
+                    s.SendError(MesOpcode.FISH_BONUS, 76);
+                    return;
+                }
+                int row = Random.Shared.Next(BonusItems.Length / 2);
+                pool.pool -= BonusAwards[tier];
+                pool.killTimes = 0;
+                AddItem(a.Player, BonusItems[row, 0], BonusItems[row, 1] * (tier + 1));
+                s.Send(MesOpcode.FISH_BONUS, null, (short)row);
+                Push(a, 0, Module.AwardPool, Module.Bag);
             };
             // BAG_UNLOCK_BET: the next bet level for its gems; the push's cause (FISH_RESET) has the cannon take up its new top bet.
             GameHandlers[MesOpcode.BAG_UNLOCK_BET] = (s, p) =>

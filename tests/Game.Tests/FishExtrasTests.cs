@@ -1,6 +1,7 @@
 extern alias server;
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 using GameServer = server::GameServer;
 
@@ -99,6 +100,27 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("点我即可领取救济金", screen);
             Assert.Equal(server.AlmsGold, Me.Player.basic.gameMoney);
             Assert.Contains("GoldText \"" + server.AlmsGold + "\"", screen);
+        }
+    }
+
+    [Fact]
+    public void J53_ABonusPoolWithEnoughKillsDrawsAPrizeCard()
+    {
+        const string Bonus = "MainCanvas/FishUi/WBonus(Clone)";
+        using (Run run = new Run(server, dataDir))
+        {
+            run.Do(Login);
+            Me.Player.awardPool.killTimes = 5;
+            Me.Player.awardPool.pool = 1200;
+            var before = Me.Player.bag.item.ToDictionary(i => i.tmplId, i => i.num);
+            string screen = run.Do(ToRoom + "\nclick " + Ui + "/bonuses(Clone)/BG\nwait 1\nclick " + Bonus + "/Bonuses/TipsBox/available/prizeDraw\nwait 1\nclick " +
+                Bonus + "/PrizeDraw/prizeDraw\nwait 4\nclick " + Bonus + "/PrizeDraw/card (2)/back\nwait 1.5\nshow MainCanvas");
+            Assert.Equal(new long[] { 0, 200 }, new long[] { Me.Player.awardPool.killTimes, Me.Player.awardPool.pool });
+            // The card turned shows the prize won, and it is in the bag.
+            var won = System.Text.RegularExpressions.Regex.Match(screen, @"card \(2\)\s+front\s+icon image (\d+)\s+num ""(\d+)""\s+highlight");
+            Assert.True(won.Success);
+            Assert.Equal(int.Parse(won.Groups[2].Value) + (before.TryGetValue(int.Parse(won.Groups[1].Value), out long n) ? n : 0),
+                Me.Player.bag.item.Find(i => i.tmplId == int.Parse(won.Groups[1].Value)).num);
         }
     }
 }
