@@ -19,7 +19,11 @@ namespace GameServer
         public static readonly int[] StartSkills = { 10003, 10004, 10005, 10006, 10007, 10019 };
         public int SkillMillis = 5000, AlmsMillis = 3000, AlmsGold = 1000;
         // The bonus tiers' awards and the first tier's prize rows [item, count] (a tier pays its number times the count).
-        public const int BonusKills = 5;
+        public const int BonusKills = 5, LaBaMax = 9999;
+        public int LaBaFish = Boss;
+        public static readonly int[] LaBaArenas = { 1002, 1003, 1022 };
+        // A player who killed a LaBa fish → the gold of his pull (0 before the pull).
+        readonly Dictionary<Account, long> laBaPulls = new Dictionary<Account, long>();
         public static readonly int[] BonusAwards = { 1000, 5000 };
         public static readonly int[,] BonusItems = { { 4001, 1 }, { 4011, 2 }, { 4021, 1 }, { 4022, 1 }, { 4031, 2 }, { 5005, 1 } };
         // Warhead skill → the bag item it takes (FSkill.json consume).
@@ -127,20 +131,31 @@ namespace GameServer
                 s.Send(MesOpcode.GET_ALMS, award);
                 Push(a, 0, Module.Basic, Module.Fish);
             };
-            // A hit's kills count in the player's bonus pool, and the gold they paid goes into it.
-            Action<Session, Packet> hit = GameHandlers[MesOpcode.FISH_SHELL_HIT];
-            GameHandlers[MesOpcode.FISH_SHELL_HIT] = (s, p) =>
+            // FISH_SHELL_HIT as Fish.cs's Hit, and further: a hit's kills count in the player's bonus pool and the gold they paid
+            // goes into it; in the LaBa arenas the LaBaFish dies with the LaBa die type (7), and its killer may pull the slot once.
+            GameHandlers[MesOpcode.FISH_SHELL_HIT] = HitExtras;
+            // LABA_PULL: the slot's four digits, a number up to LaBaMax, are the gold the pull will pay.
+            GameHandlers[MesOpcode.LABA_PULL] = (s, p) =>
+            {
+                Account a = s.Account;
+                if (a == null || !laBaPulls.ContainsKey(a)) return;
+                laBaPulls[a] = Random.Shared.Next(1, LaBaMax + 1);
+                s.Send(MesOpcode.LABA_PULL, new CommonData { intNum = (int)laBaPulls[a] });
+            };
+            // LABA_GETAWARD: the pulled gold is paid, and all in the room see [player, award].
+            GameHandlers[MesOpcode.LABA_GETAWARD] = (s, p) =>
             {
                 Account a = s.Account;
                 Room r = a == null ? null : RoomOf(a);
-                if (r == null) return;
-                int fish = r.Fish.Count;
-                long gold = a.Player.basic.gameMoney;
-                hit(s, p);
-                if (r.Fish.Count >= fish) return;
-                a.Player.awardPool.killTimes += fish - r.Fish.Count;
-                a.Player.awardPool.pool += (int)(a.Player.basic.gameMoney - gold);
-                Push(a, 0, Module.AwardPool);
+                long gold;
+                if (r == null || !laBaPulls.TryGetValue(a, out gold) || gold == 0) return;
+                laBaPulls.Remove(a);
+                a.Player.basic.gameMoney += gold;
+                var cd = new CommonData();
+                cd.longNums.Add(a.Id);
+                cd.longNums.Add(gold);
+                ToRoom(r, MesOpcode.LABA_GETAWARD, cd);
+                Push(a, 0, Module.Basic);
             };
             // FISH_BONUS: after BonusKills kills, the highest tier (FBonusData.json) the pool reaches is drawn: the param is the
             // prize row won, its item goes to the bag, and the tier's award leaves the pool.
@@ -176,6 +191,42 @@ namespace GameServer
                 a.Player.fish.rateMaxId = next;
                 Push(a, MesOpcode.FISH_RESET, Module.Basic, Module.Fish);
             };
+        }
+
+        void HitExtras(Session s, Packet p)
+        {
+            Account a = s.Account;
+            Room r = a == null ? null : RoomOf(a);
+            var cd = p.Read<CommonData>();
+            long bet;
+            if (r == null || !r.Bullets.TryGetValue(cd.intNum, out bet)) return;
+            r.Bullets.Remove(cd.intNum);
+            var award = new ShowHitAward { playerId = a.Id, bulletId = cd.intNum };
+            foreach (int id in cd.intNums.Distinct())
+            {
+                ShowMonster m;
+                if (!r.Fish.TryGetValue(id, out m)) continue;
+                int hits;
+                r.Hits.TryGetValue(id, out hits);
+                r.Hits[id] = ++hits;
+                if (hits < HitsToKill) continue;
+                r.Fish.Remove(id);
+                r.Hits.Remove(id);
+                long gold = FishRates[m.tmplId] * bet;
+                a.Player.basic.gameMoney += gold;
+                a.Player.awardPool.killTimes++;
+                a.Player.awardPool.pool += (int)gold;
+                var ma = new ShowMonsterAward { monsterId = id };
+                ma.item.Add(new ShowItem { tmplId = 1003, num = gold });
+                if (m.tmplId == LaBaFish && LaBaArenas.Contains(r.Arena))
+                {
+                    ma.dieType = 7;
+                    laBaPulls[a] = 0;
+                }
+                award.monster.Add(ma);
+            }
+            ToRoom(r, MesOpcode.FISH_SHELL_HIT, award);
+            if (award.monster.Count > 0) Push(a, 0, Module.Basic, Module.AwardPool);
         }
 
         // Takes one use of the player's skill, or refuses it with an error when none is left.

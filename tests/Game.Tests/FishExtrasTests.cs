@@ -123,4 +123,23 @@ public class FishExtrasTests : IDisposable
                 Me.Player.bag.item.Find(i => i.tmplId == int.Parse(won.Groups[1].Value)).num);
         }
     }
+
+    [Fact]
+    public void J54_KillingTheLaBaFishInALaBaArenaPullsTheSlotForGold()
+    {
+        server.HitsToKill = 1;
+        server.SpawnMillis = 60000;
+        server.LaBaFish = 1;
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = run.Do(EnterRoom.Replace("Content/0", "Content/0(Clone)#1") + "\ntouch 910 600\nwait 6\nrelease\nshow MainCanvas/FishUi/WLaBa(Clone)");
+            long gold = Me.Player.basic.gameMoney;
+            Assert.Contains("Content\n    0\n", screen.Replace("\r", ""));
+            // The reels spin down for some 20 s, then the award shows in the windfall window.
+            screen = run.Do("click MainCanvas/FishUi/WLaBa(Clone)/Btn/0\nwait 26\nshow MainCanvas/FishUi/WBaoFu(Clone)");
+            long won = long.Parse(System.Text.RegularExpressions.Regex.Match(screen, "kuang\\s+Text \"(\\d+)\"").Groups[1].Value);
+            Assert.InRange(won, 1, GameServer.Server.LaBaMax);
+            Assert.True(Me.Player.basic.gameMoney >= gold + won);
+        }
+    }
 }
