@@ -52,6 +52,7 @@ namespace GameServer
             p.tasks = new ShowTasks { day = new ShowTaskType(), week = new ShowTaskType(), guide = new ShowTaskType(),
                 reward = new ShowTaskType(), pay = new ShowTaskType() };
             p.skills = new ShowSkills();
+            foreach (int k in Server.StartSkills) p.skills.skill.Add(new com.hawk.model.CommonData { intNum = k, intNums = { 1, 3 } });
             p.tasks.day.task.AddRange(new[] { new ShowTask { id = 2001 }, new ShowTask { id = 2002 } });
             p.tasks.week.task.Add(new ShowTask { id = 3001 });
             p.tasks.pay.task.AddRange(new[] { new ShowTask { id = 6001 }, new ShowTask { id = 6002 } });
