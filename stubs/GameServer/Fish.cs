@@ -275,10 +275,14 @@ namespace GameServer
                 a.Player.basic.gameMoney += gold;
                 var ma = new ShowMonsterAward { monsterId = id };
                 ma.item.Add(new ShowItem { tmplId = 1003, num = gold });
+                Killed(r, a, m, gold, ma);
                 award.monster.Add(ma);
             }
             foreach (Account o in r.Players.Where(o => o.Game != null)) o.Game.Send(MesOpcode.FISH_SHELL_HIT, award);
-            if (award.monster.Count > 0) Push(a, 0, Module.Basic);
+            if (award.monster.Count > 0) Push(a, 0, Module.Basic, Module.AwardPool);
         }
+
+        // What the room's extras add to a kill (the bonus pool, the LaBa die type).
+        partial void Killed(Room r, Account a, ShowMonster m, long gold, ShowMonsterAward ma);
     }
 }

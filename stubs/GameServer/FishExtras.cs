@@ -131,9 +131,6 @@ namespace GameServer
                 s.Send(MesOpcode.GET_ALMS, award);
                 Push(a, 0, Module.Basic, Module.Fish);
             };
-            // FISH_SHELL_HIT as Fish.cs's Hit, and further: a hit's kills count in the player's bonus pool and the gold they paid
-            // goes into it; in the LaBa arenas the LaBaFish dies with the LaBa die type (7), and its killer may pull the slot once.
-            GameHandlers[MesOpcode.FISH_SHELL_HIT] = HitExtras;
             // LABA_PULL: the slot's four digits, a number up to LaBaMax, are the gold the pull will pay.
             GameHandlers[MesOpcode.LABA_PULL] = (s, p) =>
             {
@@ -193,40 +190,17 @@ namespace GameServer
             };
         }
 
-        void HitExtras(Session s, Packet p)
+        // A kill counts in the player's bonus pool and the gold it paid goes into it; in the LaBa arenas the LaBaFish dies
+        // with the LaBa die type (7), and its killer may pull the slot once.
+        partial void Killed(Room r, Account a, ShowMonster m, long gold, ShowMonsterAward ma)
         {
-            Account a = s.Account;
-            Room r = a == null ? null : RoomOf(a);
-            var cd = p.Read<CommonData>();
-            long bet;
-            if (r == null || !r.Bullets.TryGetValue(cd.intNum, out bet)) return;
-            r.Bullets.Remove(cd.intNum);
-            var award = new ShowHitAward { playerId = a.Id, bulletId = cd.intNum };
-            foreach (int id in cd.intNums.Distinct())
+            a.Player.awardPool.killTimes++;
+            a.Player.awardPool.pool += (int)gold;
+            if (m.tmplId == LaBaFish && LaBaArenas.Contains(r.Arena))
             {
-                ShowMonster m;
-                if (!r.Fish.TryGetValue(id, out m)) continue;
-                int hits;
-                r.Hits.TryGetValue(id, out hits);
-                r.Hits[id] = ++hits;
-                if (hits < HitsToKill) continue;
-                r.Fish.Remove(id);
-                r.Hits.Remove(id);
-                long gold = FishRates[m.tmplId] * bet;
-                a.Player.basic.gameMoney += gold;
-                a.Player.awardPool.killTimes++;
-                a.Player.awardPool.pool += (int)gold;
-                var ma = new ShowMonsterAward { monsterId = id };
-                ma.item.Add(new ShowItem { tmplId = 1003, num = gold });
-                if (m.tmplId == LaBaFish && LaBaArenas.Contains(r.Arena))
-                {
-                    ma.dieType = 7;
-                    laBaPulls[a] = 0;
-                }
-                award.monster.Add(ma);
+                ma.dieType = 7;
+                laBaPulls[a] = 0;
             }
-            ToRoom(r, MesOpcode.FISH_SHELL_HIT, award);
-            if (award.monster.Count > 0) Push(a, 0, Module.Basic, Module.AwardPool);
         }
 
         // Takes one use of the player's skill, or refuses it with an error when none is left.
