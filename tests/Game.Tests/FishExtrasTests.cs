@@ -135,9 +135,13 @@ public class FishExtrasTests : IDisposable
             string screen = run.Do(EnterRoom.Replace("Content/0", "Content/0(Clone)#1") + "\ntouch 910 600\nwait 6\nrelease\nshow MainCanvas/FishUi/WLaBa(Clone)");
             long gold = Me.Player.basic.gameMoney;
             Assert.Contains("Content\n    0\n", screen.Replace("\r", ""));
-            // The reels spin down for some 20 s, then the award shows in the windfall window.
-            screen = run.Do("click MainCanvas/FishUi/WLaBa(Clone)/Btn/0\nwait 26\nshow MainCanvas/FishUi/WBaoFu(Clone)");
-            long won = long.Parse(System.Text.RegularExpressions.Regex.Match(screen, "kuang\\s+Text \"(\\d+)\"").Groups[1].Value);
+            // The reels spin down for some 20 s (by frames, so longer on a busy machine), then the award shows in the
+            // windfall window for 3 s.
+            run.Do("click MainCanvas/FishUi/WLaBa(Clone)/Btn/0\nwait 15");
+            System.Text.RegularExpressions.Match shown = System.Text.RegularExpressions.Match.Empty;
+            for (int i = 0; i < 60 && !shown.Success; i++)
+                shown = System.Text.RegularExpressions.Regex.Match(run.Do("wait 0.5\nshow MainCanvas/FishUi/WBaoFu(Clone)"), "kuang\\s+Text \"(\\d+)\"");
+            long won = long.Parse(shown.Groups[1].Value);
             Assert.InRange(won, 1, GameServer.Server.LaBaMax);
             Assert.True(Me.Player.basic.gameMoney >= gold + won);
         }
