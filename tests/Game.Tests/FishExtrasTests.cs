@@ -137,11 +137,10 @@ public class FishExtrasTests : IDisposable
             Assert.Contains("Content\n    0\n", screen.Replace("\r", ""));
             // The reels spin down for some 20 s (by frames, so longer on a busy machine), then the award shows in the
             // windfall window for 3 s.
+            const string Award = "kuang\\s+Text \"(\\d+)\"";
             run.Do("click MainCanvas/FishUi/WLaBa(Clone)/Btn/0\nwait 15");
-            System.Text.RegularExpressions.Match shown = System.Text.RegularExpressions.Match.Empty;
-            for (int i = 0; i < 60 && !shown.Success; i++)
-                shown = System.Text.RegularExpressions.Regex.Match(run.Do("wait 0.5\nshow MainCanvas/FishUi/WBaoFu(Clone)"), "kuang\\s+Text \"(\\d+)\"");
-            long won = long.Parse(shown.Groups[1].Value);
+            screen = run.DoUntil("wait 0.5\nshow MainCanvas/FishUi/WBaoFu(Clone)", o => System.Text.RegularExpressions.Regex.IsMatch(o, Award));
+            long won = long.Parse(System.Text.RegularExpressions.Regex.Match(screen, Award).Groups[1].Value);
             Assert.InRange(won, 1, GameServer.Server.LaBaMax);
             Assert.True(Me.Player.basic.gameMoney >= gold + won);
         }

@@ -54,7 +54,8 @@ public class PokerTests : IDisposable
             Assert.Contains("name \"系统庄家\"", screen);
             Assert.Contains("Figure \"1,000,000\"", screen);
             Assert.Contains("请下注", screen);
-            screen = run.Do("wait 8.5\nshow " + Table + "/Desktops\nshow " + Table + "/TopBar");
+            screen = run.DoUntil("wait 0.5\nshow " + Table + "/Desktops\nshow " + Table + "/TopBar",
+                o => Cards(o).Length == 15 && Regex.Matches(o, @"type image PX_").Count == 5);
             Assert.Equal(15, Cards(screen).Distinct().Count());
             Assert.Equal(5, Regex.Matches(screen, @"type image PX_[12]_[1-6]").Count);
         }
@@ -88,8 +89,8 @@ public class PokerTests : IDisposable
         using (Run run = Enter())
         {
             Assert.Contains("MyNum \"1000\"", run.Do("click " + Table + "/Desktops/0\nwait 0.5\nshow " + Table + "/Desktops/0"));
-            string draw = run.Do("wait 5.5\nshow " + Table + "/Desktops/0\nshow " + Table + "/TopBar/Pai\nclick " + Table +
-                "/Desktops/1\nshow MainCanvas/NotifyManage");
+            string draw = run.DoUntil("wait 0.5\nshow " + Table + "/Desktops/0\nshow " + Table + "/TopBar/Pai",
+                o => Regex.IsMatch(o, "WinText \"\\+|FailText \"-")) + run.Do("click " + Table + "/Desktops/1\nshow MainCanvas/NotifyManage");
             int[] cards = Cards(draw);
             bool win = GameServer.Server.HandScore(cards.Take(3).ToArray()) > GameServer.Server.HandScore(cards.Skip(3).ToArray());
             Assert.Contains(win ? "WinText \"+1000\"" : "FailText \"-1000\"", draw);
@@ -113,11 +114,11 @@ public class PokerTests : IDisposable
     [Fact]
     public void J59_AQueuedPlayerBecomesBankerAndMayNotBet()
     {
-        // The next round's betting state runs from the sixth to the ninth second.
         server.PokerSeconds = new[] { 3, 1, 1, 1 };
         using (Run run = Enter())
         {
-            run.Do("click " + Table + "/TopBar/shangzhuang\nwait 0.5\nclick " + Windows + "/WKamisho(Clone)/Bg/kamishobutton\nwait 4.5");
+            run.Do("click " + Table + "/TopBar/shangzhuang\nwait 0.5\nclick " + Windows + "/WKamisho(Clone)/Bg/kamishobutton");
+            run.DoUntil("wait 0.2\nshow " + Table + "/Tips", o => server.Table.Banker == Player && o.Contains("请下注"));
             Assert.Same(Player, server.Table.Banker);
             string screen = run.Do("show " + Table + "/TopBar/Player\nclick " + Table + "/Desktops/0\nshow MainCanvas/NotifyManage");
             Assert.Contains("name \"" + Player.Player.basic.name + "\"", screen);

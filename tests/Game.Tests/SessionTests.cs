@@ -36,6 +36,14 @@ sealed class Run : IDisposable
         return output.ToString();
     }
 
+    // Runs the commands (a wait and a show) again until what they print is done, for what a busy machine shows late.
+    public string DoUntil(string commands, Func<string, bool> done, int tries = 60)
+    {
+        string output = Do(commands);
+        for (int i = 1; i < tries && !done(output); i++) output = Do(commands);
+        return output;
+    }
+
     // The end of input quits the program.
     public void Dispose()
     {
