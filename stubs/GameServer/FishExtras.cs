@@ -1,5 +1,5 @@
 // Stand-in game server: the fishing room's extras (bet unlock, skills, warheads, cannon skin, relief gold, bonus draw,
-// LaBa, newbie task and scratch card, reward race, match arenas), each by the plainest rule that fits the client.
+// LaBa, newbie task and scratch card, reward race), each by the plainest rule that fits the client.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -190,10 +190,11 @@ namespace GameServer
             };
         }
 
-        // A kill counts in the player's bonus pool and the gold it paid goes into it; in the LaBa arenas the LaBaFish dies
-        // with the LaBa die type (7), and its killer may pull the slot once.
+        // A kill counts in the player's bonus pool and the gold it paid goes into it (and into his match's score, Match.cs);
+        // in the LaBa arenas the LaBaFish dies with the LaBa die type (7), and its killer may pull the slot once.
         partial void Killed(Room r, Account a, ShowMonster m, long gold, ShowMonsterAward ma)
         {
+            MatchKill(r, a, gold);
             a.Player.awardPool.killTimes++;
             a.Player.awardPool.pool += (int)gold;
             if (m.tmplId == LaBaFish && LaBaArenas.Contains(r.Arena))
