@@ -1,9 +1,10 @@
 // Stand-in game server: the match arenas (FArenaData types 2 and 3, the two cards of the hall's match window). In such a
 // room a player signs up (FISH_SIGN_UP): his first match is free, a replay costs ReplayPrice in the arena's currency. A
 // match lasts MatchMillis, and the gold his kills pay meanwhile is its score (ShowFish.score). At its end he gets his
-// report (FISH_AEWNA_ACCOUNT) and the ranking (FISH_GAME_OVER, param his rank): the players in the room who played there,
-// by their best score. FISH_GETI_BIG_AEWNA_INFO tells his best and its rank, the sum of his scores as the week's (the
-// stand-in runs no weeks or days), the room's highest sum as the week's champion, and the ranking.
+// report (FISH_AEWNA_ACCOUNT; its award is that gold, paid already) and the ranking (FISH_GAME_OVER, param his rank): the
+// players in the room who played there, by their best score. FISH_GETI_BIG_AEWNA_INFO tells his best and its rank, the
+// sum of his scores as the week's (the stand-in runs no weeks or days), the room's highest sum as the week's champion,
+// and the ranking.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.IO;
 using Xunit;
 using GameServer = server::GameServer;
 
-// The match arenas J55 (and J11's match window) against the stand-in server on free loopback ports.
+// The match arenas J55 against the stand-in server on free loopback ports.
 public class MatchTests : IDisposable
 {
     const string Hall = "MainCanvas/content/HallMain(Clone)";
