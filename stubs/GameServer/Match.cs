@@ -1,8 +1,8 @@
 // Stand-in game server: the match arenas (FArenaData types 2 and 3, the two cards of the hall's match window). In such a
 // room a player signs up (FISH_SIGN_UP): his first match is free, a replay costs ReplayPrice in the arena's currency. A
 // match lasts MatchMillis, and the gold his kills pay meanwhile is its score (ShowFish.score). At its end he gets his
-// report (FISH_AEWNA_ACCOUNT; its award is that gold, paid already) and the ranking (FISH_GAME_OVER, param his rank): the
-// players in the room who played there, by their best score. FISH_GETI_BIG_AEWNA_INFO tells his best and its rank, the
+// report (FISH_AEWNA_ACCOUNT; its award is that gold, paid already) with the ranking: the players in the room who played
+// there, by their best score. (The quick matches' ranking window, FISH_GAME_OVER, is not sent: no quick room is reached.) FISH_GETI_BIG_AEWNA_INFO tells his best and its rank, the
 // sum of his scores as the week's (the stand-in runs no weeks or days), the room's highest sum as the week's champion,
 // and the ranking.
 using System;
@@ -72,7 +72,7 @@ namespace GameServer
             Push(a, 0, Module.Fish);
         }
 
-        // The match's score is kept; a player still in the arena's room gets his report and the ranking.
+        // The match's score is kept; a player still in the arena's room gets his report.
         void EndMatch(Account a, int arena)
         {
             ShowFish f = a.Player.fish;
@@ -89,7 +89,6 @@ namespace GameServer
                 report.rankPlayer.Add(new ShowPlayerReport { id = o.Id, name = o.Player.basic.name, score = BestMatch(arena, o), gameMoney = BestMatch(arena, o),
                     rank = report.rankPlayer.Count + 1 });
             a.Game.Send(MesOpcode.FISH_AEWNA_ACCOUNT, report);
-            a.Game.Send(MesOpcode.FISH_GAME_OVER, report, (short)report.curRank);
         }
 
         // The players in the room who played a match in its arena, the best score first.

@@ -22,16 +22,8 @@ public class MatchTests : IDisposable
 
     GameServer.Account Me { get { return server.Store.Accounts[0]; } }
 
-    // Polls (the windows come after frame-driven animations) until the screen below PATH has TEXT; gives the last screen.
-    static string Until(Run run, string path, string text)
-    {
-        string screen = "";
-        for (int i = 0; i < 40 && !screen.Contains(text); i++) screen = run.Do("wait 0.5\nshow " + path);
-        return screen;
-    }
-
     [Fact]
-    public void J55_ASignedUpMatchScoresTheGoldItsKillsWinAndEndsInTheReportAndTheRankingBackToTheHall()
+    public void J55_ASignedUpMatchScoresTheGoldItsKillsWinAndEndsInTheReportThatReplays()
     {
         server.HitsToKill = 1;
         server.MatchMillis = 12000;
@@ -44,19 +36,17 @@ public class MatchTests : IDisposable
             screen = run.Do("click " + FishUi + "/WSign(Clone)/bg/bottom1/signUp\nwait 0.5\nshow " + FishUi + "/WCountDown(Clone)");
             Assert.Contains("CD_Time_3", screen);
             Assert.True(Me.Player.fish.isSigned);
-            // Shooting across the fish's road until the match is over: the report and the ranking show its score.
+            // Shooting across the fish's road until the match is over: the report shows its score.
             run.Do("touch 910 600\nwait 12\nrelease");
-            screen = Until(run, FishUi, "WAccountRanList(Clone)").Replace("\r", "");
+            screen = run.DoUntil("wait 0.5\nshow " + FishUi, o => o.Contains("WAccount(Clone)")).Replace("\r", "");
             long score = Me.Player.fish.score;
             Assert.True(score > 0);
             Assert.Equal(new object[] { false, 1 }, new object[] { Me.Player.fish.isSigned, Me.Player.fish.todayTimes });
             Assert.Contains("wdjf\n        Text \"" + score + "\"", screen);
-            Assert.Contains("tipsText \"获得本次快速赛的第1名\"", screen);
-            // The replay costs the arena's price in gems and counts down again; the ranking's count-down then leaves for the hall.
+            // The replay costs the arena's price in gems and counts down again.
             screen = run.Do("click " + FishUi + "/WAccount(Clone)/bg/battle\nwait 0.5\nshow " + FishUi + "/WCountDown(Clone)");
             Assert.Contains("CD_Time_3", screen);
             Assert.Equal(GameServer.Store.StartGems - GameServer.Server.ReplayPrice[GameServer.Server.Gems], Me.Player.basic.realMoney);
-            Assert.Contains("HallMain(Clone)", Until(run, "MainCanvas/content", "HallMain(Clone)"));
         }
     }
 }
