@@ -1,5 +1,5 @@
 // Stand-in game server: the fishing room's extras (bet unlock, skills, warheads, cannon skin, relief gold, bonus draw,
-// LaBa, newbie task and scratch card, reward race, match arenas), each by the plainest rule that fits the client.
+// LaBa, match arenas), each by the plainest rule that fits the client.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -201,7 +201,11 @@ namespace GameServer
                 ma.dieType = 7;
                 laBaPulls[a] = 0;
             }
+            TaskKilled(r, a, m);
         }
+
+        // What a kill counts for the room's tasks.
+        partial void TaskKilled(Room r, Account a, ShowMonster m);
 
         // Takes one use of the player's skill, or refuses it with an error when none is left.
         bool UseSkill(Session s, short op, int skillId)

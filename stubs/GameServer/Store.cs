@@ -55,6 +55,7 @@ namespace GameServer
             foreach (int k in Server.StartSkills) p.skills.skill.Add(new com.hawk.model.CommonData { intNum = k, intNums = { 1, 3 } });
             p.tasks.day.task.AddRange(new[] { new ShowTask { id = 2001 }, new ShowTask { id = 2002 } });
             p.tasks.week.task.Add(new ShowTask { id = 3001 });
+            p.tasks.guide.task.Add(new ShowTask { id = Server.GuideTasks[0][0] });
             p.tasks.pay.task.AddRange(new[] { new ShowTask { id = 6001 }, new ShowTask { id = 6002 } });
             p.checkin = new ShowCheckin { dayNum = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), remainRemedyTimes = 3 };
             p.lottery = new ShowLottery { vipTodayRemainTimes = 1 };
