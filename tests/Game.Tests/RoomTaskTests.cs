@@ -80,4 +80,22 @@ public class RoomTaskTests : IDisposable
             Assert.True(Me.Player.basic.gameMoney > gold + server.RaceGold / 2);
         }
     }
+
+    [Fact]
+    public void J52_ARaceWhoseTimeEndsHasNoWinnerAndTheNextStartsAfterTheRest()
+    {
+        const string Cannon = Ui + "/Cannon(Clone)";
+        server.RaceSeconds = 4;
+        server.RaceRestSeconds = 2;
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = Until(run, Login + "\n" + ToRoom, Cannon, "Fish_RW_0");
+            Assert.Contains("Ranking image Fish_RW_0", screen);
+            Assert.DoesNotContain("Award", screen);
+            Assert.Equal(GameServer.Store.StartGold, Me.Player.basic.gameMoney);
+            screen = Until(run, "wait 0.5", Cannon, "Fish_No_0");
+            Assert.Contains("Ranking image Fish_No_0", screen);
+            Assert.Equal(GameServer.Server.RaceTask, Me.Player.tasks.reward.takedActivity[0]);
+        }
+    }
 }
