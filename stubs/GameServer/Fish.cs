@@ -282,7 +282,7 @@ namespace GameServer
             if (award.monster.Count > 0) Push(a, 0, Module.Basic, Module.AwardPool);
         }
 
-        // What the room's extras add to a kill (the bonus pool, the LaBa die type).
+        // What the room's extras add to a kill (the bonus pool, the LaBa die type, the room's tasks).
         partial void Killed(Room r, Account a, ShowMonster m, long gold, ShowMonsterAward ma);
     }
 }
