@@ -100,6 +100,7 @@ namespace GameServer
             AddPayHandlers();
             AddFishExtrasHandlers();
             AddMatchHandlers();
+            AddRoomTaskHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -111,6 +112,7 @@ namespace GameServer
         partial void AddPayHandlers();
         partial void AddFishExtrasHandlers();
         partial void AddMatchHandlers();
+        partial void AddRoomTaskHandlers();
 
         public void Start()
         {
