@@ -194,6 +194,7 @@ namespace GameServer
                 Module.AwardPool, Module.Tasks, Module.Skills, Module.Checkin, Module.Lottery, Module.Guide, Module.LoginAward, Module.Gflower)
                 : Store.Part(a.Player, Module.Basic, Module.Info, Module.Mall, Module.Fish);
             p.coord = new Coord { x = r.SeatOf(a) };
+            if (whole && KillArenas.Contains(r.Arena)) p.skills = KillSkills();
             var sa = new ShowActor { id = a.Id, player = p };
             sa.attrib.Add(new ShowAttrib { type = AttribType.AttackSpeed, valueNew = 300 });
             sa.attrib.Add(new ShowAttrib { type = AttribType.SendBulletNum, valueNew = 1 });
@@ -269,17 +270,23 @@ namespace GameServer
                 r.Hits.TryGetValue(id, out hits);
                 r.Hits[id] = ++hits;
                 if (hits < HitsToKill) continue;
-                r.Fish.Remove(id);
-                r.Hits.Remove(id);
-                long gold = FishRates[m.tmplId] * bet;
-                a.Player.basic.gameMoney += gold;
-                var ma = new ShowMonsterAward { monsterId = id };
-                ma.item.Add(new ShowItem { tmplId = 1003, num = gold });
-                Killed(r, a, m, gold, ma);
-                award.monster.Add(ma);
+                award.monster.Add(Kill(r, a, m, bet));
             }
             foreach (Account o in r.Players.Where(o => o.Game != null)) o.Game.Send(MesOpcode.FISH_SHELL_HIT, award);
             if (award.monster.Count > 0) Push(a, 0, Module.Basic, Module.AwardPool);
+        }
+
+        // The fish dies and pays its killer its rate times the bet in gold (item 1003).
+        ShowMonsterAward Kill(Room r, Account a, ShowMonster m, long bet)
+        {
+            r.Fish.Remove(m.id);
+            r.Hits.Remove(m.id);
+            long gold = FishRates[m.tmplId] * bet;
+            a.Player.basic.gameMoney += gold;
+            var ma = new ShowMonsterAward { monsterId = m.id };
+            ma.item.Add(new ShowItem { tmplId = 1003, num = gold });
+            Killed(r, a, m, gold, ma);
+            return ma;
         }
 
         // What the room's extras add to a kill (the bonus pool, the LaBa die type).

@@ -68,32 +68,11 @@ namespace GameServer
                 ToRoom(r, MesOpcode.FISH_SKILL_SUMMON, ss);
             };
 
-            // FISH_SKILL_KILL: a warhead takes one of its items (WarheadItems) and kills the fish named, or with none named the
-            // room's richest fish, paying its rate times the bet in gold, for all in the room to see.
+            // FISH_SKILL_KILL: a warhead (SkillKill).
             GameHandlers[MesOpcode.FISH_SKILL_KILL] = (s, p) =>
             {
                 var ssk = p.Read<ShowSkillKill>();
-                Account a = s.Account;
-                Room r = a == null ? null : RoomOf(a);
-                int item;
-                ShowMonster m;
-                if (r == null || !WarheadItems.TryGetValue(ssk.skillId, out item) || !Take(a.Player, item, 1))
-                {
-                    s.SendError(MesOpcode.FISH_SKILL_KILL, 30);
-                    return;
-                }
-                if (!r.Fish.TryGetValue(ssk.monster.monsterId, out m)) m = r.Fish.Values.OrderByDescending(f => FishRates[f.tmplId]).FirstOrDefault();
-                ssk.senderId = a.Id;
-                ssk.monster = new ShowMonsterAward { monsterId = m == null ? 0 : m.id };
-                if (m != null)
-                {
-                    r.Fish.Remove(m.id);
-                    long gold = FishRates[m.tmplId] * BetRates[a.Player.fish.rateCurId];
-                    a.Player.basic.gameMoney += gold;
-                    ssk.monster.item.Add(new ShowItem { tmplId = 1003, num = gold });
-                }
-                ToRoom(r, MesOpcode.FISH_SKILL_KILL, ssk);
-                Push(a, 0, Module.Basic, Module.Bag);
+                SkillKill(s, MesOpcode.FISH_SKILL_KILL, ssk.skillId, ssk.monster.monsterId);
             };
             // BAG_CHANGE_EQUIP: the cannon named, when the bag holds it, becomes the player's weapon.
             GameHandlers[MesOpcode.BAG_CHANGE_EQUIP] = (s, p) =>
