@@ -62,7 +62,7 @@ public class SkillTests : IDisposable
             long won = Me.Player.basic.gameMoney - GameServer.Store.StartGold;
             Assert.True(won > 0);
             Assert.Equal(4, Me.Player.bag.item.Find(i => i.tmplId == 4031).num);
-            Assert.Matches("image 10700_DT \\[button\\]\\s+itemNum \"4\"", screen);
+            Assert.Matches("image 10700_DT \\[button\\]\\s+DTPitchOn\\s+itemNum \"4\"", screen);
             Assert.Contains("Text \"+" + won + "\"", screen);
             Assert.Matches("kuang\\s+Text \"" + won + "\"", screen);
         }
