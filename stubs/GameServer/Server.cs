@@ -101,6 +101,7 @@ namespace GameServer
             AddFishExtrasHandlers();
             AddMatchHandlers();
             AddRoomTaskHandlers();
+            AddSkillHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -113,6 +114,7 @@ namespace GameServer
         partial void AddFishExtrasHandlers();
         partial void AddMatchHandlers();
         partial void AddRoomTaskHandlers();
+        partial void AddSkillHandlers();
 
         public void Start()
         {
