@@ -99,6 +99,7 @@ namespace GameServer
             AddPokerHandlers();
             AddPayHandlers();
             AddFishExtrasHandlers();
+            AddPopupHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -109,6 +110,7 @@ namespace GameServer
         partial void AddPokerHandlers();
         partial void AddPayHandlers();
         partial void AddFishExtrasHandlers();
+        partial void AddPopupHandlers();
 
         public void Start()
         {

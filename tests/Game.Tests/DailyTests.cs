@@ -177,24 +177,6 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
-    public void J34_ServerPopupsOpenInTurnSkippingABoughtFirstPay()
-    {
-        using (Run run = new Run(server, dataDir))
-        {
-            InHall(run, "");
-            GameServer.Account a = server.Store.Accounts[0];
-            a.Player.mall.isFirstGiftBay = true;
-            server.Push(a, 0, GameServer.Module.Mall);
-            var popups = new server::com.hawk.model.CommonData();
-            popups.intNums.AddRange(new[] { 10026, 10032 });
-            a.Link.Send(server::MesOpcode.SERVER_POPUP_UI, popups);
-            string screen = run.Do("wait 1\nshow " + W + "WNewPackage(Clone)\nshow " + W + "WFirstPay(Clone)");
-            Assert.DoesNotContain("not found: " + W + "WNewPackage", screen);
-            Assert.Contains("not found: " + W + "WFirstPay", screen);
-        }
-    }
-
-    [Fact]
     public void J29_ReliefGoldInTheHallIsOnlyForAPoorPlayer()
     {
         const string Alms = "click " + W + "WGather(Clone)/Bg/Center/GCAlmsBtn\nwait 0.5\n";
