@@ -1,6 +1,7 @@
 // Stand-in game server: the hall's daily jobs (check-in, tasks, timed box, seven-day award, VIP turntable,
 // relief gold, newbie guide, world broadcast). Awards go to the player and come back as a player-data push
-// and an item-received push (RECV_ITEM, its template id = the opcode that caused it).
+// and an item-received push (RECV_ITEM, its template id = the opcode that caused it). A player's first request
+// on a later day (UTC+8) starts a new day of the daily state.
 using System;
 using System.Collections.Generic;
 using com.galvolor.plat.model.enums;
@@ -13,6 +14,7 @@ namespace GameServer
     public static class Daily
     {
         public const int Gold = 1003, Gems = 1002;
+        public const int RemedyTimes = 3, TurntableSpins = 1;
         public const long CheckinGold = 1000, SevenDayGold = 2000, BoxGold = 3000, AlmsGold = 2000, AlmsBelow = 1000;
     }
 
@@ -29,6 +31,8 @@ namespace GameServer
         public string ActivityFile = "[{\"activityId\": 1, \"activityName\": \"充值返利\", \"activityPath\": \"http://res.example/activity1.png\", " +
             "\"activityText\": \"充值即送金币#n多充多送\", \"activityFunctionId\": 100180}]";
         readonly Dictionary<Account, int> lotterySlot = new Dictionary<Account, int>();
+        // The day each player's daily state belongs to.
+        readonly Dictionary<Account, DateTime> dailyDay = new Dictionary<Account, DateTime>();
 
         partial void AddDailyHandlers()
         {
@@ -134,6 +138,42 @@ namespace GameServer
                 if (--horn.num == 0) bag.Remove(horn);
                 Push(s.Account, MesOpcode.WORLD_BROADCAST, Module.Bag);
             };
+        }
+
+        // A new day brings back today's check-in, turntable spins, timed boxes and daily tasks, and one more
+        // seven-day award; a new month restarts the check-in card, a new week (from Monday) the weekly tasks.
+        void DailyNewDay(Account a)
+        {
+            DateTime today = DailyNow().Date, last;
+            if (!dailyDay.TryGetValue(a, out last)) last = today;
+            dailyDay[a] = today;
+            if (today <= last) return;
+            ShowPlayer p = a.Player;
+            p.checkin.isTodayCheckin = false;
+            if (today.Month != last.Month || today.Year != last.Year)
+            {
+                p.checkin.times = 0;
+                p.checkin.remainRemedyTimes = Daily.RemedyTimes;
+                p.checkin.dayNum = DateTime.DaysInMonth(today.Year, today.Month);
+            }
+            p.lottery.vipTodayRemainTimes = Daily.TurntableSpins;
+            p.loginAward.recvBoxIdList.Clear();
+            if (p.loginAward.times + p.loginAward.pastTimes < 7) p.loginAward.times++;
+            DailyTasksAnew(p.tasks.day);
+            if (today.AddDays(-((int)today.DayOfWeek + 6) % 7) > last) DailyTasksAnew(p.tasks.week);
+            DailyTaskDot(p);
+            Push(a, 0, Module.Checkin, Module.Lottery, Module.LoginAward, Module.Tasks);
+        }
+
+        static void DailyTasksAnew(ShowTaskType type)
+        {
+            type.activity = 0;
+            type.takedActivity.Clear();
+            foreach (ShowTask t in type.task)
+            {
+                t.value = 0;
+                t.isRecv = false;
+            }
         }
 
         void DailyCheckin(Account a, short cause)

@@ -148,6 +148,7 @@ namespace GameServer
                     lock (sync)
                     {
                         Action<Session, Packet> h;
+                        if (s.Account != null) DailyNewDay(s.Account);
                         if (!handlers.TryGetValue(p.Opcode, out h)) Say((game ? "game" : "hall") + ": no handler for opcode " + p.Opcode);
                         else try { h(s, p); } catch (Exception e) { Say("opcode " + p.Opcode + ": " + e); }
                     }

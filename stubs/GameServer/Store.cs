@@ -56,8 +56,8 @@ namespace GameServer
             p.tasks.day.task.AddRange(new[] { new ShowTask { id = 2001 }, new ShowTask { id = 2002 } });
             p.tasks.week.task.Add(new ShowTask { id = 3001 });
             p.tasks.pay.task.AddRange(new[] { new ShowTask { id = 6001 }, new ShowTask { id = 6002 } });
-            p.checkin = new ShowCheckin { dayNum = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), remainRemedyTimes = 3 };
-            p.lottery = new ShowLottery { vipTodayRemainTimes = 1 };
+            p.checkin = new ShowCheckin { dayNum = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month), remainRemedyTimes = Daily.RemedyTimes };
+            p.lottery = new ShowLottery { vipTodayRemainTimes = Daily.TurntableSpins };
             p.guide = new ShowGuide();
             p.loginAward = new ShowLoginAward { times = 1 };
             p.gflower = new ShowGflower { gameMoney = StartGold };

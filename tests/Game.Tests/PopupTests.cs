@@ -4,11 +4,13 @@ using System.IO;
 using Xunit;
 using GameServer = server::GameServer;
 
-// The server's popups on entering the hall (J34) against the stand-in server on free loopback ports.
+// The server's popups on entering the hall (J34) and the new day of the daily jobs against the stand-in server on
+// free loopback ports.
 public class PopupTests : IDisposable
 {
     const string Login = "MainCanvas/LoginPrefab";
     const string W = "MainCanvas/content/";
+    const string Hall = W + "HallMain(Clone)";
     readonly GameServer.Server server = new GameServer.Server();
     readonly string dataDir = Directory.CreateTempSubdirectory("game").FullName;
 
@@ -50,6 +52,28 @@ public class PopupTests : IDisposable
                 "show " + W + "WMonthCard(Clone)/Bg\nshow " + W + "WFirstPay(Clone)");
             Assert.Contains("CloseBtn [button]", screen);
             Assert.Contains("not found: " + W + "WFirstPay", screen);
+        }
+    }
+
+    // The day changes (UTC+8) while the player is in the hall: the next request (a heartbeat) brings today's
+    // check-in back, and the hall's sign-in dot with it.
+    [Fact]
+    public void TheNextDayTheCheckinIsDueAgain()
+    {
+        DateTime now = new DateTime(2026, 1, 5, 23, 0, 0);
+        server.DailyNow = () => now;
+        using (Run run = new Run(server, dataDir))
+        {
+            string screen = run.Do("wait 3.5\nclick " + Login + "/Main/startBtn\nwait 2\nclick " + Hall + "/Right/Sign\nwait 0.5\n" +
+                "click " + W + "WCheckin(Clone)/Panel/Down/SignButton\nwait 1\nshow " + Hall + "/Right/Sign");
+            Assert.DoesNotContain("hint", screen);
+            GameServer.Account a = server.Store.Accounts[0];
+            Assert.True(a.Player.checkin.isTodayCheckin);
+            now = now.AddHours(2);
+            for (int i = 0; i < 30 && !screen.Contains("hint"); i++) screen = run.Do("wait 0.5\nshow " + Hall + "/Right/Sign");
+            Assert.Contains("hint", screen);
+            Assert.False(a.Player.checkin.isTodayCheckin);
+            Assert.Equal(1, a.Player.checkin.times);
         }
     }
 }
