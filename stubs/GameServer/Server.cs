@@ -102,6 +102,7 @@ namespace GameServer
             AddMatchHandlers();
             AddRoomTaskHandlers();
             AddSkillHandlers();
+            AddPopupHandlers();
         }
 
         // Each part of the server adds its opcodes in a file of its own.
@@ -115,6 +116,7 @@ namespace GameServer
         partial void AddMatchHandlers();
         partial void AddRoomTaskHandlers();
         partial void AddSkillHandlers();
+        partial void AddPopupHandlers();
 
         public void Start()
         {
@@ -152,6 +154,7 @@ namespace GameServer
                     lock (sync)
                     {
                         Action<Session, Packet> h;
+                        if (s.Account != null) DailyNewDay(s.Account);
                         if (!handlers.TryGetValue(p.Opcode, out h)) Say((game ? "game" : "hall") + ": no handler for opcode " + p.Opcode);
                         else try { h(s, p); } catch (Exception e) { Say("opcode " + p.Opcode + ": " + e); }
                     }
