@@ -70,7 +70,7 @@ public class PopupTests : IDisposable
             GameServer.Account a = server.Store.Accounts[0];
             Assert.True(a.Player.checkin.isTodayCheckin);
             now = now.AddHours(2);
-            for (int i = 0; i < 30 && !screen.Contains("hint"); i++) screen = run.Do("wait 0.5\nshow " + Hall + "/Right/Sign");
+            screen = run.DoUntil("wait 0.5\nshow " + Hall + "/Right/Sign", o => o.Contains("hint"), 30);
             Assert.Contains("hint", screen);
             Assert.False(a.Player.checkin.isTodayCheckin);
             Assert.Equal(1, a.Player.checkin.times);

@@ -31,8 +31,7 @@ public class RoomTaskTests : IDisposable
     static string Until(Run run, string commands, string path, string text)
     {
         string screen = run.Do(commands + "\nshow " + path);
-        for (int i = 0; i < 40 && !screen.Contains(text); i++) screen = run.Do("wait 0.5\nshow " + path);
-        return screen;
+        return screen.Contains(text) ? screen : run.DoUntil("wait 0.5\nshow " + path, o => o.Contains(text), 40);
     }
 
     [Fact]
@@ -47,7 +46,7 @@ public class RoomTaskTests : IDisposable
             // The kill finishes the task (claimed three seconds later) and fills the card.
             string screen = Until(run, ToRoom + "\n" + Shoot, Ui + "/FNewbieTask(Clone)", "GuaGuaLe [button]");
             Assert.Contains("GuaGuaLe [button]", screen);
-            for (int i = 0; i < 20 && Me.Player.tasks.guide.task[0].id != 1018; i++) run.Do("wait 0.5");
+            run.DoUntil("wait 0.5", o => Me.Player.tasks.guide.task[0].id == 1018, 20);
             Assert.Equal(1018, Me.Player.tasks.guide.task[0].id);
             screen = run.Do("wait 1\nclick " + Ui + "/FNewbieTask(Clone)/GuaGuaLe\nwait 1\nshow " + Card + "/Bg/Left");
             int won = int.Parse(Regex.Match(screen, @"image GGL_Fish_(\d+)").Groups[1].Value) - 1;

@@ -39,8 +39,7 @@ public class SkillTests : IDisposable
                 Assert.DoesNotContain("TargetStar(Clone)", other.Do("show AllTargetStarManage"));
                 // The third skill is the lock: the cannon takes the fish of the highest lock priority as its target.
                 run.Do("click MainCanvas/FishUi/uiPanel/SkillBar(Clone)/skill/skillGrid(Clone)#3\nwait 1");
-                string stars = "";
-                for (int i = 0; i < 10 && !stars.Contains("TargetStar(Clone)"); i++) stars = other.Do("wait 0.5\nshow AllTargetStarManage");
+                string stars = other.DoUntil("wait 0.5\nshow AllTargetStarManage", o => o.Contains("TargetStar(Clone)"), 10);
                 Assert.Contains("TargetStar(Clone)", stars);
             }
         }
@@ -57,7 +56,7 @@ public class SkillTests : IDisposable
                 "click MainCanvas/FishUi/WMenuhelp(Clone)/help/Button");
             // Clicks at x 0 on the fish's road (z 2), which a fish crosses at a unit a second, until one is hit; the skill
             // picked by itself is the first with items in the bag, the bronze warhead (item 4031, five at the start).
-            for (int i = 0; i < 60 && Me.Player.basic.gameMoney == GameServer.Store.StartGold; i++) run.Do("touch 640 560\nwait 0.1\nrelease\nwait 0.45");
+            run.DoUntil("touch 640 560\nwait 0.1\nrelease\nwait 0.45", o => Me.Player.basic.gameMoney != GameServer.Store.StartGold);
             string screen = run.Do("wait 1\nshow MainCanvas/FishUi");
             long won = Me.Player.basic.gameMoney - GameServer.Store.StartGold;
             Assert.True(won > 0);
