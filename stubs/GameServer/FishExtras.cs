@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using com.galvolor.plat.model.enums;
 using com.galvolor.plat.model.show;
 using com.hawk.model;
@@ -51,8 +50,7 @@ namespace GameServer
                 ToRoom(r, MesOpcode.FISH_SKILL, ss);
                 var ends = ss.effect.Select(e => new ShowSkillEffect { objActorId = e.objActorId, skillId = e.skillId,
                     attribChange = new ShowAttrib { type = attrib, valueNew = type == 7 ? 1 : type == 6 ? 100 : 0 } }).ToList();
-                Timer t = null;
-                t = new Timer(_ => { lock (sync) foreach (ShowSkillEffect e in ends) ToRoom(r, MesOpcode.FISH_SKILL_EFFECT, e); t.Dispose(); }, null, SkillMillis, Timeout.Infinite);
+                Later(SkillMillis, () => { foreach (ShowSkillEffect e in ends) ToRoom(r, MesOpcode.FISH_SKILL_EFFECT, e); });
             };
             // FISH_SKILL_SUMMON: a fish of the first kind comes on road 1 for all in the room.
             GameHandlers[MesOpcode.FISH_SKILL_SUMMON] = (s, p) =>

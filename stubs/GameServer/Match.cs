@@ -8,7 +8,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using com.galvolor.plat.model.show;
 
 namespace GameServer
@@ -59,8 +58,7 @@ namespace GameServer
                 s.Send(MesOpcode.FISH_SIGN_UP, null);
                 Push(a, 0, Module.Basic, Module.Fish);
                 int arena = r.Arena;
-                Timer t = null;
-                t = new Timer(_ => { lock (sync) EndMatch(a, arena); t.Dispose(); }, null, MatchMillis, Timeout.Infinite);
+                Later(MatchMillis, () => EndMatch(a, arena));
             };
         }
 

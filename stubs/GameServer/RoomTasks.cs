@@ -160,14 +160,11 @@ namespace GameServer
                 winner.Player.basic.gameMoney += RaceGold;
                 Push(winner, 0, Module.Basic);
             }
-            Timer rest = null;
-            rest = new Timer(_ =>
+            Later(RaceRestSeconds * 1000, () =>
             {
-                lock (sync)
-                    if (Rooms.Contains(r) && !races.ContainsKey(r))
-                        foreach (Account a in r.Players.ToList()) RaceJoin(r, a);
-                rest.Dispose();
-            }, null, RaceRestSeconds * 1000, Timeout.Infinite);
+                if (Rooms.Contains(r) && !races.ContainsKey(r))
+                    foreach (Account a in r.Players.ToList()) RaceJoin(r, a);
+            });
         }
     }
 }

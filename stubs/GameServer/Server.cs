@@ -183,6 +183,13 @@ namespace GameServer
 
         void Say(string line) { lock (Log) Log.WriteLine(line); }
 
+        // Runs the action once, under the server's lock, after the given time.
+        void Later(int millis, Action action)
+        {
+            Timer t = null;
+            t = new Timer(_ => { lock (sync) action(); t.Dispose(); }, null, millis, Timeout.Infinite);
+        }
+
         public void Dispose()
         {
             stopped = true;
