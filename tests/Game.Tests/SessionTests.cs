@@ -44,6 +44,9 @@ sealed class Run : IDisposable
         return output;
     }
 
+    // Whether the program has ended by itself within a few seconds.
+    public bool Ended() { return process.WaitForExit(10000); }
+
     // The end of input quits the program.
     public void Dispose()
     {

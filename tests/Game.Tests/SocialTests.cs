@@ -92,7 +92,9 @@ public class SocialTests : IDisposable
             Assert.Contains("Toggle toggle on", screen);
             Assert.DoesNotContain("SwitchBtn", screen);
             Assert.Contains("确定退出游戏吗？", screen);
-            run.Do("click MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2/buttons/yesButton\nwait 1");
+            // The game quits: the program ends and reads no further command.
+            Assert.DoesNotContain("Gold", run.Do("click MainCanvas/NotifyManage/boxParent/NotifyBox(Clone)/Panel/bg/bg2/buttons/yesButton\nwait 1\nshow " + Hall + "/Top/Gold"));
+            Assert.True(run.Ended());
             Assert.Null(server.Store.Accounts[0].Hall);
         }
         Assert.Contains("SoundPlayState\t0", File.ReadAllText(Path.Combine(dataDir, "prefs.txt")));

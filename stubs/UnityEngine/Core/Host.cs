@@ -48,6 +48,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            if (quitted) return;
             double now = clock.Elapsed.TotalSeconds;
             Time.deltaTime = lastFrame < 0 ? 1f / 60 : (float)Math.Min(now - lastFrame, 1.0 / 3);
             lastFrame = now;
@@ -76,7 +77,7 @@ namespace UnityEngine
         public static void Run(float seconds)
         {
             double end = clock.Elapsed.TotalSeconds + seconds;
-            do { Frame(); Thread.Sleep(16); } while (clock.Elapsed.TotalSeconds < end);
+            do { Frame(); Thread.Sleep(16); } while (!quitted && clock.Elapsed.TotalSeconds < end);
         }
 
         public static bool RunUntil(Func<bool> done, float timeoutSeconds)
@@ -90,6 +91,9 @@ namespace UnityEngine
             }
             return true;
         }
+
+        // Application.Quit: the player ends after this frame; no frame runs after it.
+        public static bool HasQuit { get { return quitted; } }
 
         public static void Quit()
         {
