@@ -29,7 +29,11 @@ namespace NetTool
         static readonly ConcurrentQueue<NetPacket> receiveList = new ConcurrentQueue<NetPacket>();
         // Listeners for this scene (one per opcode, cleared on scene load), kept ones, and error ones.
         static readonly Dictionary<short, MessageListener> listeners = new Dictionary<short, MessageListener>();
-        static readonly Dictionary<short, MessageListener> foreverListeners = new Dictionary<short, MessageListener>();
+        // The server's notices (SERVER_POPUP_WINDOW, a Notify) go to NotifyManage in every scene.
+        static readonly Dictionary<short, MessageListener> foreverListeners = new Dictionary<short, MessageListener>
+        {
+            { MesOpcode.SERVER_POPUP_WINDOW, packet => NotifyManage.Manage.addNotify(packet.getBody<com.hawk.model.Notify>()) },
+        };
         static readonly Dictionary<short, MessageListener> errorListeners = new Dictionary<short, MessageListener>();
         static NetDispatcher dispatcher;
         static SocketConnectTypes heartbeatLocation;

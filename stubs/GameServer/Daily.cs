@@ -16,6 +16,8 @@ namespace GameServer
         public const int Gold = 1003, Gems = 1002;
         public const int RemedyTimes = 3, TurntableSpins = 1;
         public const long CheckinGold = 1000, SevenDayGold = 2000, BoxGold = 3000, AlmsGold = 2000, AlmsBelow = 1000;
+        // The notice template of a world broadcast (NotifyTemplate.json, type 3: the sender's name and the text scroll).
+        public const int BroadcastNotice = 183;
     }
 
     public sealed partial class Server
@@ -129,14 +131,20 @@ namespace GameServer
                 s.Account.Player.guide.value = p.Read<CommonData>().intNum;
                 Push(s.Account, MesOpcode.UPDATA_GUIDANCE, Module.Guide);
             };
-            // A world broadcast uses up one skill card (the horn) from the bag.
+            // A world broadcast uses up one skill card (the horn) from the bag, and its text scrolls for every player online.
             HallHandlers[MesOpcode.WORLD_BROADCAST] = (s, p) =>
             {
                 List<ShowItem> bag = s.Account.Player.bag.item;
                 ShowItem horn = bag.Find(i => i.type == ItemType.SkillCard && i.num > 0);
-                if (horn == null || string.IsNullOrEmpty(p.Read<CommonData>().str)) return;
+                string text = p.Read<CommonData>().str;
+                if (horn == null || string.IsNullOrEmpty(text)) return;
                 if (--horn.num == 0) bag.Remove(horn);
                 Push(s.Account, MesOpcode.WORLD_BROADCAST, Module.Bag);
+                var notice = new Notify { style = Daily.BroadcastNotice };
+                notice.info.Add(s.Account.Player.basic.name);
+                notice.info.Add(text);
+                foreach (Account a in Store.Accounts)
+                    if (a.Link != null) a.Link.Send(MesOpcode.SERVER_POPUP_WINDOW, notice);
             };
         }
 

@@ -17,6 +17,8 @@ namespace GameServer
         public string Config = "ResPath:res.example/;DJBlabel:1;DDQtips:1;DJJlabel:1;DSPhone:1;DTcontact:1;ZPPhone:1;YQPrompt:1;YDPrompt:1";
         // Error codes in the param of a refused login reply.
         public const short ErrNameTaken = 1, ErrNoAccount = 2, ErrWrongPassword = 3;
+        // The notice template that comes with a refused login (NotifyTemplate.json, type 1: the name or password is wrong).
+        public const int LoginRefusedNotice = 184;
 
         static readonly byte[] BlankPng = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
@@ -96,7 +98,17 @@ namespace GameServer
             return d;
         }
 
-        static string Get(Dictionary<string, string> q, string key) { string v; return q.TryGetValue(key, out v) ? v : ""; }
+        // A refused login: the error-marked reply, then the notice that says why.
+        static byte[] Refused(short op, short code)
+        {
+            byte[] error = Packet.Frame(op, null, code, true), notice = Packet.Frame(MesOpcode.SERVER_POPUP_WINDOW, new Notify { style = LoginRefusedNotice });
+            byte[] reply = new byte[error.Length + notice.Length];
+            error.CopyTo(reply, 0);
+            notice.CopyTo(reply, error.Length);
+            return reply;
+        }
+
+                static string Get(Dictionary<string, string> q, string key) { string v; return q.TryGetValue(key, out v) ? v : ""; }
 
         // The createGet login opcodes: 4884 account list, 4880 register, 4881 login, 4885 SDK login.
         byte[] Login(Dictionary<string, string> q)
@@ -118,8 +130,8 @@ namespace GameServer
                     break;
                 case MesOpcode.PALYER_LOGIN:
                     a = Store.ByName(name);
-                    if (a == null) return Packet.Frame(op, null, ErrNoAccount, true);
-                    if (a.Password != Get(q, "password")) return Packet.Frame(op, null, ErrWrongPassword, true);
+                    if (a == null) return Refused(op, ErrNoAccount);
+                    if (a.Password != Get(q, "password")) return Refused(op, ErrWrongPassword);
                     break;
                 case MesOpcode.LOGIN_SDK:
                     // The SDK's user is msg; its account is made on the first login.

@@ -42,7 +42,7 @@ namespace GameServer
             p.mall = new ShowMall { blessBagLv = 1, blessBagRemain = 3600 };
             p.mall.remainGuideGiftId.AddRange(new[] { 60, 61, 62, 63 });
             p.bag = new ShowBag();
-            foreach (int[] t in new[] { new[] { 2001, 1 }, new[] { 2002, 1 }, new[] { 4001, 1 }, new[] { 4011, 10 }, new[] { 4021, 5 }, new[] { 4031, 5 } })
+            foreach (int[] t in new[] { new[] { 2001, 1 }, new[] { 2002, 1 }, new[] { 4001, 1 }, new[] { 4011, 10 }, new[] { 4021, 5 }, new[] { 4031, 5 }, new[] { 4013, 1 } })
                 Server.AddItem(p, t[0], t[1]);
             p.mailbox = new ShowMailbox();
             p.mailbox.mail.Add(Server.Mail(1, "欢迎来到游戏", "送你2个水晶精华", null, new ShowItem { tmplId = 5005, num = 2 }));

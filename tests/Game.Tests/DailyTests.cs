@@ -194,24 +194,24 @@ public class DailyTests : IDisposable
         }
     }
 
-    // J31: a horn in the bag is used from its details; the broadcast window refuses an empty text and sends a real one,
-    // which uses the horn up.
+    // J31/J35: a new player's horn is used from its details in the bag; the broadcast window refuses an empty text and
+    // sends a real one, which uses the horn up and scrolls in the hall's affiche with the sender's name until it has passed.
     [Fact]
     public void J31_AHornFromTheBagSendsAWorldBroadcast()
     {
-        const string Bag = W + "WBag(Clone)/bg", Cast = W + "WBroadcast(Clone)/Bg/";
+        const string Bag = W + "WBag(Clone)/bg", Cast = W + "WBroadcast(Clone)/Bg/", Affiche = W + "AfficheBox(Clone)";
         using (Run run = new Run(server, dataDir))
         {
             InHall(run, "");
             GameServer.Account me = server.Store.Accounts[0];
-            GameServer.Server.AddItem(me.Player, 4013, 1);
-            server.Push(me, 0, GameServer.Module.Bag);
             string cells = run.Do("wait 0.5\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nshow " + Bag + "/Scroll View/Viewport/Content");
             int k = cells.Substring(0, cells.IndexOf("icon image 4013")).Split("0(Clone)").Length - 1;
             string screen = run.Do("click " + Bag + "/Scroll View/Viewport/Content/0(Clone)#" + k + "\nclick " + Bag + "/details/Button/Button0\nwait 1\n" +
-                "click " + Cast + "ConfirmBtn\nwait 0.3\nshow MainCanvas/NotifyManage\ntype " + Cast + "InputField 大家好\nclick " + Cast + "ConfirmBtn\nwait 1");
+                "click " + Cast + "ConfirmBtn\nwait 0.3\nshow MainCanvas/NotifyManage\ntype " + Cast + "InputField 大家好\nclick " + Cast + "ConfirmBtn\nwait 1\nshow " + Affiche);
             Assert.Contains("内容不能为空", screen);
             Assert.Null(me.Player.bag.item.Find(i => i.tmplId == 4013));
+            Assert.Contains("AfficheText(Clone) \"" + me.Player.basic.name + "：大家好\"", screen);
+            Assert.Contains("(not active)", run.DoUntil("wait 1\nshow " + Affiche, s => s.Contains("(not active)"), 15));
         }
     }
 }

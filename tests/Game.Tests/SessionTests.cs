@@ -115,8 +115,9 @@ public class SessionTests : IDisposable
         using (Run run = Start())
         {
             string screen = run.Do(Started + "\nclick " + Login + "/Main/Btns/loginBtn\ntype " + Login + "/Login/content/username bob\n" +
-                "type " + Login + "/Login/content/password wrong\nclick " + Login + "/Login/content/determine\nwait 3.5\nshow " + Hall);
+                "type " + Login + "/Login/content/password wrong\nclick " + Login + "/Login/content/determine\nwait 3.5\nshow " + Hall + "\nshow MainCanvas/NotifyManage");
             Assert.Contains("(not active)", screen);
+            Assert.Contains("用户名或密码错误", screen);
             Assert.Null(bob.Hall);
             screen = run.Do("type " + Login + "/Login/content/password right\nclick " + Login + "/Login/content/determine\nwait 2\nshow " + Hall + "/Top");
             Assert.Contains("Name \"" + bob.Player.basic.name + "\"", screen);

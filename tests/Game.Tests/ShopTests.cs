@@ -75,13 +75,13 @@ public class ShopTests : IDisposable
     public void J17_BagEquipsOpensABoxDecomposesAndSynthesizes()
     {
         EnterHall();
-        // Cells by the client's order: warhead, cannons 2001 and 2002, stones, box, skill shards.
+        // Cells by the client's order: warhead, cannons 2001 and 2002, horn, stones, box, skill shards.
         run.Do("click " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0(Clone)#2\nclick " + Bag + "/details/Button/Button0\n" +
-            "click " + Cells + "/0(Clone)#4\nclick " + Bag + "/details/Button/Button0\nwait 1");
+            "click " + Cells + "/0(Clone)#5\nclick " + Bag + "/details/Button/Button0\nwait 1");
         Assert.Equal(2002, me.Player.fish.weaponId);
         Assert.Equal(GameServer.Store.StartGold + GameServer.Server.BoxGold, me.Player.basic.gameMoney);
-        string screen = run.Do("click " + Cells + "/0(Clone)#3\nclick " + Bag + "/details/Button/Button1\nwait 0.5\nshow " + Box +
-            "\nclick " + Box + "/buttons/yesButton\nwait 1\nclick " + Cells + "/0(Clone)#4\nclick " + Bag + "/details/Button/Button1\nwait 1\n" +
+        string screen = run.Do("click " + Cells + "/0(Clone)#4\nclick " + Bag + "/details/Button/Button1\nwait 0.5\nshow " + Box +
+            "\nclick " + Box + "/buttons/yesButton\nwait 1\nclick " + Cells + "/0(Clone)#5\nclick " + Bag + "/details/Button/Button1\nwait 1\n" +
             "click MainCanvas/content/WSynthetic(Clone)/bg/content/Button\nwait 1\nshow " + Cells);
         Assert.Contains("确定分解10个锻造石吗？", screen);
         Assert.Contains("icon image 5005", screen);
@@ -95,7 +95,7 @@ public class ShopTests : IDisposable
         EnterHall();
         me.Player.bag.item.Find(x => x.tmplId == GameServer.Server.Stone).num = 3;
         server.Push(me, 0, GameServer.Module.Bag);
-        string screen = run.Do("wait 0.5\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0(Clone)#3\nclick " + Bag +
+        string screen = run.Do("wait 0.5\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nclick " + Cells + "/0(Clone)#4\nclick " + Bag +
             "/details/Button/Button1\nwait 0.5\nshow MainCanvas/NotifyManage");
         Assert.Contains("分解需要5个锻造石", screen);
         Assert.Equal(3, Count(me, GameServer.Server.Stone));
