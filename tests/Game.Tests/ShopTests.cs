@@ -48,7 +48,7 @@ public class ShopTests : IDisposable
             "/Scroll View/Viewport/Content/0/Show/Btn\nwait 0.5\nshow " + Box);
         Assert.Contains("确定花费2000金币购买宝箱吗？", screen);
         screen = run.Do("click " + Box + "/buttons/yesButton\nwait 1\nshow " + Mall + "/Top/Gold\nclick " + Mall +
-            "/Top/BackBtn\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nshow " + Cells + "/0(Clone)#4");
+            "/Top/BackBtn\nclick " + Hall + "/Bottom/Buttons/Bag\nwait 1\nshow " + Cells + "/0(Clone)#5");
         Assert.Contains("Text \"8000\"", screen);
         Assert.Matches("icon image 4001\\s+numText \"2\"", screen);
         // RMB goods (the gem tab the hall opens) stop at the payment window.
