@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using com.galvolor.plat.model.show;
@@ -101,14 +102,10 @@ namespace GameServer
         // A refused login: the error-marked reply, then the notice that says why.
         static byte[] Refused(short op, short code)
         {
-            byte[] error = Packet.Frame(op, null, code, true), notice = Packet.Frame(MesOpcode.SERVER_POPUP_WINDOW, new Notify { style = LoginRefusedNotice });
-            byte[] reply = new byte[error.Length + notice.Length];
-            error.CopyTo(reply, 0);
-            notice.CopyTo(reply, error.Length);
-            return reply;
+            return Packet.Frame(op, null, code, true).Concat(Packet.Frame(MesOpcode.SERVER_POPUP_WINDOW, new Notify { style = LoginRefusedNotice })).ToArray();
         }
 
-                static string Get(Dictionary<string, string> q, string key) { string v; return q.TryGetValue(key, out v) ? v : ""; }
+        static string Get(Dictionary<string, string> q, string key) { string v; return q.TryGetValue(key, out v) ? v : ""; }
 
         // The createGet login opcodes: 4884 account list, 4880 register, 4881 login, 4885 SDK login.
         byte[] Login(Dictionary<string, string> q)
