@@ -64,6 +64,7 @@ public class BagItem : MonoBehaviour
         {
             equip.SetActive(item.tmplId == PlayerDataManager.Manage.Main.Fish.weaponId || item.tmplId == PlayerDataManager.Manage.Main.Fish.armorId);
             FEquip equipData = DataManage.Manage.getTable<FEquip>().getData(item.tmplId);
+            star.gameObject.SetActive(true);
             for (int i = 0; i < star.childCount; i++)
             {
                 Transform t_star = star.GetChild(i);
