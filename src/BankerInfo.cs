@@ -21,6 +21,7 @@ public class BankerInfo : MonoBehaviour
         }
         else
         {
+            this.gameObject.SetActive(true);
             // Child lookups run once, on the first non-null call; later calls reuse the cached
             // references.
             if (bankerName == null)
