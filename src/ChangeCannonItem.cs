@@ -46,11 +46,11 @@ public class ChangeCannonItem : MonoBehaviour {
         iconName.SetNativeSize();
 
         remark.text = fequip.sketch;
-        // Stars are only switched on here, never off, so a reused row keeps any extra stars from
-        // the weapon it showed before.
-        for (int i = 0; i < fequip.star; i++)
+        // Stars up to the weapon's rating are switched on and the rest off, so a reused row shows
+        // only the stars of the weapon it shows now.
+        for (int i = 0; i < star.childCount; i++)
         {
-            star.GetChild(i).gameObject.SetActive(true);
+            star.GetChild(i).gameObject.SetActive(i < fequip.star);
         }
 
         // The click handler reads fq, so ShowData must run before the button can be pressed.
