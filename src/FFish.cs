@@ -154,6 +154,8 @@ public class FFish : GameObjectItem {
     /// </summary>
     private void setSharedParam(bool tof, params string[] paramName) {
         for (int i = 0; i < meshRenderer.Length; i++) {
+            if (meshRenderer[i] == null)
+                continue;
             for (int j = 0; j < meshRenderer[i].materials.Length; j++) {
                 Material mh = meshRenderer[i].sharedMaterials[j];
                 for (int k = 0; k < paramName.Length; k++) {
