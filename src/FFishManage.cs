@@ -596,10 +596,11 @@ public class FFishManage : GameObjectManage<FFish>
         }
         Vector3 up = Tools.worldPointToUiPoint(sp, FishWorld.WorldCanvas);
         string content = "";
-        if (FUIManage.Manage.getCannonById(playerId).isDoubleTime)
+        FCannon dropCannon = FUIManage.Manage.getCannonById(playerId);
+        if (dropCannon != null && dropCannon.isDoubleTime)
         {
             // In double time the halved amount is shown with a suffix; for example 300 shows as
-            // +150xz. The cannon lookup has no null check.
+            // +150xz. A missing cannon shows the plain amount.
             content = string.Format("+{0:D}xz", num / 2);
         }
         else {
