@@ -92,7 +92,6 @@ public class FGunBarrel : MonoBehaviour {
     public void setFissionEff(bool isShow) {
         cannonEff.gameObject.SetActive(!isShow);
         fissionEff.gameObject.SetActive(isShow);
-        cannonEff.gameObject.SetActive(isShow);
     }
 
     public void setDoubleEff(bool isShow) {
@@ -210,6 +209,7 @@ public class FGunBarrel : MonoBehaviour {
     private void findLockTarget() {
         FFish[] fishes = FFishManage.Manage.findMaxLockPriorityFish((int)cannon.attrib.getAttrib(AttribType.SendBulletNum));
         if (fishes != null) {
+            bool found = false;
             for (int i = 0; i < fishes.Length; i++) {
                 bool isTarget = false;
                 for (int j = 0; j < fishes.Length; j++) {
@@ -221,10 +221,11 @@ public class FGunBarrel : MonoBehaviour {
                 }
                 if (!isTarget) {
                     lockTarget = fishes[i];
+                    found = true;
                     break;
                 }
             }
-            if (lockTarget == null)
+            if (!found)
                 lockTarget = fishes[0];
         } else {
             lockTarget = null;
