@@ -196,9 +196,9 @@ public class FSkillGrid : MonoBehaviour {
 			}else if(skillType == (Int32)BombAttr.TOUCH_FIRE){
 				cannon.attrib.setAttrib(AttribType.SendBulletNum ,1);
 			}
-			// Clears Locked only when nothing else is active: at most one bullet per shot, not
-			// furied and not locked.
-			if (cannon.attrib.getAttrib(AttribType.SendBulletNum)<=1 && !cannon.attrib.getAttribBool(AttribType.Furied) && !cannon.attrib.getAttribBool(AttribType.Locked)  ) {
+			// Clears Locked only when nothing else is active: at most one bullet per shot and
+			// not furied.
+			if (cannon.attrib.getAttrib(AttribType.SendBulletNum)<=1 && !cannon.attrib.getAttribBool(AttribType.Furied)  ) {
 				cannon.attrib.setAttrib(AttribType.Locked,0);
 			}
 		}
