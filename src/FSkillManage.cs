@@ -51,8 +51,10 @@ public class FSkillManage : MonoBehaviour
 				
 				PlayerDataManager.Manage.Main.UpdataSkills += updataPlayerSkill;
 				// This runs once at start so the slots and the prompt array exist before the first
-				// push. It assumes Skills is not null, although the loop above checks for that.
-				updataPlayerSkill (0, PlayerDataManager.Manage.Main.Skills);
+				// push. It is skipped when Skills is null, as in the loop above.
+				if (PlayerDataManager.Manage.Main.Skills != null) {
+						updataPlayerSkill (0, PlayerDataManager.Manage.Main.Skills);
+				}
 		}
 
 		private void OnDestroy ()
