@@ -62,9 +62,9 @@ public class GameClock
 
         sTime.Add(_diff);
 
-        // Every reply after the fifth recomputes the average over all stored offsets but still
-        // divides by 5, so extra replies inflate the result.
-        if (sTime.Count < maxRequestNum)
+        // The average is computed only when exactly five offsets are stored; later replies are
+        // ignored.
+        if (sTime.Count != maxRequestNum)
             return;
         long serTime = 0;
         for (int i = 0; i < sTime.Count; i++)
