@@ -342,22 +342,22 @@ public class Hall : MonoBehaviour {
     // The threshold of 3 guide gifts also decides, in the gold and gem add buttons, whether the
     // new-package window comes before the mall. UpdataPlayerData_Mall uses it too, so keep all
     // four in step.
-    if (PlayerDataManager.Manage.Main.Mall.remainGuideGiftId.Count <= 3) {
+    if (PlayerDataManager.Manage.Main.Mall != null && PlayerDataManager.Manage.Main.Mall.remainGuideGiftId.Count <= 3) {
       newBag.SetActive(false);
     }
 
-    if (PlayerDataManager.Manage.Main.Mall.isFirstGiftBay) {
+    if (PlayerDataManager.Manage.Main.Mall != null && PlayerDataManager.Manage.Main.Mall.isFirstGiftBay) {
       firstGift.SetActive(false);
     }
 
-    if (PlayerDataManager.Manage.Main.Mall.isFirstPay) {
+    if (PlayerDataManager.Manage.Main.Mall != null && PlayerDataManager.Manage.Main.Mall.isFirstPay) {
       firstLight.SetActive(false);
     }
 
     // Only the supreme-card flag feeds the turntable dot here. Later, UpdataPlayerData_Lottery
     // sets the same dot from the remaining VIP lottery times.
     int tip = 0;
-    if (PlayerDataManager.Manage.Main.Mall.supremeCardRecv) tip++;
+    if (PlayerDataManager.Manage.Main.Mall != null && PlayerDataManager.Manage.Main.Mall.supremeCardRecv) tip++;
     hintList[4].SetActive(tip > 0);
 
     //是否显示强制玩新手引导
@@ -467,8 +467,10 @@ public class Hall : MonoBehaviour {
     PlayerDataManager.Manage.Main.UpdataTasks += new UpdataPlayerDataHandler_Tasks(UpdataPlayerData_Tasks);
     UpdataPlayerData_Tasks(0, PlayerDataManager.Manage.Main.Tasks);
 
-    vipLeve.text = PlayerDataManager.Manage.Main.Mall.vip + "";
-    vipExp = PlayerDataManager.Manage.Main.Mall.vipExp;
+    if (PlayerDataManager.Manage.Main.Mall != null) {
+      vipLeve.text = PlayerDataManager.Manage.Main.Mall.vip + "";
+      vipExp = PlayerDataManager.Manage.Main.Mall.vipExp;
+    }
     leve.text = "Lv." + PlayerDataManager.Manage.Main.Basic.lv;
     goldText.text = PlayerDataManager.Manage.Main.Basic.gameMoney + "";
     playerName.text = PlayerDataManager.Manage.Main.Basic.name;
