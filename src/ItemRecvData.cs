@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class ItemRecvData : Data
@@ -17,7 +18,7 @@ public class ItemRecvData : Data
     private bool init = true;
 
     /// <summary>
-    /// Parsed once from start as 'x,y,z' floats using the current culture. An empty start leaves
+    /// Parsed once from start as 'x,y,z' floats using the invariant culture. An empty start leaves
     /// Vector3.zero.
     /// </summary>
     public Vector3 StartPoint
@@ -29,9 +30,9 @@ public class ItemRecvData : Data
                 if (!string.IsNullOrEmpty(start))
                 {
                     string[] szA = start.Split(',');
-                    float x = float.Parse(szA[0]);
-                    float y = float.Parse(szA[1]);
-                    float z = float.Parse(szA[2]);
+                    float x = float.Parse(szA[0], CultureInfo.InvariantCulture);
+                    float y = float.Parse(szA[1], CultureInfo.InvariantCulture);
+                    float z = float.Parse(szA[2], CultureInfo.InvariantCulture);
                     _start = new Vector3(x, y, z);
                 }
                 init = false;
