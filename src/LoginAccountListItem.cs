@@ -15,6 +15,7 @@ public class LoginAccountListItem : MonoBehaviour
 			text = transform.FindChild("Text").GetComponent<Text>();
 		}
 
+		toggle.onValueChanged.RemoveAllListeners();
 		toggle.onValueChanged.AddListener(
 			delegate(bool arg0)
 			{
