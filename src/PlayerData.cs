@@ -103,12 +103,9 @@ public class PlayerData
     /// </summary>
     public void updtaPlayerData(short opconde, ShowPlayer sp)
     {
-        // Copies state entries by index into the existing list. An update with more entries than
-        // the stored list throws, and stored entries past the update's count are kept.
-        for (int i = 0; i < sp.moduleState.Count; i++)
-        {
-            playerData.moduleState[i] = sp.moduleState[i];
-        }
+        // Replaces the stored state entries with the update's entries.
+        playerData.moduleState.Clear();
+        playerData.moduleState.AddRange(sp.moduleState);
 
         for (int i = 0; i < sp.moduleId.Count; i++)
         {
