@@ -109,6 +109,7 @@ public class RechargeRebateItem : MonoBehaviour
                     yet.text = int.Parse(rebate.param) - rebateTask.value + "";
                 }
                 else {
+                    noyet.gameObject.SetActive(false);
                     no.gameObject.SetActive(true);
                 }
                 break;
