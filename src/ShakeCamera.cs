@@ -7,6 +7,7 @@ using UnityEngine;
 public class ShakeCamera : MonoBehaviour {
 
     private Camera cam;
+    private bool _offset = false;
     /// <summary>
     /// The starting values give a 1s shake of ±0.02 as soon as any instance begins updating.
     /// </summary>
@@ -25,12 +26,19 @@ public class ShakeCamera : MonoBehaviour {
         {
             // Viewport offsets are fractions of the screen, so 0.08 is 8% of the width.
             cam.rect = new Rect(_shakeDelta.x * (-1f + 2f * Random.value), _shakeDelta.y * (-1f + 2f * Random.value), 1f, 1f);
+            _offset = true;
             _shakeTime -= Time.deltaTime;
             if (_shakeTime <= 0f)
             {
                 shakeing = false;
                 cam.rect = new Rect(0, 0, 1, 1);
+                _offset = false;
             }
+        }
+        else if (_offset)
+        {
+            _offset = false;
+            cam.rect = new Rect(0, 0, 1, 1);
         }
     }
 
