@@ -56,8 +56,8 @@ public class WBonus : GameWindow
     // 倒计时 
     private Text countDown = null;
     /// <summary>
-    /// -1 tells startCountDown that no countdown coroutine is running; values 0 and 1 count as
-    /// finished too, so a fresh coroutine is started.
+    /// -1 tells startCountDown that no countdown coroutine is running; doCountDown sets it back
+    /// to -1 once its count has ended.
     /// </summary>
     private int timeNum = 0;
     private Button pdPrizeDraw = null;  //领取按钮
@@ -242,7 +242,8 @@ public class WBonus : GameWindow
         else
         {
             // Tiers are assumed to rise in award; the scan stops at the first one the pool can't
-            // reach. If even tier 1 is out of reach, availableBonusId keeps its previous value.
+            // reach. If even tier 1 is out of reach, availableBonusId stays 0 and tier 1 is shown.
+            availableBonusId = 0;
             for (int i = 0; i < labelToggle.Length; i++)
             {
                 FBonusData fBonusData = DataManage.Manage.getTable<FBonusData>().getData(i + 1);
@@ -256,8 +257,8 @@ public class WBonus : GameWindow
         // All toggles are cleared before one is set, so the onValueChanged handler runs
         // showLabelData for the chosen tier.
         for (int i = 0; i < labelToggle.Length; i++) labelToggle[i].isOn = false;
-        labelToggle[availableBonusId - 1].isOn = true;
-        showLabelData(availableBonusId);
+        labelToggle[Mathf.Max(availableBonusId, 1) - 1].isOn = true;
+        showLabelData(Mathf.Max(availableBonusId, 1));
 
         //播放声音
         SoundManager.Manage.playEffect(3);
@@ -387,7 +388,7 @@ public class WBonus : GameWindow
         // ended, which keeps two coroutines from draining the same counter.
         timeNum = 10;
         countDown.text = timeNum + "";
-        if (surplus <= 1) StartCoroutine(doCountDown());
+        if (surplus < 0) StartCoroutine(doCountDown());
     }
 
     /// <summary>
@@ -401,6 +402,7 @@ public class WBonus : GameWindow
             timeNum--;
             yield return new UnityEngine.WaitForSeconds(1);
         }
+        timeNum = -1;
         if (awardIndex >= 0)
         {
             // When the timer runs out, a drawing player still on the start button gets the
