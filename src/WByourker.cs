@@ -14,8 +14,8 @@ public class WByourker : GameWindow {
     RectTransform bankerContent = null;
     private Slider slider;
     /// <summary>
-    /// Stake to follow the banker with. It stays 0 until the slider moves, and the slider has no
-    /// listener in WKamisho.
+    /// Stake to follow the banker with. It stays 0 until the slider moves or the window is shown
+    /// with enough money, and the slider has no listener in WKamisho.
     /// </summary>
     long takeMoeny = 0;    
 
@@ -71,6 +71,7 @@ public class WByourker : GameWindow {
         else
         {
             slider.value = 1;
+            onSliderValueChanged(slider.value);
             slider.interactable = true;
         }
         animationShow();
