@@ -31,12 +31,16 @@ public class WDTRanking : GameWindow
         ayerBtn = transform.FindChild("Bg/Under/Btns/AyerBtn").GetComponent<Button>();
         ayerBtn.onClick.AddListener(delegate ()
         {
+            ayerBtn.gameObject.SetActive(false);
+            toDayBtn.gameObject.SetActive(true);
             btnCallBack_Ranking(lastWeek);
         });
 
         toDayBtn = transform.FindChild("Bg/Under/Btns/ToDayBtn").GetComponent<Button>();
         toDayBtn.onClick.AddListener(delegate ()
         {
+            ayerBtn.gameObject.SetActive(true);
+            toDayBtn.gameObject.SetActive(false);
             btnCallBack_Ranking(thisWeek);
         });
 
