@@ -113,6 +113,7 @@ public class WEventTips : GameWindow
     }
 
     public void showFishTide() {
+        contentBG.gameObject.SetActive(true);
         fishTide.SetActive(true);
         qipao.SetActive(false);
         fishAppear.SetActive(false);
