@@ -28,6 +28,10 @@ public class WFingerling : GameWindow
     {
         if (dataStr.Length != name.Length) return;
         GameObject item = content.GetChild(0).gameObject;
+        for (int c = content.childCount - 1; c > 0; c--)
+        {
+            Destroy(content.GetChild(c).gameObject);
+        }
         float y = 0;
         bool iSSpecial = false;
         bool iSFest = true;
