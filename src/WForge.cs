@@ -180,6 +180,7 @@ public class WForge : GameWindow
     {
         // A window that is already open is not animated or refreshed again.
         if (gameObject.activeSelf) return;
+        isForge = true;
         animationShow();
         showData();
 
@@ -366,6 +367,7 @@ public class WForge : GameWindow
         {
             CommonData commonData = new CommonData();
             commonData.intNum = useCrystal.isOn ? 1 : 0;
+            isForge = false;
             Net.send(Net.HeartbeatLocation, 6442, commonData, false);
             showData();
         }
