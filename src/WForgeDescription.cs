@@ -85,9 +85,9 @@ public class WForgeDescription : GameWindow
 
             GameObject tmpGameObject = content.GetChild(0).gameObject;
             tmpGameObject.AddComponent<ForgeDescriptionItem>();
-            // Loops over the larger of row count and existing children; if the content has more
-            // children than rows, writing itemArray[i] goes past its end.
-            int count = Mathf.Max(needRebate, content.childCount);
+            // Loops once per row; the first row reuses the existing child, the rest are copies
+            // of it.
+            int count = needRebate;
             for (int i = 0; i < count; i++)
             {
                 GameObject go = null;
