@@ -194,12 +194,16 @@ public class WGameRanking : GameWindow {
 		ayerBtn = transform.FindChild ("Bg/Under/Btns/AyerBtn").GetComponent<Button> ();
 		ayerBtn.onClick.AddListener(()=> {
             dateType = 1;
+            ayerBtn.gameObject.SetActive(false);
+            toDayBtn.gameObject.SetActive(true);
             onToggleValueChanged();
         });
 
 		toDayBtn = transform.FindChild("Bg/Under/Btns/ToDayBtn").GetComponent<Button>();
 		toDayBtn.onClick.AddListener(()=>{
             dateType = 0;
+            ayerBtn.gameObject.SetActive(true);
+            toDayBtn.gameObject.SetActive(false);
             onToggleValueChanged ();
 		});
 
