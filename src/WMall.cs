@@ -141,8 +141,8 @@ public class WMall : GameWindow
             }
             else if(good.shopType == 8)
             {
-                // A type 8 pack that is still in remainGuideGiftId shows tip 175; only one missing
-                // from that list opens the pack window.
+                // A type 8 pack that is still in remainGuideGiftId opens the pack window; one missing
+                // from that list shows tip 175.
                 bool isHave = false;
                 //新手礼包
                 for (int index = 0; index < PlayerDataManager.Manage.Main.Mall.remainGuideGiftId.Count; index++)
@@ -153,7 +153,7 @@ public class WMall : GameWindow
                         break;
                     }
                 }
-                if(!isHave)
+                if(isHave)
                 {
                     WindowManage.Manage.createWindow<WNewPackage>(WindowID.NewPackage, (wNewPackage) =>
                     {
@@ -433,7 +433,7 @@ public class WMall : GameWindow
         // Cells are reused, so the effects stay under them.
         if (typeId == 3 && isFirst)
         {
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 3 && i < goodSort.Count; i++)
             {
                 if (goodSort[i].shopType == 3)
                 {
