@@ -167,6 +167,11 @@ public class WNewPackage : GameWindow
     /// </summary>
     private void showCentre()
     {
+        if (remainArray.Count == 0)
+        {
+            btnCallBack_close();
+            return;
+        }
         // Arrows are hidden at either end of the list, so indexYS only runs when a move is
         // possible.
         leftBtn.gameObject.SetActive(index != 0);
