@@ -72,9 +72,9 @@ public class WPlayerList : GameWindow
             }
         }
         Vector2 vec = content.sizeDelta;
-        // Integer division by three rows per line: 7 players gives 85 * 2 = 170, so a partial last
-        // line adds no height.
-        vec.y = 85 * (list.resumeList.Count / 3);
+        // Rounds up to whole lines of three rows: 7 players gives 85 * 3 = 255, so a partial last
+        // line gets its full height.
+        vec.y = 85 * ((list.resumeList.Count + 2) / 3);
         content.sizeDelta = vec;
     }
 
