@@ -254,9 +254,8 @@ public class WRechargeRebate : GameWindow {
             GameObject baseGo = content.GetChild(0).gameObject;
             baseGo.AddComponent<RechargeRebateItem>();
             itemArray = new RechargeRebateItem[count];
-            // Runs at least as many times as the content already has children, but itemArray holds
-            // only count rows.
-            int childMax = Mathf.Max(count, content.childCount);
+            // Runs once per row; the first row reuses the existing child, the rest are copies of it.
+            int childMax = count;
             for (int i = 0; i < childMax; i++)
             {
                 GameObject _item = null;
