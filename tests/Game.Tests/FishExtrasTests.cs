@@ -122,6 +122,16 @@ public class FishExtrasTests : IDisposable
             Assert.Equal(int.Parse(won.Groups[2].Value) + (before.TryGetValue(int.Parse(won.Groups[1].Value), out long n) ? n : 0),
                 Me.Player.bag.item.Find(i => i.tmplId == int.Parse(won.Groups[1].Value)).num);
         }
+        // With enough kills but a pool short of the first tier, the window still opens on that tier.
+        using (Run run = new Run(server, dataDir))
+        {
+            run.Do(Login);
+            Me.Player.awardPool.killTimes = 5;
+            Me.Player.awardPool.pool = 500;
+            string screen = run.Do(ToRoom + "\nclick " + Ui + "/bonuses(Clone)/BG\nwait 1\nshow " + Bonus);
+            Assert.Contains("1 toggle on", screen);
+            Assert.Contains("Text \"500/1000\"", screen);
+        }
     }
 
     [Fact]
