@@ -108,7 +108,7 @@ public class FBonuses : MonoBehaviour
 
                 CommonData cData = new CommonData();
                 cData.intNum = 4;
-                NetTool.Net.send(NetTool.Net.HeartbeatLocation, 5425, cData);
+                NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.UPDATA_GUIDANCE, cData);
             }
             else {
                 handTips.SetActive(false);

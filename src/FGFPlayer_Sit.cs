@@ -30,7 +30,7 @@ public class FGFPlayer_Sit : FGFPlayer
 		if (sitDown.activeSelf) {
 			CommonData sendData = new CommonData ();
 			sendData.intNum = setId;
-			NetTool.Net.send (SocketConnectTypes.Game, (short)7445, sendData, false, null);
+			NetTool.Net.send (SocketConnectTypes.Game, MesOpcode.FGF_PLAYER_SET, sendData, false, null);
 		}
 	}
 

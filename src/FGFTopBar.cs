@@ -49,7 +49,7 @@ public class FGFTopBar : MonoBehaviour {
         // Starts with an empty banker display until the game init packet names one.
         setBanker(null);
 
-        NetTool.Net.addMessageListener(7459, netCallBack_UpdataFollowBankerList);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_UPDATA_FOLLOW_BANKER_LIST, netCallBack_UpdataFollowBankerList);
     }
 
     /// <summary>

@@ -93,7 +93,7 @@ public class FNewbieTask : MonoBehaviour
         SoundManager.Manage.playEffect(1001);
         var commonData = new hawk.model.CommonData();
         commonData.intNum = taskData.id;
-        NetTool.Net.send<hawk.model.CommonData>(SocketConnectTypes.Game, 5681, commonData);
+        NetTool.Net.send<hawk.model.CommonData>(SocketConnectTypes.Game, MesOpcode.TASKS_GET_TASK, commonData);
         {
             //新手任务通关,其他情况下满足显阶过关显示排行入口。
             if (taskData.id == 1018 && GameData.ARENA_TMPL_ID!= GameData.ARENA_1001&& GameData.ARENA_TMPL_ID != GameData.ARENA_1023 && ChannelPermission.Manage.getPermission("FishRanking") == 1)

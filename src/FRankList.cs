@@ -27,7 +27,7 @@ public class FRankList : MonoBehaviour
             rankList[i].init();
         }
         timeText = transform.FindChild("timeText").GetComponent<Text>();
-        NetTool.Net.addMessageListener(6439, netCallBack_GetGroupRank);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_GET_GROUP_RANK, netCallBack_GetGroupRank);
     }
 
     void Update()

@@ -51,8 +51,8 @@ public class FRewardTask : MonoBehaviour
         }
         PlayerDataManager.Manage.Main.UpdataTasks += updataShowTasks;
         PlayerDataManager.Manage.Main.UpdataFish += UpdataPlayerData_fish;
-        NetTool.Net.addMessageListener(6481, netCallBack_Ranking);
-        NetTool.Net.addMessageListener(6480, netCallBack_End);
+        NetTool.Net.addMessageListener(MesOpcode.REWARDTASK_RANKING, netCallBack_Ranking);
+        NetTool.Net.addMessageListener(MesOpcode.REWARDTASK_END, netCallBack_End);
     }
 
     void UpdataPlayerData_fish(short opconde, show.ShowFish fish)

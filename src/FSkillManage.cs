@@ -41,13 +41,13 @@ public class FSkillManage : MonoBehaviour
 						}
 				}
 
-				NetTool.Net.addMessageListener (6449, netCallBack_UseSkillNormal);
-				NetTool.Net.addMessageListener (6450, netCllBack_ChangeEffect);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL, netCallBack_UseSkillNormal);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL_EFFECT, netCllBack_ChangeEffect);
 				
-				NetTool.Net.addMessageListener (6452, netCallBack_UpdataSkillLock);
-				NetTool.Net.addMessageListener (6453, netCallBack_UseSkillKill);
-				NetTool.Net.addMessageListener (6451, netCallBack_Summon);
-				NetTool.Net.addMessageListener (6444, netCallBack_UseSkillKill);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL_LOCK, netCallBack_UpdataSkillLock);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL_KILL, netCallBack_UseSkillKill);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL_SUMMON, netCallBack_Summon);
+				NetTool.Net.addMessageListener (MesOpcode.FISH_SKILL_KILL_DT, netCallBack_UseSkillKill);
 				
 				PlayerDataManager.Manage.Main.UpdataSkills += updataPlayerSkill;
 				// This runs once at start so the slots and the prompt array exist before the first
@@ -171,7 +171,7 @@ public class FSkillManage : MonoBehaviour
 				ss.skillId = tmplId;
 				// ss was just constructed, so this test always passes.
 				if (ss != null) {
-						NetTool.Net.send<ShowSkill> (SocketConnectTypes.Game, 6454, ss);
+						NetTool.Net.send<ShowSkill> (SocketConnectTypes.Game, MesOpcode.FISH_SKILL_STOP, ss);
 				}
 		}
 
@@ -218,7 +218,7 @@ public class FSkillManage : MonoBehaviour
 				}
 
 				if (ss != null) {
-						NetTool.Net.send<ShowSkill> (SocketConnectTypes.Game, 6449, ss);
+						NetTool.Net.send<ShowSkill> (SocketConnectTypes.Game, MesOpcode.FISH_SKILL, ss);
 				}
 
 		}
@@ -387,9 +387,9 @@ public class FSkillManage : MonoBehaviour
 						CommonData cd = new CommonData ();
 						cd.intNums.Add (ssk.skillId);
 						cd.intNums.Add (sma.monsterId);
-						NetTool.Net.send<CommonData> (SocketConnectTypes.Game, 6444, cd, false);
+						NetTool.Net.send<CommonData> (SocketConnectTypes.Game, MesOpcode.FISH_SKILL_KILL_DT, cd, false);
 				} else {
-						NetTool.Net.send<ShowSkillKill> (SocketConnectTypes.Game, 6453, ssk);
+						NetTool.Net.send<ShowSkillKill> (SocketConnectTypes.Game, MesOpcode.FISH_SKILL_KILL, ssk);
 				}
 		}
 
@@ -473,7 +473,7 @@ public class FSkillManage : MonoBehaviour
 				ShowSkillSummon ssk = new ShowSkillSummon ();
 				ssk.senderId = PlayerDataManager.Manage.Main.id;
 				ssk.skillId = skill.id;
-				NetTool.Net.send<ShowSkillSummon> (SocketConnectTypes.Game, 6451, ssk);
+				NetTool.Net.send<ShowSkillSummon> (SocketConnectTypes.Game, MesOpcode.FISH_SKILL_SUMMON, ssk);
 		}
 	
 		/**

@@ -115,18 +115,18 @@ public class Friedgoldenflower : MonoBehaviour {
         // window must exist by then.
         callBack_Chat();
 
-        NetTool.Net.addMessageListener(7425, netCallBack_InitGame);
-        NetTool.Net.addMessageListener(7446, netCallBack_OnPlayerLeave);
-        NetTool.Net.addMessageListener(7447, netCallBack_OnOplayerSet);
-        NetTool.Net.addMessageListener(7460, netCallBack_Ranking);
-        NetTool.Net.addMessageListener(7448, netCallBack_OnPlayerBecomeBanker);
-        NetTool.Net.addMessageListener(7450, netCallBack_OnSetPlayerBet);
-        NetTool.Net.addMessageListener(7452, netCallBack_UpdateState);
-        NetTool.Net.addMessageListener(7453, netCallBack_LotteryDraw);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_INIT_GAME, netCallBack_InitGame);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_SET_PLAYER_LEAVE, netCallBack_OnPlayerLeave);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_OTHER_PLAYER_SET, netCallBack_OnOplayerSet);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_RANKING, netCallBack_Ranking);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_PLAYER_BECOME_BANKER, netCallBack_OnPlayerBecomeBanker);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_SET_PLAYER_BAT, netCallBack_OnSetPlayerBet);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_UPDATE_STATE, netCallBack_UpdateState);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_LOTTERY_DRAW, netCallBack_LotteryDraw);
         //请求进入游戏
-        NetTool.Net.send(SocketConnectTypes.Game, 7425);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_INIT_GAME);
         //请求排行榜
-        NetTool.Net.send(SocketConnectTypes.Game, 7441);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_MACHINE_SENDCHAT);
     }
 
 
@@ -373,7 +373,7 @@ public class Friedgoldenflower : MonoBehaviour {
                     // bottom bar.
                     cd.longNums.Add(id + 1);
                     cd.longNums.Add(bottom.getPlayerBetNum());
-                    NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7442, cd);
+                    NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_PLAYER_BET, cd);
                 }
                 else if (PlayerDataManager.Manage.Main.gflower.makersType == 2)
                 {

@@ -291,13 +291,13 @@ public class Login : MonoBehaviour
         LogManage.Manage.submitGameLog("EnterLogin", 1540);
         PlayerDataManager.Manage.Clear();
         NetTool.Net.reset();
-        NetTool.Net.addMessageListener(4884, netCallBack_GetAccountList);
-        NetTool.Net.addMessageListener(4881, netCallBack_LoginAndRegister);
-        NetTool.Net.addMessageListener(4880, netCallBack_LoginAndRegister);
+        NetTool.Net.addMessageListener(MesOpcode.GET_ACCOUNT_LIST, netCallBack_GetAccountList);
+        NetTool.Net.addMessageListener(MesOpcode.PALYER_LOGIN, netCallBack_LoginAndRegister);
+        NetTool.Net.addMessageListener(MesOpcode.PALYER_REGISTER, netCallBack_LoginAndRegister);
 
-        NetTool.Net.addMessageListener(5120, netCallBack_EnterHall);
+        NetTool.Net.addMessageListener(MesOpcode.START_GAME, netCallBack_EnterHall);
 
-        NetTool.Net.addMessageListener(4885, netCallBack_LoginAndRegister);
+        NetTool.Net.addMessageListener(MesOpcode.LOGIN_SDK, netCallBack_LoginAndRegister);
 
         if (NativeConnect.Connect.UseSdk_Login && NativeConnect.Connect.UseSdk_AutoLogin)
         {

@@ -16,7 +16,7 @@ public class OnApp : MonoBehaviour
             NativeConnect.Connect.onPlayerLeave("" + PlayerDataManager.Manage.Main.id);
 
             //关闭心跳
-            NetTool.Net.send(NetTool.Net.HeartbeatLocation, 5121, false);
+            NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.PLAYER_EXIT, false);
         }
         DataManage.Manage.destroy();
         GameClock.Clock.destroy();
@@ -60,7 +60,7 @@ public class OnApp : MonoBehaviour
 
                         CommonData cd = new CommonData();
                         cd.intNums.Add(GameData.ROOM_ID);
-                        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 4657, cd, false);
+                        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FISH_GET_ROOM_INFO, cd, false);
                     }
                 }
             }

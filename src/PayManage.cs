@@ -56,8 +56,8 @@ public class PayManage : MonoBehaviour {
         if (ChannelPermission.Manage.getPermission("UseIosIAP") == 0)
         {
             //监听后台消息
-            NetTool.Net.addMessageListener(769, new MessageListener(netCallBack_GetPayInfo));
-            NetTool.Net.addErrorListener(769, errorCallBack_GetPayInfo);
+            NetTool.Net.addMessageListener(MesOpcode.GET_PAY_INFO, new MessageListener(netCallBack_GetPayInfo));
+            NetTool.Net.addErrorListener(MesOpcode.GET_PAY_INFO, errorCallBack_GetPayInfo);
         }
         else
         {
@@ -106,7 +106,7 @@ public class PayManage : MonoBehaviour {
         while (sendMessage != null && poNum > 0)
         {
             Debug.Log(NetTool.Net.HeartbeatLocation.ToString());
-            NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, 769, sendMessage, true, null);
+            NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, MesOpcode.GET_PAY_INFO, sendMessage, true, null);
             yield return new WaitForSeconds(3f);
             if (sendMessage != null)
             {

@@ -77,7 +77,7 @@ public class RechargeRebateItem : MonoBehaviour
         _cd.intNum = reBate.id;
         // Sends the claim request and switches the row to claimed straight away, without waiting
         // for a reply.
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, (short)5681, _cd, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.TASKS_GET_TASK, _cd, false);
         WRechargeRebate.isWei = true;
         can.gameObject.SetActive(false);
         not.gameObject.SetActive(true);

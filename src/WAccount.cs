@@ -71,7 +71,7 @@ public class WAccount : GameWindow {
         titleName.SetNativeSize();
 
         // A reply to the replay request (message 6436) opens the countdown window.
-        NetTool.Net.additionalMessageListener(6436, netCallBack_SignUp);
+        NetTool.Net.additionalMessageListener(MesOpcode.FISH_SIGN_UP, netCallBack_SignUp);
     }
     public void showData(com.galvolor.plat.model.show.ShowGameReport gr)
     {
@@ -107,7 +107,7 @@ public class WAccount : GameWindow {
     void btnCallBack_Replay()
     {
         // This sends the replay sign-up request and closes the window before any reply comes back.
-        NetTool.Net.send(SocketConnectTypes.Game, (short)6436, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_SIGN_UP, false);
         btnCallBack_Colse();
     }
     void netCallBack_SignUp(NetPacket packet)

@@ -458,6 +458,6 @@ public class WBag : GameWindow
     /// </summary>
     private void rfCallBack_ItemDecompose(CommonData data)
     {
-        NetTool.Net.send(SocketConnectTypes.Hall, (short)6406, data);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.BAG_ITEM_DECOMPOS, data);
     }
 }

@@ -22,7 +22,7 @@ public class WBonus : GameWindow
         // 向中心请求开奖reqRun
         RedirFuncManage.Manage.registerRedirFunction(6410, req_BonusesPrizeDraw);
         // 中心回复开奖result
-        NetTool.Net.addMessageListener(6410, netCallBack_BonusesPrizeDraw);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_BONUS, netCallBack_BonusesPrizeDraw);
     }
 
     //************************************************************奖金池界面***********************************************
@@ -312,7 +312,7 @@ public class WBonus : GameWindow
     /// </summary>
     private void req_BonusesPrizeDraw(CommonData data)
     {
-        NetTool.Net.send(SocketConnectTypes.Game, 6410, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_BONUS, false);
     }
 
     /// <summary>
@@ -437,7 +437,7 @@ public class WBonus : GameWindow
         // 如果旁观者点击关闭界面
         else
         {
-            NetTool.Net.send(SocketConnectTypes.Game, 6413, false);
+            NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_BONUS_END, false);
             this.gameObject.SetActive(false);
         }
     }

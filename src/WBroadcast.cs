@@ -40,7 +40,7 @@ public class WBroadcast : GameWindow {
 		data.str = ifd.text;
 		// Sent to the hall server, unlike the draw and cannon requests, which go to the game
 		// server.
-		NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, 5650, data, false, null);
+		NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.WORLD_BROADCAST, data, false, null);
 		btncallback_close();
 	}
 

@@ -53,8 +53,8 @@ public class WByourker : GameWindow {
 
         // 7455 is the follow or leave request and 7458 is the follow-list query; each reply to
         // 7455 asks for the list again.
-        NetTool.Net.addMessageListener(7455, netCallBack_BecomeBanker);
-        NetTool.Net.addMessageListener(7458, netCallBack_RequestBankerList);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_FOLLOW_BANKER, netCallBack_BecomeBanker);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_FOLLOW_BANKER_LIST, netCallBack_RequestBankerList);
 
     }
 

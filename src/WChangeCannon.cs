@@ -128,7 +128,7 @@ public class WChangeCannon : GameWindow
         {
             CommonData data = new CommonData();
             data.intNum = eid;
-            NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 6401, data, false, null);
+            NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.BAG_CHANGE_EQUIP, data, false, null);
             offTime = 20f;
             lastTime = Time.realtimeSinceStartup;
         }

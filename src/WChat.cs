@@ -30,7 +30,7 @@ public class WChat : GameWindow {
         Button send = transform.FindChild("Bg/Input/SendBtn").GetComponent<Button>();
         send.onClick.AddListener(btnCallBack_send);
 
-        NetTool.Net.addMessageListener(7441, netCallBack_GetChat);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_MACHINE_SENDCHAT, netCallBack_GetChat);
         // Asks for the chat history as soon as the window is built.
         NetTool.Net.send((SocketConnectTypes)2, 7441, false);
     }

@@ -100,13 +100,13 @@ public class WCheckin : GameWindow {
     void btnCallBack_Repair()
     {
         SoundManager.Manage.playEffect(3);
-        NetTool.Net.send(SocketConnectTypes.Hall, 5922, false);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.CHECKIN_REPAIR, false);
     }
 
     void btnCallBack_Sign()
     {
         SoundManager.Manage.playEffect(3);
-        NetTool.Net.send(SocketConnectTypes.Hall, 5921, false);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.CHECKIN_SIGN, false);
     }
 
     void btnCallBack_Close()

@@ -41,7 +41,7 @@ public class WConvert : GameWindow {
         // The text goes to the server exactly as typed; an empty field is still sent.
         str = field.text;
         data.str = str;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, 5443, data, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.GAME_CONVERT, data, false);
     }
 
     /// <summary>

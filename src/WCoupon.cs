@@ -100,9 +100,9 @@ public class WCoupon : GameWindow
 
         PlayerDataManager.Manage.Main.UpdataBag += UpdataPlayerData_Bag;
         // These listeners are registered in init with no matching removal in this class.
-        NetTool.Net.addMessageListener(5160, getNum);
-        NetTool.Net.addMessageListener(5162, getResords);
-        NetTool.Net.addMessageListener(5163, getExchangeTable);
+        NetTool.Net.addMessageListener(MesOpcode.GOODS_COUPON, getNum);
+        NetTool.Net.addMessageListener(MesOpcode.GET_RECORD, getResords);
+        NetTool.Net.addMessageListener(MesOpcode.GET_EXCHANGE_TABLE, getExchangeTable);
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public class WCoupon : GameWindow
         CommonData data = new CommonData();
         // The server replies with message 5163, which getExchangeTable handles.
         data.intNum = NativeConnect.Connect.ChannelID;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, 5163, data, false);//获取兑换表
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Hall, MesOpcode.GET_EXCHANGE_TABLE, data, false);//获取兑换表
 	}
 
     /// <summary>
@@ -249,7 +249,7 @@ public class WCoupon : GameWindow
                         }
                     }
                 }
-                NetTool.Net.send(NetTool.Net.HeartbeatLocation, 5161, false);
+                NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.GET_GOODSNUM, false);
             }
         }
     }
@@ -259,7 +259,7 @@ public class WCoupon : GameWindow
     /// </summary>
     public void getNum(NetPacket packet)
     {
-        NetTool.Net.send(NetTool.Net.HeartbeatLocation, 5161, false);
+        NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.GET_GOODSNUM, false);
     }
 
     /// <summary>
@@ -324,7 +324,7 @@ public class WCoupon : GameWindow
         // 10 used for sumPage.
         data.intNums.Add(paginaIndex);
         data.intNums.Add(10);
-        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, 5162, data, false);
+        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, MesOpcode.GET_RECORD, data, false);
 
     }
 
@@ -349,7 +349,7 @@ public class WCoupon : GameWindow
         CommonData data = new CommonData();
         data.intNum = goodsId;
         // The server reply 5160 calls getNum, which asks again with 5161.
-        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, 5160, data, false);
+        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, MesOpcode.GOODS_COUPON, data, false);
     }
 
     /// <summary>

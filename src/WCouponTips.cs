@@ -21,7 +21,7 @@ public class WCouponTips : GameWindow
         CommonData data = new CommonData();
         // Sends the next guide step value, one past the current one.
         data.intNum = PlayerDataManager.Manage.Main.guide.value + 1;
-        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, 5425, data, false);
+        NetTool.Net.send<CommonData>(NetTool.Net.HeartbeatLocation, MesOpcode.UPDATA_GUIDANCE, data, false);
 
         StartCoroutine(toClose());
     }

@@ -50,7 +50,7 @@ public class WDTRanking : GameWindow
             base.animationClose();
         });
 
-        NetTool.Net.addMessageListener(5632, netCallBack_Ranking);
+        NetTool.Net.addMessageListener(MesOpcode.GAME_RANKING, netCallBack_Ranking);
     }
 
     public void showRanking()
@@ -71,7 +71,7 @@ public class WDTRanking : GameWindow
         if (!GameRankList.ContainsKey(tmplId))
         {
             NetPacket packet = new NetPacket();
-            packet.Opcode = 5632;
+            packet.Opcode = MesOpcode.GAME_RANKING;
             packet.Param = (short)tmplId;
             NetTool.Net.sendPacket(NetTool.Net.HeartbeatLocation, packet, false, null);
             return;

@@ -122,8 +122,8 @@ public class WForge : GameWindow
 
         // Reply 6442 drives the result animation: a normal reply means success, an error reply
         // means failure.
-        NetTool.Net.addMessageListener(6442, netCallBack_forgingSuccess);
-        NetTool.Net.addErrorListener(6442, netCallBack_forgingFailed);
+        NetTool.Net.addMessageListener(MesOpcode.BAG_FORGE, netCallBack_forgingSuccess);
+        NetTool.Net.addErrorListener(MesOpcode.BAG_FORGE, netCallBack_forgingFailed);
     }
 
     void netCallBack_forgingSuccess(NetPacket packet)
@@ -368,7 +368,7 @@ public class WForge : GameWindow
             CommonData commonData = new CommonData();
             commonData.intNum = useCrystal.isOn ? 1 : 0;
             isForge = false;
-            Net.send(Net.HeartbeatLocation, 6442, commonData, false);
+            Net.send(Net.HeartbeatLocation, MesOpcode.BAG_FORGE, commonData, false);
             showData();
         }
         else

@@ -50,8 +50,8 @@ public class WFreeWaiting : GameWindow
         conimg.sprite = ResourcesManage.Manage.loadAsset<Sprite>(gameinfoAi.assetPath, "waiting", file);
         // The listener is added before the 6437 request so the count reply is not missed; each
         // reply's Param is the player count.
-        Net.addMessageListener(6437, netCallBack_Waiting);
-        Net.send(SocketConnectTypes.Game, 6437, false);
+        Net.addMessageListener(MesOpcode.FISH_UPDATA_SIGN, netCallBack_Waiting);
+        Net.send(SocketConnectTypes.Game, MesOpcode.FISH_UPDATA_SIGN, false);
     }
     private void netCallBack_Waiting(NetPacket packet)
     {

@@ -74,8 +74,8 @@ public class WGuaGuaLe : GameWindow
 
         tips = transform.FindChild("Bg/Right/Tips").gameObject;
 
-        NetTool.Net.addMessageListener(6482, new MessageListener(netCallBack_PRIZE));
-        NetTool.Net.addMessageListener(6483, new MessageListener(netCallBack_GET));
+        NetTool.Net.addMessageListener(MesOpcode.SCRATCHTICKET_PRIZE, new MessageListener(netCallBack_PRIZE));
+        NetTool.Net.addMessageListener(MesOpcode.SCRATCHTICKET_GET, new MessageListener(netCallBack_GET));
     }
     /// <summary>
     /// The callback runs when the server answers the claim (6483), not when the window closes.
@@ -90,7 +90,7 @@ public class WGuaGuaLe : GameWindow
     {
         // Items are hidden and repositioned here, and become visible again only when the prize
         // reply arrives.
-        NetTool.Net.send(SocketConnectTypes.Game, 6482, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.SCRATCHTICKET_PRIZE, false);
         // Right items need 90 units between them inside a 260x160 area; left items need 40 inside
         // 100x100.
         Vector2[] right = getRandomPointOnSquare(gglItemArray.Length, 90f, 130f, 80f);
@@ -205,7 +205,7 @@ public class WGuaGuaLe : GameWindow
     }
     private void sendMsg()
     {
-        NetTool.Net.send(SocketConnectTypes.Game, 6483, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.SCRATCHTICKET_GET, false);
     }
 
     /// <summary>

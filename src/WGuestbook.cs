@@ -29,14 +29,14 @@ public class WGuestbook : GameWindow
         item = content.GetChild(0).gameObject;
         item.AddComponent<GuestbookItem>();
 
-        NetTool.Net.addMessageListener(5652, new MessageListener(netCallBack_Guestbook));
-        NetTool.Net.addMessageListener(5653, new MessageListener(netCallBack_Guestbook));
+        NetTool.Net.addMessageListener(MesOpcode.GUESTBOOK_GET, new MessageListener(netCallBack_Guestbook));
+        NetTool.Net.addMessageListener(MesOpcode.GUESTBOOK_SEND, new MessageListener(netCallBack_Guestbook));
     }
 
     public void showGuestbook()
     {
         animationShow();
-        NetTool.Net.send(SocketConnectTypes.Hall, 5652, false);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.GUESTBOOK_GET, false);
     }
 
     private void netCallBack_Guestbook(NetPacket packet)
@@ -88,7 +88,7 @@ public class WGuestbook : GameWindow
         {
             com.hawk.model.CommonData data = new com.hawk.model.CommonData();
             data.str = field.text;
-            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, 5653, data, false, null);
+            NetTool.Net.send<com.hawk.model.CommonData>(SocketConnectTypes.Hall, MesOpcode.GUESTBOOK_SEND, data, false, null);
         }
     }
 

@@ -64,7 +64,7 @@ public class WGuide : GameWindow
         com.hawk.model.CommonData data = new com.hawk.model.CommonData();
         data.intNum = 3;
         // Data value 3 is sent with message 5425 on the heartbeat connection.
-        NetTool.Net.send(NetTool.Net.HeartbeatLocation, 5425, data, false, null);
+        NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.UPDATA_GUIDANCE, data, false, null);
 
         yield return new WaitForEndOfFrame();
         Destroy(gameObject);

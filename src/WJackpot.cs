@@ -32,7 +32,7 @@ public class WJackpot : GameWindow
         noget = transform.FindChild("Bg/PlayerMessage/noget").gameObject;
         player = transform.FindChild("Bg/PlayerMessage/Player").gameObject.AddComponent<FGFPlayer_Resume>();
         // 7457 returns the pool size and the last top winner.
-        NetTool.Net.addMessageListener(7457, netCallBack_PoolInfo);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_POOL_INFO, netCallBack_PoolInfo);
     }
 
     /// <summary>

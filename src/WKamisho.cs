@@ -49,8 +49,8 @@ public class WKamisho : GameWindow {
 
         // 7444 is the banker join or leave request and 7449 is the banker-queue query; each reply
         // to 7444 asks for the queue again.
-        NetTool.Net.addMessageListener(7444, netCallBack_BecomeBanker);
-        NetTool.Net.addMessageListener(7449, netCallBack_RequestBankerList);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_BANKER, netCallBack_BecomeBanker);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_REQUEST_BANKER_LIST, netCallBack_RequestBankerList);
         // The money text follows updates to the player's basic data; this handler is never removed
         // here.
         PlayerDataManager.Manage.Main.UpdataBasic +=new UpdataPlayerDataHandler_Basic(updataPlayerBasicData);

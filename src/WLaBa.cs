@@ -54,7 +54,7 @@ public class WLaBa : GameWindow
         Button btn = btn0.transform.GetComponent<Button>();
         btn.onClick.AddListener(btnCallBack);
 
-        NetTool.Net.addMessageListener(6415, new MessageListener(netCallBack_PULL));
+        NetTool.Net.addMessageListener(MesOpcode.LABA_PULL, new MessageListener(netCallBack_PULL));
 
         animator = transform.FindChild("Bg/light").GetComponent<Animator>();
 
@@ -88,7 +88,7 @@ public class WLaBa : GameWindow
     private void turnFinish()
     {
         SoundManager.Manage.playEffect(2006);
-        NetTool.Net.send(SocketConnectTypes.Game, 6416, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.LABA_GETAWARD, false);
         animationClose();
     }
 
@@ -105,7 +105,7 @@ public class WLaBa : GameWindow
         {
             itemArray[i].restParameter();
         }
-        NetTool.Net.send(SocketConnectTypes.Game, 6415, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.LABA_PULL, false);
     }
 
     private void btnCallBack()

@@ -471,7 +471,7 @@ public class WMall : GameWindow
         com.hawk.model.CommonData cMap = new com.hawk.model.CommonData();
         cMap.intNum = goodsId;
         // Sends request 5154 with the selected goods id.
-        NetTool.Net.send(NetTool.Net.HeartbeatLocation, (short)5154, cMap);       
+        NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.BUY_GOODS, cMap);       
     }
 
     private void UpdataPlayerData_Basic(short opconde, com.galvolor.plat.model.show.ShowBasic basic)

@@ -19,7 +19,7 @@ public class WPlayerList : GameWindow
         content = this.transform.FindChild("Bg/Scroll View/Viewport/Content") as RectTransform;
         // Message 7456 is both the request sent when the window opens and the reply that fills the
         // list.
-        NetTool.Net.addMessageListener(7456, netCallBack_PlayerList);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_FOLLOW_PLAYER, netCallBack_PlayerList);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class WPlayerList : GameWindow
     {
         // The request goes out before the show animation; the reply refills the rows whenever it
         // arrives.
-        NetTool.Net.send(SocketConnectTypes.Game, 7456, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_FOLLOW_PLAYER, false);
         animationShow();
     }
 

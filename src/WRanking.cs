@@ -51,7 +51,7 @@ public class WRanking : GameWindow
         });
 
         // One message id answers all ranking types; rankType in the body tells them apart.
-        NetTool.Net.addMessageListener(5632, netCallBack_Ranking);
+        NetTool.Net.addMessageListener(MesOpcode.GAME_RANKING, netCallBack_Ranking);
 
         g1.isOn = true;
         onToggleValueChanged(5634);
@@ -98,7 +98,7 @@ public class WRanking : GameWindow
         if (!allRankList.ContainsKey(intNum))
         {
             NetPacket packet = new NetPacket();
-            packet.Opcode = 5632;
+            packet.Opcode = MesOpcode.GAME_RANKING;
             packet.Param = (short)intNum;
             NetTool.Net.sendPacket(SocketConnectTypes.Hall, packet, true);
         }

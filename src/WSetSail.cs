@@ -25,7 +25,7 @@ public class WSetSail : GameWindow
         // Sends the next guide step, the current guide value plus one, to the server as message
         // 5425 on the heartbeat connection, then closes.
         common.intNum = PlayerDataManager.Manage.Main.guide.value + 1;
-        NetTool.Net.send(NetTool.Net.HeartbeatLocation, (short)5425, common);
+        NetTool.Net.send(NetTool.Net.HeartbeatLocation, MesOpcode.UPDATA_GUIDANCE, common);
 
         animationClose();
     }

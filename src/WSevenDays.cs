@@ -67,7 +67,7 @@ public class WSevenDays : GameWindow
 
         // Message 5923 carries no body; the button is hidden at once so it cannot be pressed twice
         // before the data changes.
-        NetTool.Net.send(SocketConnectTypes.Hall, (short)5923);
+        NetTool.Net.send(SocketConnectTypes.Hall, MesOpcode.SEVEN_LOGIN);
         receive.gameObject.SetActive(false);
     }
 

@@ -168,10 +168,10 @@ public class WSign : GameWindow
 
 
         // 增加 协议监听
-        NetTool.Net.addMessageListener(6435, netCallBack_getBigAewnaInfo);
+        NetTool.Net.addMessageListener(MesOpcode.FISH_GETI_BIG_AEWNA_INFO, netCallBack_getBigAewnaInfo);
 
         // 增加 协议监听
-        NetTool.Net.additionalMessageListener(6436, netCallBack_SignUp);
+        NetTool.Net.additionalMessageListener(MesOpcode.FISH_SIGN_UP, netCallBack_SignUp);
     }
 
     void Start()
@@ -217,7 +217,7 @@ public class WSign : GameWindow
         // Scrolls the list back to the start on every open.
         content.anchoredPosition = Vector2.zero;
         // 请求 大赛信息 协议
-        NetTool.Net.send(SocketConnectTypes.Game, (short)6435);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_GETI_BIG_AEWNA_INFO);
     }
 
     /// <summary>
@@ -301,7 +301,7 @@ public class WSign : GameWindow
         //音效
         SoundManager.Manage.playEffect(3);
         //请求协议 报名大赛协议
-        NetTool.Net.send(SocketConnectTypes.Game, (short)6436);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FISH_SIGN_UP);
     }
     /// <summary>
     /// 帮助界面

@@ -59,7 +59,7 @@ public class WSynthetic : GameWindow
         cd.intNum = targetId;
         // Sends the target id, not the material, as message 6407; targetId stays 0 until showData
         // has run.
-        Net.send(SocketConnectTypes.Hall, (short)6407, cd);
+        Net.send(SocketConnectTypes.Hall, MesOpcode.BAG_ITEM_SYNTHETIC, cd);
     }
 
     Text materialNum = null;

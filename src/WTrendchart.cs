@@ -62,7 +62,7 @@ public class WTrendchart : GameWindow
                 tcRecords[j].Add(go);
             }
         }
-        NetTool.Net.addMessageListener(7454, netCallBack_Record);
+        NetTool.Net.addMessageListener(MesOpcode.FGF_RECORD, netCallBack_Record);
     }
 
     public void btnCallBack_close()
@@ -72,7 +72,7 @@ public class WTrendchart : GameWindow
     public void showRechargeRebat()
     {
         animationShow();
-        NetTool.Net.send(SocketConnectTypes.Game, 7454, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_RECORD, false);
     }
     private void netCallBack_Record(NetPacket packet)
     {
