@@ -29,12 +29,12 @@ public class ChangeCannonItem : MonoBehaviour {
         // reuse them, so the listener is never added twice.
         if (iconName == null)
         {
-            iconName = (Image)transform.FindChild("Name").GetComponent<Image>();
+            iconName = transform.FindChild("Name").GetComponent<Image>();
             star = transform.FindChild("Star");
-            remark = (Text)transform.FindChild("Remark/Text").GetComponent<Text>();
+            remark = transform.FindChild("Remark/Text").GetComponent<Text>();
             lockGo = transform.FindChild("Lock").gameObject;
 
-            btn = (Button)transform.FindChild("Btn").GetComponent<Button>();
+            btn = transform.FindChild("Btn").GetComponent<Button>();
             btn.onClick.AddListener(btnCallBack_btn);
             equip = btn.transform.FindChild("Equip").gameObject;
             get = btn.transform.FindChild("Get").gameObject;

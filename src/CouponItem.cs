@@ -28,10 +28,10 @@ public class CouponItem : MonoBehaviour
         if (showGo == null)
         {
             showGo = transform.FindChild("Show").gameObject;
-            icon = (RawImage)showGo.transform.FindChild("Icon").GetComponent<RawImage>();
-            cost = (Text)showGo.transform.FindChild("BuyBtn/Cost").GetComponent<Text>();
-            nameStr = (Text)showGo.transform.FindChild("Name").GetComponent<Text>();
-            numText = (Text)showGo.transform.FindChild("Text").GetComponent<Text>();
+            icon = showGo.transform.FindChild("Icon").GetComponent<RawImage>();
+            cost = showGo.transform.FindChild("BuyBtn/Cost").GetComponent<Text>();
+            nameStr = showGo.transform.FindChild("Name").GetComponent<Text>();
+            numText = showGo.transform.FindChild("Text").GetComponent<Text>();
             
             Button btn = showGo.transform.FindChild("BuyBtn").GetComponent<Button>();
             btn.onClick.AddListener(() => { btnCallBack_buy(cpdata.id); });
