@@ -16,7 +16,7 @@ public class BagItem : MonoBehaviour
     /// Cells are pooled, so this runs again on reuse; lookups and the toggle listener are set up
     /// only on the first call.
     /// </summary>
-    public void setData(ShowItem item, BagItemCallBack callBack, bool selected)
+    public void setData(ShowItem item, BagItemCallBack callBack, bool deselected)
     {
         _item = item;
         itemCallBack = callBack;
@@ -39,7 +39,7 @@ public class BagItem : MonoBehaviour
                 }
             });
             // Applies only on first setup; later calls never change the toggle.
-            if (selected)
+            if (deselected)
                 toggle.isOn = false;
         }
         if (item.type == ItemType.Weapon || item.type == ItemType.Armor)

@@ -135,7 +135,7 @@ public class WBag : GameWindow
                 t_itemObj.transform.SetParent(bagContent, false);
                 t_itemObj.SetActive(true);
 
-                // Every cell but the first gets selected = true, which on first setup turns its
+                // Every cell but the first gets deselected = true, which on first setup turns its
                 // toggle off, leaving cell 0 as the default selection.
                 t_bagItem.setData(items[i], new BagItemCallBack(showDetails), i != 0);
             }
