@@ -80,7 +80,7 @@ namespace GameServer
         public int HttpPort, HallPort, GamePort;
         public TextWriter Log = TextWriter.Null;
         public readonly Store Store = new Store();
-        // opcode → handler, per socket; later issues add theirs.
+        // opcode → handler, per socket; the other parts of the server add theirs.
         public readonly Dictionary<short, Action<Session, Packet>> HallHandlers = new Dictionary<short, Action<Session, Packet>>();
         public readonly Dictionary<short, Action<Session, Packet>> GameHandlers = new Dictionary<short, Action<Session, Packet>>();
         readonly object sync = new object();
