@@ -444,7 +444,7 @@ public class Hall : MonoBehaviour {
     // show its old sprite. close_Tips hides it again after 10 seconds.
     GoTips.SetActive(true);
     // CancelInvoke() with no argument drops every pending Invoke on this component, not just
-    // close_Tips. That includes xcv if the welcome response has already scheduled it.
+    // close_Tips. That includes addGetGold if the welcome response has already scheduled it.
     CancelInvoke();
     Invoke("close_Tips", 10.0f);
 
@@ -581,10 +581,10 @@ public class Hall : MonoBehaviour {
     // The clock is set from the welcome reply, and GetGold is added one second later.
     GameClock.Clock.setClock();
     LogManage.Manage.submitGameLog("EnterHall", 1540);
-    Invoke("xcv", 1.0f);
+    Invoke("addGetGold", 1.0f);
   }
 
-  private void xcv() {
+  private void addGetGold() {
     Transform getGold = transform.FindChild("Right/GetGold");
     getGold.gameObject.AddComponent<GetGold>();
   }
