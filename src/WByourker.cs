@@ -77,12 +77,12 @@ public class WByourker : GameWindow {
         animationShow();
         // The list reply also opens the window when it is hidden, so showing it happens on two
         // paths.
-        NetTool.Net.send(SocketConnectTypes.Game, 7458, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_FOLLOW_BANKER_LIST, false);
     }
 
     private void netCallBack_BecomeBanker(NetPacket packet) {
         ShowGflowerGame showGflowerGame = packet.getBody<ShowGflowerGame>();
-        NetTool.Net.send(SocketConnectTypes.Game, 7458, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_FOLLOW_BANKER_LIST, false);
     }
 
     private void netCallBack_RequestBankerList(NetPacket packet) {
@@ -170,7 +170,7 @@ public class WByourker : GameWindow {
         // intNum 0 means join, with the stake in longNum; intNum 1 means leave.
         cData.intNum = 0;
         cData.longNum = takeMoeny;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7455, cData, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_FOLLOW_BANKER, cData, false);
     }
     /// <summary>
     /// 请求下庄
@@ -179,7 +179,7 @@ public class WByourker : GameWindow {
         //发送离场请求
         CommonData cData = new CommonData();
         cData.intNum = 1;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7455, cData, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_FOLLOW_BANKER, cData, false);
     }
     /// <summary>
     /// 关闭

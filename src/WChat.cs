@@ -32,7 +32,7 @@ public class WChat : GameWindow {
 
         NetTool.Net.addMessageListener(MesOpcode.FGF_MACHINE_SENDCHAT, netCallBack_GetChat);
         // Asks for the chat history as soon as the window is built.
-        NetTool.Net.send(SocketConnectTypes.Game, 7441, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_MACHINE_SENDCHAT, false);
     }
 
     float realTime = 0;
@@ -61,7 +61,7 @@ public class WChat : GameWindow {
         } else {
             CommonData cData = new CommonData();
             cData.str = field.text;
-            NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7441, cData , false);
+            NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_MACHINE_SENDCHAT, cData , false);
              // The send time is recorded only for messages that were actually sent, so empty text
              // does not start the cooldown.
              realTime =  Time.realtimeSinceStartup ;

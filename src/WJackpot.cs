@@ -41,7 +41,7 @@ public class WJackpot : GameWindow
     public void show()
     {
         // The window opens at once and shows its old values until the 7457 reply comes in.
-        NetTool.Net.send(SocketConnectTypes.Game, 7457, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_POOL_INFO, false);
         animationShow();
     }
     /// <summary>

@@ -60,11 +60,11 @@ public class WKamisho : GameWindow {
     /// This does not call animationShow itself; the window is shown when the queue reply arrives.
     /// </summary>
     public void showRechargeRebat() {
-        NetTool.Net.send(SocketConnectTypes.Game, 7449, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_REQUEST_BANKER_LIST, false);
     }
 
     private void netCallBack_BecomeBanker(NetPacket packet) {
-        NetTool.Net.send(SocketConnectTypes.Game, 7449, false);
+        NetTool.Net.send(SocketConnectTypes.Game, MesOpcode.FGF_REQUEST_BANKER_LIST, false);
     }
 
     private void netCallBack_RequestBankerList(NetPacket packet) {
@@ -150,7 +150,7 @@ public class WKamisho : GameWindow {
         cData.intNum = 0;
         // The join request always sends longNum 0, whatever the slider value is.
         cData.longNum = 0;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7444, cData, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_BANKER, cData, false);
     }
     /// <summary>
     /// 请求下庄
@@ -159,7 +159,7 @@ public class WKamisho : GameWindow {
         //发送离场请求
         CommonData cData = new CommonData();
         cData.intNum = 1;
-        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, 7444, cData, false);
+        NetTool.Net.send<CommonData>(SocketConnectTypes.Game, MesOpcode.FGF_BANKER, cData, false);
     }
     /// <summary>
     /// 关闭
