@@ -122,7 +122,8 @@ public class SocialTests : IDisposable
             server.Scores[6497] = new System.Collections.Generic.Dictionary<int, long> { { me, 321 } };
             server.Scores[6521] = new System.Collections.Generic.Dictionary<int, long> { { me, 654 } };
             string screen = run.Do("click " + Hall + "/Center/0\nwait 1\nclick " + Hall + "/GM/Classic/Scroll View/Viewport/Content/0(Clone)/Champion/RankingBtn\n" +
-                "wait 1\nshow " + g + "Center/Oneself\nclick " + g + "Under/Btns/AyerBtn\nwait 1\nclick " + g + "Under/Btns/ToDayBtn\nwait 1\nclick " + g + "CloseBtn\nclick " + Hall + "/GM/Classic/CloseBtn\nclick " + Hall + "/Center/1\nwait 1\n" +
+                "wait 1\nshow " + g + "Center/Oneself\nclick " + g + "Under/Btns/AyerBtn\nwait 1\nclick " + g + "Under/Btns/ToDayBtn\nwait 1\n" +
+                "click " + g + "CloseBtn\nclick " + Hall + "/GM/Classic/CloseBtn\nclick " + Hall + "/Center/1\nwait 1\n" +
                 "click " + Hall + "/GM/FeaturPaly/Center/0/RankingBtn\nwait 1\nshow " + W + "WDTRanking(Clone)/Bg/Center/Oneself\nclick " + W + "WDTRanking(Clone)/Bg/Under/Btns/AyerBtn\n" +
                 "wait 1\nclick " + W + "WDTRanking(Clone)/Bg/Under/Btns/ToDayBtn");
             Assert.Contains("Score \"321\"", screen);
