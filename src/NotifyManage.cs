@@ -210,8 +210,8 @@ public class NotifyManage : GameObjectManage<GameNotify>
         if (notifyList.Count > 0)
         {
             Notify notify = notifyList[0];
-            createNotify(notify);
             notifyList.RemoveAt(0);
+            createNotify(notify);
         }
     }
 

@@ -19,13 +19,16 @@ public class CoreTests
         Assert.Null(table.getData(1));
     }
 
+    // A notify whose template has more slots than its strings throws once and leaves the queue.
     [Fact]
-    public void NotifyTipsFillsItsTemplateSlots()
+    public void NotifyTipsFillsItsTemplateSlotsAndOneThatCantDoesntBlockTheNext()
     {
         Host.Reset();
         GameObject canvas = new GameObject();
         canvas.name = "MainCanvas";
+        NotifyManage.Manage.notifyTips(57, new com.hawk.model.CommonData(), "3");
         NotifyManage.Manage.notifyTips(57, new com.hawk.model.CommonData(), "3", "珍珠");
+        Host.Frame();
         Host.Frame();
         Text text = NotifyManage.Manage.transform.FindChild("boxParent/NotifyBox(Clone)/Panel/bg/bg2/notifyText").GetComponent<Text>();
         Assert.Equal("确定分解3个珍珠吗？", text.text);
