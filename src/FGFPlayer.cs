@@ -75,9 +75,9 @@ public class FGFPlayer : MonoBehaviour
 			if (monery != null)
 				monery.text = "";
 		} else {
-			// An id of 0 means the values come straight from the packet, with no player data held
-			// or subscribed.
-			if (sgfp.id == 0) {
+			// An id of 0 or below (the official banker) means the values come straight from the
+			// packet, with no player data held or subscribed.
+			if (sgfp.id <= 0) {
 				if (vip != null) {
 					if (sgfp.vipLv > 0) {
 						vipNum.text = "" + sgfp.vipLv;
@@ -130,7 +130,7 @@ public class FGFPlayer : MonoBehaviour
 
 	public int getPlayerId ()
 	{
-		// Throws if no player with a nonzero id has been shown yet.
+		// Throws if no player with an id above 0 has been shown yet.
 		return playerData.id;
 	}
 

@@ -61,6 +61,18 @@ public class PokerTests : IDisposable
         }
     }
 
+    // An official banker may come with an id below 0: its name and money come from the packet, as for id 0.
+    [Fact]
+    public void J56_AnOfficialBankerWithANegativeIdShowsThePacketsNameAndMoney()
+    {
+        UnityEngine.Host.Reset();
+        UnityEngine.GameObject bar = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("Friedgoldenflower/TopBar"));
+        bar.AddComponent<FGFTopBar>().setBanker(new com.galvolor.plat.model.show.ShowGflowerActor { id = -1, name = "官方庄家", gameMoney = 2000000 });
+        UnityEngine.Transform banker = bar.transform.FindChild("Player");
+        Assert.Equal("官方庄家", banker.FindChild("name").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("200.00W", banker.FindChild("Money").GetComponent<UnityEngine.UI.Text>().text);
+    }
+
     [Fact]
     public void J57_SeatsShowWhoSitsAndFreeWhenTheyLeave()
     {
