@@ -81,15 +81,13 @@ public class WQuick : GameWindow
     {
         GameData.ARENA_TMPL_ID = tmlpId;
         FArenaData fAreaData = DataManage.Manage.getTable<FArenaData>().getData(tmlpId);
-        // openTime is split on '-' before its null check, so a null value fails here instead of
-        // showing the all-day text.
-        string[] openTimes = fAreaData.openTime.Split('-');
         if (string.IsNullOrEmpty(fAreaData.openTime))
         {
             openTime.text = "全天开放";
         }
         else
         {
+            string[] openTimes = fAreaData.openTime.Split('-');
             // More than two '-' parts means two ranges separated by ','; e.g.
             // "10:00-12:00,18:00-20:00" shows both ranges.
             if (openTimes.Length > 2)
